@@ -1,4 +1,3 @@
-using com = Com.Lib;
 
 namespace MiteiList
 {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Text;
 
-using com = Com.Lib;
 
 namespace MiteiList
 {
