@@ -21,8 +21,16 @@ namespace GaikoMain.Tests
         protected readonly string Dir;
         static readonly Encoding Utf8 = new UTF8Encoding(false);
 
+        // The link is one for the whole machine: test runs in other processes wait their turn.
+        static FileStream machineLock;
+
         protected DataTest()
         {
+            while (machineLock == null)
+            {
+                try { machineLock = new FileStream("/tmp/gaiko-tests.lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None); }
+                catch (IOException) { System.Threading.Thread.Sleep(200); }
+            }
             Dir = Path.Combine(Path.GetTempPath(), "gaiko-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Dir);
             Directory.CreateDirectory(Path.GetDirectoryName(Link));
