@@ -26,10 +26,10 @@ namespace GaikoMain.Tests
 
         protected DataTest()
         {
-            while (machineLock == null)
+            if (machineLock == null)
             {
-                try { machineLock = new FileStream("/tmp/gaiko-tests.lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None); }
-                catch (IOException) { System.Threading.Thread.Sleep(200); }
+                machineLock = new FileStream("/tmp/gaiko-tests.lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                flock(machineLock.SafeFileHandle.DangerousGetHandle().ToInt32(), 2);
             }
             Dir = Path.Combine(Path.GetTempPath(), "gaiko-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Dir);
@@ -43,6 +43,8 @@ namespace GaikoMain.Tests
         static extern int symlink(string target, string link);
         [System.Runtime.InteropServices.DllImport("libc")]
         static extern int unlink(string path);
+        [System.Runtime.InteropServices.DllImport("libc")]
+        static extern int flock(int fd, int operation);
 
         public void Dispose()
         {
