@@ -682,6 +682,10 @@ namespace BunsekiList
                 // PrintJob2 must finish writing print.txt before it is sent. It catches its own
                 // errors, so the send still runs after a failure.
                 PrintJob2();				// テキストファイル作成
+                // PrintJob2 uses row 0 as scratch, so the page is shown again.
+                DtalInit();
+                if (Temp_Max > 0) TempOpen(Now_Page);
+                this.plFill.Refresh();
                 com.PrintLib lib = new com.PrintLib();
                 lib.BlueToothOut(Path);
                 lib = null;

@@ -706,6 +706,7 @@ namespace ClientSel
 			ClientList.frmClientList frmC1 = new ClientList.frmClientList();
 			frmC1.RouteNo = RouteNo;
 			frmC1.Sel_P = Sel_P;
+			frmC1.disp();
 			frmC1.ShowDialog();
 			Sel_P = frmC1.Sel_P;
 			frmC1.Dispose();

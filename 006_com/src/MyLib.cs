@@ -26,11 +26,11 @@ namespace com
 											   "マミムメモヤユヨラリルレロワヲン゛゜ァィゥェォャュョッ" +
 											   "ＡＢＣＤＥＦＧＨＩＪＫＬＭＮＯＰＱＲＳＴＵＶＷＸＹＺ" +
 											   "ａｂｃｄｅｆｇｈｉｊｋｌｍｎｏｐｑｒｓｔｕｖｗｘｙｚ" +
-											   "１２３４５６７８９！＃＄％＆’（）＋－＝＠［］＾＿‘｛｝～。「」『』、・ー";
+											   "０１２３４５６７８９！＃＄％＆’（）＋－＝＠［］＾＿‘｛｝～。「」『』、・ー";
 		static private String zenhan_table_n = "ｱｲｳｴｵｶｷｸｹｺｻｼｽｾｿﾀﾁﾂﾃﾄﾅﾆﾇﾈﾉﾊﾋﾌﾍﾎﾏﾐﾑﾒﾓﾔﾕﾖﾗﾘﾙﾚﾛﾜｦﾝﾞﾟｧｨｩｪｫｬｭｮｯ" +
 											   "ABCDEFGHIJKLMNOPQRSTUVWXYZ" +
 											   "abcdefghijklmnopqrstuvwxyz" +
-											   "123456789!#$%&'()+-=@[]^_`{}~｡｢｣｢｣､･-";
+											   "0123456789!#$%&'()+-=@[]^_`{}~｡｢｣｢｣､･-";
 		static private String dakuon_table_w = "ガギグゲゴザジズゼゾダヂヅデドバビブベボ";
 		static private String dakuon_table_n = "カキクケコサシスセソタチツテトハヒフヘホ";
 		static private String handaku_table_w = "パピプペポ";

@@ -743,6 +743,7 @@ namespace DenMtn
 			plBottom.Enabled = false;
 			if (Now_Page > 1) {
 				Now_Page--;
+				Sel_P = -1;
 				HeadInit();
 				HeadRead(Now_Page);
 				vg_Paint();
@@ -757,6 +758,7 @@ namespace DenMtn
 			plBottom.Enabled = false;
 			if (Now_Page < (Head_Max + (Tate - 1)) / Tate) {
 				Now_Page++;
+				Sel_P = -1;
 				HeadInit();
 				HeadRead(Now_Page);
 				vg_Paint();

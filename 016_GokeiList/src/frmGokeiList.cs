@@ -482,6 +482,10 @@ namespace GokeiList
             );
             if (result == DialogResult.Yes) {
                 PrintJob2();
+                // PrintJob2 uses row 0 as scratch, so the page is shown again.
+                HeadInit();
+                if (Head_Max > 0) HeadRead(Now_Page);
+                plFill.Refresh();
                 com.PrintLib pLib = new com.PrintLib();
                 pLib.BlueToothOut(Path);
                 pLib = null;

@@ -224,8 +224,7 @@ namespace Meisai
             // 届けデータクラスを生成
             Dtal1 = new com.Dtal[Tate];
             // Dtal1 and KCODE get one slot per screen row. PrintJob2 reuses slot 0 as its scratch
-            // record, so after printing, row 0 on screen holds the last printed record until the
-            // page is reloaded.
+            // record, so the page is reloaded after printing.
             for (int i = 0; i < Tate; i++)
             {
                 Dtal1[i] = new com.Dtal();
@@ -1507,6 +1506,10 @@ namespace Meisai
             if (res == DialogResult.Yes)
             {
                 this.PrintJob2();
+                // PrintJob2 uses row 0 as scratch, so the page is shown again.
+                this.DtalInit();
+                if (Temp_Max > 0) this.TempOpen(Now_Page);
+                plFill.Refresh();
 
                 com.PrintLib pri1 = new com.PrintLib();
                 // The output is sent only after PrintJob2 has finished writing and closing

@@ -464,8 +464,8 @@ namespace NyukinList
 					Head1[0].NYUKIN    = Encoding.UTF8.GetString(buf, len, 7);
 					len +=7;
 
-					// Head1[0] is reused as scratch for every record, so after printing, the
-					// on-screen row 0 shows the last record until the page is reloaded.
+					// Head1[0] is reused as scratch for every record; buttonOk_Click reloads the
+					// page after printing.
 					kcode = int.Parse(Head1[0].KBAN);
 					if(kcode >0){
 						cfs.Seek((kcode-1)*(MyLib.ClientLen + 2),SeekOrigin.Begin);
@@ -606,6 +606,10 @@ namespace NyukinList
 			if(result == DialogResult.Yes)	{
  				// The print file is written in full before Bluetooth output begins.
  				PrintJob2();
+ 				// PrintJob2 uses row 0 as scratch, so the page is shown again.
+ 				HeadInit();
+ 				if(Temp_Max > 0) TempOpen(Now_Page);
+ 				plFill.Refresh();
  				PrintLib PrnL = new PrintLib();
  				PrnL.BlueToothOut(Path);
  				PrnL = null;

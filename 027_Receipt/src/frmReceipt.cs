@@ -504,6 +504,15 @@ namespace Receipt
                 // Same record offset as in ClientGet: (KBAN-1)*(ClientLen+2).
                 fs.Seek((int.Parse(KBAN)-1)*(com.MyLib.ClientLen+2),System.IO.SeekOrigin.Begin);
                 fs.Read(bytes,0,com.MyLib.ClientLen+2);
+                // The payment is added to S_NYUKIN (250) and U_NYUKIN (274), as Nyukin does.
+                int sNyukin = int.Parse(System.Text.Encoding.UTF8.GetString(bytes, 250, 8)) + int.Parse(Head1.NYUKIN);
+                int uNyukin = int.Parse(System.Text.Encoding.UTF8.GetString(bytes, 274, 8)) + int.Parse(Head1.NYUKIN);
+                bytes = System.Text.Encoding.UTF8.GetBytes(sNyukin.ToString(sNyukin < 0 ? "0000000" : "00000000"));
+                fs.Seek((int.Parse(KBAN)-1)*(com.MyLib.ClientLen+2)+250,System.IO.SeekOrigin.Begin);
+                fs.Write(bytes, 0, bytes.Length);
+                bytes = System.Text.Encoding.UTF8.GetBytes(uNyukin.ToString(uNyukin < 0 ? "0000000" : "00000000"));
+                fs.Seek((int.Parse(KBAN)-1)*(com.MyLib.ClientLen+2)+274,System.IO.SeekOrigin.Begin);
+                fs.Write(bytes, 0, bytes.Length);
 
                 PointZan -= Point;
                 
@@ -515,12 +524,14 @@ namespace Receipt
                 s.Append(PointZan.ToString(f));
                 fs.Seek((int.Parse(KBAN)-1)*(com.MyLib.ClientLen+2)+226,System.IO.SeekOrigin.Begin);
                 bytes = System.Text.Encoding.UTF8.GetBytes(s.ToString());
+                fs.Write(bytes, 0, bytes.Length);
 
                 i = s.Length;
                 s.Remove(0, i);
                 s.Append(Head1.UKEBI);
                 fs.Seek((int.Parse(KBAN) - 1) * (com.MyLib.ClientLen+2) + 206, System.IO.SeekOrigin.Begin);
                 bytes = System.Text.Encoding.UTF8.GetBytes(s.ToString());
+                fs.Write(bytes, 0, bytes.Length);
 
                 fs.Close();
             }

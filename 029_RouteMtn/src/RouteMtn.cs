@@ -402,6 +402,7 @@ namespace RouteMtn
 
 			frmClientList1.RouteNo = RouteNo;
 			frmClientList1.Sel_P = Sel_P;
+			frmClientList1.disp();
 			frmClientList1.ShowDialog();
 
 			Sel_P = frmClientList1.Sel_P;
@@ -703,7 +704,7 @@ namespace RouteMtn
 			}
 
 			// A tap inside the selected block moves Sel_P one step on, wrapping to 1 after the
-			// last entry, without rereading or redrawing.
+			// last entry.
 			if( x < iWidth * Yoko  && y > iHeight * Now_Sel && y < iHeight * Tate - iHeight * ( List_Max - Now_Sel - 1 ) )
 			{
 				//選択判定しない
@@ -711,6 +712,8 @@ namespace RouteMtn
 					Sel_P ++;
 				else
 					Sel_P = 1;
+				RouteRead();
+				plFill.Refresh();
 			}
 
 			if( x < iWidth * Yoko  && y > iHeight * Tate - iHeight * ( List_Max - Now_Sel - 1 ) && y < iHeight * Tate  )

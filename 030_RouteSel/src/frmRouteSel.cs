@@ -92,7 +92,7 @@ namespace RouteSel
 				// 19 = 17 records.
 				int iCnt =(int)(oFileInfo.Length/19);
 				if ( iCnt<Route_Max ) {
-					// Writes one record coded 01, then the records coded Kensu+1 through 16.
+					// Writes the records coded iCnt through 16.
 					RouteAppend(iCnt);
 				}
 			}
@@ -202,6 +202,8 @@ namespace RouteSel
 				string sBuffer;
 				int i;
 				FileStream fileSh=new FileStream(Path+"/route.txt",FileMode.Append,FileAccess.Write ,FileShare.None);
+				// The current-route record only when the file is empty.
+				if ( Kensu==0 ) {
 				sBuffer="01";
 				data=Encoding.UTF8.GetBytes(sBuffer);								//ルートＩＤ
 				fileSh.Write(data,0,2);
@@ -210,8 +212,10 @@ namespace RouteSel
 				fileSh.Write(data,0,15);
 				fileSh.WriteByte(13);												//改行
 				fileSh.WriteByte(10);
+				}
 
-				for ( i=Kensu ; i<Route_Max ; i++ ) {
+				// Kensu records (header included) hold routes 01 to Kensu-1.
+				for ( i=Math.Max(Kensu-1,0) ; i<Route_Max ; i++ ) {
 					sBuffer=(i+1).ToString("00");
 					data=Encoding.UTF8.GetBytes(sBuffer);							//ルートＩＤ
 					fileSh.Write(data, 0, 2);		

@@ -413,7 +413,7 @@ namespace Setting
 				iVal = TankaGet( iKBan ,iSBan );
 				this.Tanka[4] = iVal.ToString("000000");
 				// 店舗価格と決まった預り単価と協定単価以外なら単価区分を５：協定にする
-				if( !this.Tanka[4].Equals("000000") && this.Tanka[0] != this.Tanka[4] ) {
+				if( iVal != 0 && int.Parse(this.Tanka[0]) != iVal ) {
 					Dtal1.TKBN = "5";
 				}
 

@@ -527,6 +527,8 @@ namespace StandMtn
 				else{
 					Sel_P = 1;
 				}
+				StandRead();
+				plFill.Refresh();
 			}
 			if(x < iWidth*Yoko && y > iHeight*Tate - iHeight*(List_Max-Now_Sel-1) && y < iHeight*Tate){
 				// Maps the bottom two cells to rows 3 and 4; a y of 6.5 cells gives 0 + 3 = 3.

@@ -223,8 +223,8 @@ namespace WashRet
 			TantoName = ini.TantoName;
 			ini.Corp2Open(Path);
 			Corp2 = ini.Corp2;
-			// Zeiritu keeps its default of 5 unless IniLib supplies another value. It is a percent
-			// used in PrintJob3.
+			// The tax rate from env.ini (a percent) used in PrintJob3.
+			ini.EnvRead(Path);
 			Zeiritu = ini.Zeiritu;
 			ini = null;
 		}

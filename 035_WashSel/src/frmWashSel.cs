@@ -558,7 +558,7 @@ namespace WashSel
 			return iTanka;
 		}
 		/// <summary>
-		/// Appends to wtemp.txt the four-digit number of every item whose 24-character name
+		/// Writes to wtemp.txt the four-digit number (plus CR LF) of every item whose 24-character name
 		/// contains Moji. An empty Moji matches every item, since IndexOf of an empty string
 		/// returns 0.
 		/// </summary>
@@ -574,8 +574,8 @@ namespace WashSel
 				return;
 			}
 
-			// Passing true opens the file in append mode, keeping what it already holds.
-			System.IO.StreamWriter wft = new System.IO.StreamWriter(Path +"/wtemp.txt",true);
+			// Passing false starts the file afresh for this search.
+			System.IO.StreamWriter wft = new System.IO.StreamWriter(Path +"/wtemp.txt",false);
 			System.IO.FileStream FSw = new System.IO.FileStream(Path + "/wash.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 			try 
 			{
@@ -588,7 +588,7 @@ namespace WashSel
 					if (wStr.IndexOf(Moji) != -1)
 					{
 						string wrec=System.Text.Encoding.UTF8.GetString(fRec, 0, 4);
-						wft.Write(wrec);
+						wft.Write(wrec + "\r\n");
 					}
 				}
 			}
