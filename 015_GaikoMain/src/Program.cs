@@ -8,8 +8,8 @@ namespace GaikoMain
         [MTAThread]
         static void Main()
         {
-            // The constructor runs the whole screen loop before Run starts.
-            Application.Run(new frmGaikoMain());
+            // The constructor runs the whole screen loop and disposes the form when it ends.
+            new frmGaikoMain();
         }
     }
 }
