@@ -28,7 +28,7 @@ namespace GaikoMain.Tests
         {
             if (machineLock == null)
             {
-                machineLock = new FileStream("/tmp/gaiko-tests.lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+                machineLock = new FileStream("/run/lock/GaikoMain.Tests.lock", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
                 flock(machineLock.SafeFileHandle.DangerousGetHandle().ToInt32(), 2);
             }
             Dir = Path.Combine(Path.GetTempPath(), "gaiko-test-" + Guid.NewGuid().ToString("N"));
