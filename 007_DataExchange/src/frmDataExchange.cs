@@ -772,6 +772,7 @@ namespace DataExchange
 
             // Deletion runs only after a full receive and disconnect, so a failure earlier leaves
             // the local files in place to send again. corp.txt is never deleted here.
+            progressBar1.Maximum = 4;
             flg = DeleteText("sinki.txt", ErrMessage);
             progressBar1.Value = 2;
             if(flg == false)
