@@ -133,18 +133,23 @@ namespace GaikoMain.Tests
                 done.Add(top);
                 var msg = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 seen.Add(top.Text + ": " + (msg != null ? msg.GetValue(top) : ""));
-                try
+                object a = queue.Count > 0 ? queue.Dequeue() : null;
+                // Answered from the message loop, not inside the tick, so that a window the
+                // answer opens is answered in turn.
+                top.BeginInvoke((MethodInvoker)delegate
                 {
-                    if (queue.Count == 0) throw new InvalidOperationException("unanswered window " + seen.Last());
-                    object a = queue.Dequeue();
-                    if (a is string) Click(top, (string)a);
-                    else ((Action<Form>)a)(top);
-                }
-                catch (Exception e)
-                {
-                    if (failure == null) failure = e;
-                    top.Close();
-                }
+                    try
+                    {
+                        if (a == null) throw new InvalidOperationException("unanswered window " + seen.Last());
+                        if (a is string) Click(top, (string)a);
+                        else ((Action<Form>)a)(top);
+                    }
+                    catch (Exception e)
+                    {
+                        if (failure == null) failure = e;
+                        top.Close();
+                    }
+                });
             };
             timer.Start();
             try { act(); }
