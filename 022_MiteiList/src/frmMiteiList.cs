@@ -49,13 +49,30 @@ namespace MiteiList
 		/// </summary>
 		private com.Dtal[] Dtal1;
 		private string Today;
+		/// <summary>
+		/// The list keeps the dtal.txt lines whose byte at KeyPos is KeyVal; Hin names them in
+		/// the title, the print heading and the confirmation.
+		/// </summary>
+		private int KeyPos;
+		private string KeyVal;
+		private string Hin;
 
-		public frmMiteiList()
+		public frmMiteiList() : this(58, "7", "未定品")
 		{
+		}
+		/// <summary>
+		/// For lists of other lines, e.g. SikyuList's KYU "1" at 62.
+		/// </summary>
+		protected frmMiteiList(int keyPos, string keyVal, string hin)
+		{
+			KeyPos = keyPos;
+			KeyVal = keyVal;
+			Hin = hin;
 			//
 			// Windows フォーム デザイナでサポートされているので、
 			//
 			InitializeComponent();
+			Text = Hin + "一覧表";
 			init();
 		}
 		public void init()
@@ -270,12 +287,12 @@ namespace MiteiList
 					while (RRead.Read(dat, 0, com.MyLib.DtalLen + 2) !=0)
 					{
 						buf = System.Text.Encoding.UTF8.GetString(dat, 17, 6);
-						// A record is kept only when its time field is not "******" and its trade
-						// code is "7".
+						// A record is kept only when its time field is not "******" and its byte
+						// at KeyPos is KeyVal (trade code "7" for 未定品).
 						if (!buf.Equals("******"))
 						{
-							buf = System.Text.Encoding.UTF8.GetString(dat, 58, 1);
-							if (buf.Equals("7"))
+							buf = System.Text.Encoding.UTF8.GetString(dat, KeyPos, 1);
+							if (buf.Equals(KeyVal))
 							{
 								WRead.Write(dat, 0, com.MyLib.DtalLen + 2);
 							}
@@ -359,7 +376,7 @@ namespace MiteiList
 				p.Escp4TimesSet(p2,1);	//４倍角モードをＳＥＴ
 				len = sb.Length;
 				sb.Remove(0, len);
-				sb.Append("　未定品一覧表");
+				sb.Append("　" + Hin + "一覧表");
 				p.UTF8ToSJIS(p2,sb.ToString());
 				p.Escp4TimesSet(p2,0);
 				p.EscpKanjiOff(p2);
@@ -612,7 +629,7 @@ namespace MiteiList
 			// プリント
 			//
 			plBottom.Enabled = false;
-			System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show("未定品一覧を印刷します。\r\nよろしいですか？" + "\u3000\u3000\u3000\u3000", "確認", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
+			System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(Hin + "一覧を印刷します。\r\nよろしいですか？" + "\u3000\u3000\u3000\u3000", "確認", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 			if (res == System.Windows.Forms.DialogResult.Yes)
 			{
 				// PrintJob2 shows its errors instead of throwing, so BlueToothOut runs even after
