@@ -402,8 +402,7 @@ namespace MiteiList
 				RRead.Seek(0, System.IO.SeekOrigin.Begin);
 				while (RRead.Read(dat, 0, com.MyLib.DtalLen + 2) != 0)
 				{
-					// Printing reuses slot 0, so the first on-screen slot holds the last printed
-					// record until a page is reloaded.
+					// Printing reuses slot 0; buttonOk_Click reloads the page afterwards.
 					Dtal1[0].DENNO = System.Text.Encoding.UTF8.GetString(dat, 0, 7);
 					Dtal1[0].EDA = System.Text.Encoding.UTF8.GetString(dat, 7, 2);
 					Dtal1[0].UKEBI = System.Text.Encoding.UTF8.GetString(dat, 9, 8);
@@ -635,6 +634,10 @@ namespace MiteiList
 				// PrintJob2 shows its errors instead of throwing, so BlueToothOut runs even after
 				// a failed print.
 				PrintJob2();
+				// PrintJob2 uses row 0 as scratch, so the page is shown again.
+				DtalInit();
+				if (Temp_Max > 0) TempOpen(Now_Page);
+				plFill.Refresh();
 				com.PrintLib p = new com.PrintLib();
 				p.BlueToothOut(Path);
 				p = null;
