@@ -37,10 +37,11 @@ namespace GaikoMain.Tests
         [Fact]
         public void RouteSelCompletesAShortOrMissingRouteTxt()
         {
-            // Header and three routes: 04-16 follow, with no second 01.
-            Write("route.txt", "02" + F("南", 15), "01" + F("北", 15), "02" + F("南", 15), "03" + F("東", 15));
+            // Header and fifteen routes: 16 follows, with no second 01.
+            string[] names = Enumerable.Range(1, 15).Select(i => "北" + i).ToArray();
+            Write("route.txt", new[] { "02" + F("北2", 15) }.Concat(names.Select((n, i) => N(i + 1, 2) + F(n, 15))).ToArray());
             new RouteSel.frmRouteSel().Dispose();
-            Assert.Equal(Routes("02" + F("南", 15), "北", "南", "東"), Read("route.txt"));
+            Assert.Equal(Routes("02" + F("北2", 15), names), Read("route.txt"));
             // An empty file and no file both get the header and 01-16.
             Write("route.txt");
             new RouteSel.frmRouteSel().Dispose();

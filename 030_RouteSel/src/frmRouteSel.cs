@@ -91,7 +91,7 @@ namespace RouteSel
 				// The count includes the header record, so a full file made by RouteMake has 323 /
 				// 19 = 17 records.
 				int iCnt =(int)(oFileInfo.Length/19);
-				if ( iCnt<Route_Max ) {
+				if ( iCnt<=Route_Max ) {
 					// Writes the records coded iCnt through 16.
 					RouteAppend(iCnt);
 				}
