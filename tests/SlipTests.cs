@@ -170,7 +170,7 @@ namespace GaikoMain.Tests
             Assert.Equal("0001\r\n0003\r\n", Read("stand1.txt"));
         }
 
-        // 002 BunsekiList, 016 GokeiList, 020 Meisai, 026 NyukinList: 印刷 from the list.
+        // 002 BunsekiList, 016 GokeiList, 020 Meisai, 026 NyukinList, 022 MiteiList: 印刷 from the list.
         static void PrintKeepsFirstRow(Form f, Func<Form, string> firstRow, string want)
         {
             Assert.Equal(want, firstRow(f));
@@ -186,11 +186,12 @@ namespace GaikoMain.Tests
             Write("wash.txt", Wash(1, "ワイシャツ", 1000), Wash(2, "ズボン", 800));
             Write("bunrui.txt", "01" + F("衣類", 24) + "0001" + string.Concat(Enumerable.Repeat("0000", 99)));
             Write("head.txt", Head(1, "20261214", "100000", 1, 1, 1000, nyukin: 1000), Head(2, "20261214", "110000", 2, 1, 800, nyukin: 800));
-            Write("dtal.txt", Dtal(1, 1, "20261214", "100000", 1, 1001, 1, "1", "11", 1000), Dtal(2, 1, "20261214", "110000", 2, 1002, 2, "1", "12", 800));
+            Write("dtal.txt", Dtal(1, 1, "20261214", "100000", 1, 1001, 1, "1", "11", 1000, tkbn: "7"), Dtal(2, 1, "20261214", "110000", 2, 1002, 2, "1", "12", 800, tkbn: "7"));
             PrintKeepsFirstRow(new BunsekiList.frmBunsekiList(), f => Modal.Get<string[]>(f, "dispBunseki")[0], "11");
             PrintKeepsFirstRow(new GokeiList.frmGokeiList(), f => Modal.Get<com.Head[]>(f, "Head1")[0].DENNO, "0000001");
             PrintKeepsFirstRow(new Meisai.frmMeisai(), f => Modal.Get<com.Dtal[]>(f, "Dtal1")[0].DENNO, "0000001");
             PrintKeepsFirstRow(new NyukinList.frmNyukinList(), f => Modal.Get<com.Head[]>(f, "Head1")[0].DENNO, "0000001");
+            PrintKeepsFirstRow(new MiteiList.frmMiteiList(), f => Modal.Get<com.Dtal[]>(f, "Dtal1")[0].DENNO, "0000001");
         }
 
         // 004 ClientNew / com.MyLib.MakeShort: コピー makes the half-width kana from the name.
