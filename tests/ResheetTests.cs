@@ -168,5 +168,47 @@ namespace GaikoMain.Tests
                 Directory.GetFiles(Dir).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray());
             Assert.Equal("7", Read("denno.ini").Trim());
         }
+
+        /// <summary>The sheet's lines as dtal.txt holds them: tag, pieces, item number.</summary>
+        string[] Lines()
+        {
+            return Read("dtal.txt").Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries)
+                .Select(l => l.Substring(27, 4) + " " + l.Substring(44, 5) + " " + l.Substring(31, 4)).ToArray();
+        }
+
+        [Fact]
+        public void LineEditOnTheSheetGivesTheNewPiecesTagsOfTheirOwn()
+        {
+            Shop();
+            var f = Sheet();
+            Modal.Answer(() => Run(f), Pick("小計", 0, 1), Keys("確定"), Keys("確定"),
+                (Action<Form>)(s =>                                                       // ワイシャツ (tag 41) to 3 pieces
+                {
+                    Grow(s, "plFill");
+                    Modal.Call(s, "plFill_MouseUp", null, At(5, 5));
+                    Modal.Click(s, "確定");
+                }),
+                Keys("数量", "確定"), Keys("3", "確定"), "Yes");
+            // 背広's two pieces move on past ワイシャツ's three, as WashSel numbers them.
+            Assert.Equal(new[] { "0041 00003 0001", "0044 00001 0002" }, Lines());
+            Assert.Equal("46", Read("tagno.ini").Trim());
+        }
+
+        [Fact]
+        public void TapOnWashSelsEmptyLineBoxAfterAddDoesNothing()
+        {
+            Shop();
+            var f = Sheet();
+            Modal.Answer(() => Run(f), Pick("小計", 0), Keys("確定"),
+                Keys("追加", "確定"),
+                (Action<Form>)(w =>
+                {
+                    Modal.Call(w, "plDtal_MouseUp", null, At(5, 5));
+                    Pick("小計", 1)(w);
+                }),
+                Keys("確定"), "Yes");
+            Assert.Equal(new[] { "0041 00001 0001", "0042 00001 0002" }, Lines());
+            Assert.Equal("44", Read("tagno.ini").Trim());
+        }
     }
 }

@@ -1471,7 +1471,9 @@ namespace WashSel
 
 		private void plDtal_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			if (dmax > 0)
+			// Dtal2 holds a line once one is picked here; a caller's lines (dmax > 0 on opening)
+			// leave it empty, and the tap then does nothing, as with no line at all.
+			if (dmax > 0 && Dtal2.SBAN != null)
 			{
 				SetingSub();
 			}

@@ -41,6 +41,7 @@ namespace Resheet
 		private int ZeiHasu;
 		private int Zeiritu;
 		private int DenNo;
+		private int TagNo;					// この伝票の最初のタグ（tagno.ini）
 		private int TagSt;					// 次の空きタグ
 		private Dtal[] Dtal1;
 		private int dmax = 0;
@@ -208,7 +209,8 @@ namespace Resheet
 			il.DenNoRead(Path);
 			DenNo = il.DenNo;
 			il.TagNoRead(Path);
-			TagSt = il.TagNo;
+			TagNo = il.TagNo;
+			TagSt = TagNo;
 
 			// RePrint は１伝票80行まで：値引・割引の２行を残す
 			Dtal1 = new Dtal[78];
@@ -284,14 +286,26 @@ namespace Resheet
 
 		/// <summary>
 		/// 集計。合計 = 小計 + 外税 - 値引 - 割引。入金は現金のうち合計までで、残りが釣銭。
+		/// タグのある行は TagNo から点数ずつ振り直す（WashSel と同じく 9999 の次は 1）。
+		/// 行の修正で点数が変わっても重ならず、TagSt は使ったタグの次になる。
 		/// </summary>
 		private void Keisan()
 		{
 			int Kazei = 0;
 			Tensu = 0;
 			Kingaku = 0;
+			TagSt = TagNo;
 			for (int i = 0; i < dmax; i++)
 			{
+				if (int.Parse(Dtal1[i].TAG) != 0)
+				{
+					Dtal1[i].TAG = TagSt.ToString("0000");
+					TagSt += Ten(Dtal1[i]);
+					if (TagSt > 9999)
+					{
+						TagSt = TagSt - 9999;
+					}
+				}
 				Tensu += Ten(Dtal1[i]);
 				Kingaku += int.Parse(Dtal1[i].KINGAKU);
 				if (Dtal1[i].ZKBN.Equals("2"))
