@@ -123,5 +123,27 @@ namespace GaikoMain.Tests
             }
             Assert.Equal(job, File.ReadAllBytes(port));
         }
+
+        [Fact]
+        public void RePrintBeforeAnyPrintSendsNothingAndStays()
+        {
+            using (var f = new ClientSel.frmClientSel())
+                Modal.Answer(() => Modal.Call(f, "buttonRePrint_Click", null, EventArgs.Empty), "Yes");
+            Assert.False(File.Exists(Path.Combine(Dir, "com6:")));
+        }
+
+        [Fact]
+        public void SearchForACustomerOffTheRouteAnsweredNoKeepsTheSelectedOne()
+        {
+            Write("client.txt", Client(1, "青木商店"), Client(2, "井上様"), Client(3, "上田様"));
+            using (var f = Open("0001", 1, 2))
+            {
+                var seen = Modal.Answer(() => Modal.Call(f, "buttonSreach_Click", null, EventArgs.Empty),
+                    (Action<Form>)(w => { ((CSearch.frmCSearch)w).KBan = "0003"; w.Close(); }), "No");
+                Assert.Equal("確認: ルートには登録されていません。\r\nルートに登録しますか？", seen[1]);
+                Assert.Equal("0001", Shown(f));
+                Assert.StartsWith("青木商店", Modal.Get<com.Client[]>(f, "Client1")[2].NAME);
+            }
+        }
     }
 }

@@ -763,12 +763,12 @@ namespace ClientSel
 			CSearch.frmCSearch frmSe = new CSearch.frmCSearch();
 			frmSe.KBan = Client1[Now_Sel].KBAN;
 			frmSe.ShowDialog();
-			// The chosen number is written into the slot before searching. RouteRead then reloads
-			// the slot from the file.
-			Client1[Now_Sel].KBAN = frmSe.KBan;
+			// The chosen number stays out of the slot: RouteRead reloads the slot from the file,
+			// and answering No below leaves the customer selected before.
+			String KBan = frmSe.KBan;
 			frmSe.Dispose();
 
-			int Buff = RouteSearch(Client1[Now_Sel].KBAN);
+			int Buff = RouteSearch(KBan);
 			if (Buff > 0){
 				Sel_P = Buff;
 				RouteRead();
@@ -782,7 +782,7 @@ namespace ClientSel
 				DialogResult Buff2 = MessageBox.Show("ルートには登録されていません。\r\nルートに登録しますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
 				// Yes inserts the customer at the current position.
 				if (Buff2 == DialogResult.Yes){
-					RouteInsert(Client1[Now_Sel].KBAN);
+					RouteInsert(KBan);
 					RouteRead();
 					if(MsgExists(Client1[Now_Sel].KBAN)){
 						buttonMsg.Text = "伝言";

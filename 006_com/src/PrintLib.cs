@@ -25,15 +25,14 @@ namespace com
 				int ComX = ini.ComX;
 				ini = null;
 				FileInfo fi = new FileInfo(Path + "/print.txt");
-				// The length is read before the try block, so a missing print.txt throws to the
-				// caller instead of returning false.
-				long l = fi.Length;
 				BinaryReader br = null;		//印刷ファイル
 				BinaryWriter bw = null;		//通信ポート
 				byte bBuf;
 
 				//印刷ﾌｧｲﾙを送信
 				try{
+					// A missing print.txt fails here and returns false like any other failure.
+					long l = fi.Length;
 					string yomuFile = Path + "/print.txt";
 					string strCom = "com0:";
 					switch(ComX){
