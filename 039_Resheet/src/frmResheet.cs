@@ -262,10 +262,10 @@ namespace Resheet
 			w.TagSt = TagSt;
 			w.Dtal1 = Dtal1;
 			w.ShowDialog();
+			// TagSt は続く Keisan が行から求め直す
 			if (w.dmax > 0)
 			{
 				dmax = w.dmax;
-				TagSt = w.TagSt;
 			}
 			w.Dispose();
 		}
