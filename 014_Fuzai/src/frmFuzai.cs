@@ -200,7 +200,7 @@ namespace Fuzai
 			try
 			{
 				StreamWriter stFile = new StreamWriter(Path + "/fuzai" + No.ToString() + ".txt", false, System.Text.Encoding.UTF8);
-				stFile.WriteLine(textarea1[No - 1].Text);
+				stFile.Write(textarea1[No - 1].Text);
 				stFile.Close();
 			}
 			catch (Exception e)
@@ -288,9 +288,8 @@ namespace Fuzai
 				escp.Escp4TimesSet(bwRece, 0);
 				escp.EscpKanjiOff(bwRece);
 
-				// 0x0A is an int literal, so BinaryWriter.Write(int) emits four bytes, 0A 00 00
-				// 00, not one.
-				bwRece.Write(0x0A);
+				// A byte, so BinaryWriter sends the one line feed and no NULs after it.
+				bwRece.Write((byte)0x0A);
 
 				// One row per company line. An empty list prints none.
 				for (int i = 0; i < Corp2.Count; i++)
@@ -301,10 +300,10 @@ namespace Fuzai
 					sb.Append(Corp2[i]);
 					escp.UTF8ToSJIS(bwRece, sb.ToString());
 					escp.EscpKanjiOff(bwRece);
-					bwRece.Write(0x0A);
+					bwRece.Write((byte)0x0A);
 				}
 
-				bwRece.Write(0x0A);
+				bwRece.Write((byte)0x0A);
 
 				escp.EscpKanjiMode(bwRece);
 				length = sb.Length;
@@ -312,7 +311,7 @@ namespace Fuzai
 				sb.Append(KNAME.Trim() + "　様");
 				escp.UTF8ToSJIS(bwRece, sb.ToString());
 				escp.EscpKanjiOff(bwRece);
-				bwRece.Write(0x0A);
+				bwRece.Write((byte)0x0A);
 
 				escp.EscpKanjiMode(bwRece);
 				length = sb.Length;
@@ -324,14 +323,14 @@ namespace Fuzai
 				sb.Append(Jikan.Substring(0,2) + ":" + Jikan.Substring(2,2));
 				escp.UTF8ToSJIS(bwRece, sb.ToString());
 				escp.EscpKanjiOff(bwRece);
-				bwRece.Write(0x0A);
+				bwRece.Write((byte)0x0A);
 
 				length = sb.Length;
 				sb.Remove(0, length);
 				// The rules are sent without kanji mode.
 				sb.Append("--------------------------------");
 				escp.UTF8ToSJIS(bwRece, sb.ToString());
-				bwRece.Write(0x0A);
+				bwRece.Write((byte)0x0A);
 
 				escp.EscpKanjiMode(bwRece);
 				length = sb.Length;
@@ -339,13 +338,13 @@ namespace Fuzai
 				sb.Append(textarea1[No - 1].Text);
 				escp.UTF8ToSJIS(bwRece, sb.ToString());
 				escp.EscpKanjiOff(bwRece);
-				bwRece.Write(0x0A);
+				bwRece.Write((byte)0x0A);
 
 				length = sb.Length;
 				sb.Remove(0, length);
 				sb.Append("--------------------------------");
 				escp.UTF8ToSJIS(bwRece, sb.ToString());
-				bwRece.Write(0x0A);
+				bwRece.Write((byte)0x0A);
 
 				escp.EscpKanjiMode(bwRece);
 				length = sb.Length;
@@ -353,13 +352,13 @@ namespace Fuzai
 				sb.Append("担当：" + TantoName);
 				escp.UTF8ToSJIS(bwRece, sb.ToString());
 				escp.EscpKanjiOff(bwRece);
-				bwRece.Write(0x0A);
+				bwRece.Write((byte)0x0A);
 
-				bwRece.Write(0x0A);
-				bwRece.Write(0x0A);
-				bwRece.Write(0x0A);
-				bwRece.Write(0x0A);
-				bwRece.Write(0x0C);
+				bwRece.Write((byte)0x0A);
+				bwRece.Write((byte)0x0A);
+				bwRece.Write((byte)0x0A);
+				bwRece.Write((byte)0x0A);
+				bwRece.Write((byte)0x0C);
 				// print.txt must be closed before it is sent.
 				bwRece.Close();
 			}
