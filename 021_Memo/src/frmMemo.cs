@@ -325,7 +325,7 @@ namespace Memo
 			try{
 				StreamWriter sw = new StreamWriter( Path + @"/memo" + No.ToString() + ".txt" , false , System.Text.Encoding.UTF8 );
 
-				sw.WriteLine( textarea1[ No - 1 ].Text );
+				sw.Write( textarea1[ No - 1 ].Text );
 				sw.Close();
 			}
 			catch(Exception e){
