@@ -82,7 +82,7 @@ namespace RouteMei
             if (rc == 0)
             {
                 plBottom.Enabled = false;
-                name = text_Name.Text;
+                name = text_Name.Text.Trim();
                 // Pads to 15 characters, not bytes: "ab" becomes "ab" plus 13 spaces.
                 Route1.NAME = name.PadRight(15,' ');
                 Ret = "ok";
