@@ -219,6 +219,8 @@ namespace StandSel
 		public void disp()
 		{
 			StandRead();
+			// Layout may already have drawn the rows, before the names were read.
+			if(vg != null) vg_Paint();
 		}
 
 		public void StandExists()
@@ -281,9 +283,10 @@ namespace StandSel
 					// This is the name field of slot Sel_P; for example, Sel_P 2 gives 2+3*19 =
 					// 59.
 					fs.Seek((long)2+(Sel_P+1)*19,SeekOrigin.Begin);
-					str	= Stand1[Sel_P].NAME;
+					str	= Stand1[Sel_P].NAME.Trim();
 					// PadRight counts characters, not bytes, and only the first 15 UTF-8 bytes are
-					// written, so "定番" (6 bytes) plus 13 spaces is cut to 15 bytes.
+					// written, so "定番" (6 bytes) plus 13 spaces is cut to 15 bytes; trimmed, the
+					// name fits 15 bytes (frmStandMei checks that), so the cut never splits it.
 					InByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
 					fs.Write(InByte,0,15);
 				}
@@ -376,7 +379,7 @@ namespace StandSel
 					str = (Sel_P+1).ToString("00");
 					InByte	= System.Text.Encoding.UTF8.GetBytes(str);
 					fs.Write(InByte,0,2);
-					str	= Stand1[Sel_P].NAME;
+					str	= Stand1[Sel_P].NAME.Trim();
 					InByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
 					fs.Write(InByte,0,15);
 				}
@@ -411,16 +414,17 @@ namespace StandSel
 					col = Color.FromArgb( 255, 255,255);
 				}
 				// The selected row is filled green, and the current one gets a ☆ left of its name.
-				vg.FillRectangle(new SolidBrush(col),0,i*iHeight,iWidth*Yoko,iHeight);
+				using(SolidBrush br = new SolidBrush(col)) vg.FillRectangle(br,0,i*iHeight,iWidth*Yoko,iHeight);
 				if(i == Now_P)
 				{
-					vg.DrawString("☆",(Font)myFont,
-						new SolidBrush(Color.Black),iWidth/2,i*iHeight+iHeight/4);
+					using(SolidBrush br = new SolidBrush(Color.Black)) vg.DrawString("☆",(Font)myFont,
+						br,iWidth/2,i*iHeight+iHeight/4);
 				}
-				vg.DrawString(Stand1[i].NAME,(Font)myFont,
-					new SolidBrush(Color.Black),iWidth,i*iHeight+iHeight/4);
-				vg.DrawRectangle(new Pen(Color.Black,1),0,i*iHeight,iWidth*Yoko,iHeight);
+				using(SolidBrush br = new SolidBrush(Color.Black)) vg.DrawString(Stand1[i].NAME,(Font)myFont,
+					br,iWidth,i*iHeight+iHeight/4);
+				using(Pen pen = new Pen(Color.Black,1)) vg.DrawRectangle(pen,0,i*iHeight,iWidth*Yoko,iHeight);
 			}
+			myFont.Dispose();
 		}
 
 		private void buttonCan_Click(object sender, System.EventArgs e)

@@ -212,6 +212,8 @@ namespace TantoSel
 		public void disp()
 		{
 			TantoRead();
+			// Layout may already have drawn the rows, before the names were read.
+			if(vg != null) vg_Paint();
 		}
 
 		public void TantoExists()
@@ -266,10 +268,9 @@ namespace TantoSel
 					// Skips the header and the 2-byte code, so slot 2 is written at byte 2 + 3*19
 					// = 59.
 					fs.Seek(2+((Sel_P+1)*19), System.IO.SeekOrigin.Begin);
-					w1 = Tanto1[Sel_P].NAME;
-					// Padding to 15 characters gives at least 15 bytes, so writing 15 never
-					// overruns. Longer UTF-8 output is cut at 15 bytes: "担当" plus 13 spaces is 19
-					// bytes.
+					w1 = Tanto1[Sel_P].NAME.Trim();
+					// Trimmed, the name fits 15 bytes (frmTantoMei checks that), so the cut at 15
+					// bytes falls in the padding: "担当" plus 13 spaces is 19 bytes.
 					b  = System.Text.Encoding.UTF8.GetBytes(w1.PadRight(15,' '));
 					fs.Write(b,0,15);
 				}
@@ -356,7 +357,7 @@ namespace TantoSel
 					w1 = (Sel_P+1).ToString("00");
 					b  = System.Text.Encoding.UTF8.GetBytes(w1);
 					fs.Write(b,0,2);
-					w1 = Tanto1[Sel_P].NAME;
+					w1 = Tanto1[Sel_P].NAME.Trim();
 					b  = System.Text.Encoding.UTF8.GetBytes(w1.PadRight(15,' '));
 					fs.Write(b,0,15);
 				}
@@ -450,7 +451,7 @@ namespace TantoSel
 				{
 					col = Color.FromArgb(255, 255, 255);
 				}
-				vg.FillRectangle(new SolidBrush(col),
+				using(SolidBrush br = new SolidBrush(col)) vg.FillRectangle(br,
 					0,
 					idx*iHeight,
 					iWidth*Yoko,
@@ -458,24 +459,25 @@ namespace TantoSel
 
 				if(idx == Now_P)
 				{
-					vg.DrawString("☆",
+					using(SolidBrush br = new SolidBrush(Color.Black)) vg.DrawString("☆",
 						fo,
-						new SolidBrush(Color.Black),
+						br,
 						(float)(iWidth/2),
 						(float)(idx*iHeight+iHeight/4));
 				}
-				vg.DrawString(Tanto1[idx].NAME,
+				using(SolidBrush br = new SolidBrush(Color.Black)) vg.DrawString(Tanto1[idx].NAME,
 					fo,
-					new SolidBrush(Color.Black),
+					br,
 					(float)iWidth,
 					(float)(idx*iHeight+iHeight/4));
 
-				vg.DrawRectangle(new Pen(Color.Black),
+				using(Pen pen = new Pen(Color.Black)) vg.DrawRectangle(pen,
 					0,
 					idx*iHeight,
 					iWidth*Yoko,
 					iHeight);
 			}
+			fo.Dispose();
 		}
 
 		private void plFill_Resize(object sender, System.EventArgs e)
