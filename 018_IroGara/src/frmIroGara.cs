@@ -249,17 +249,18 @@ namespace IroGara {
 						MyColor = Color.FromArgb(255,255,192);
 					}
 					//四角を表示
-					gIro.FillRectangle(new SolidBrush(MyColor),iWidth1*j,i*iHeight1,iWidth1,iHeight1);
+					using(SolidBrush br = new SolidBrush(MyColor)) gIro.FillRectangle(br,iWidth1*j,i*iHeight1,iWidth1,iHeight1);
 					//色名を表示
 					MyColor = Color.FromArgb(0,0,0);
 					str = Iro[cnt];
-					gIro.DrawString(str,f,new SolidBrush(MyColor),mx+iWidth1*j,my+i*iHeight1);
+					using(SolidBrush br = new SolidBrush(MyColor)) gIro.DrawString(str,f,br,mx+iWidth1*j,my+i*iHeight1);
 					//枠を表示
 					MyColor = Color.FromArgb(0,0,0);
-					gIro.DrawRectangle(new Pen(MyColor),iWidth1*j,i*iHeight1,iWidth1,iHeight1);
+					using(Pen pen = new Pen(MyColor)) gIro.DrawRectangle(pen,iWidth1*j,i*iHeight1,iWidth1,iHeight1);
 					cnt++;
 				}
 			}
+			f.Dispose();
 		}
 
 		private void plGara_Paint(object sender, System.Windows.Forms.PaintEventArgs e) {
@@ -277,17 +278,18 @@ namespace IroGara {
 						MyColor = Color.FromArgb(255,255,255);
 					}
 					//四角を表示
-					gGara.FillRectangle(new SolidBrush(MyColor),iWidth2*j,i*iHeight2,iWidth2,iHeight2);
+					using(SolidBrush br = new SolidBrush(MyColor)) gGara.FillRectangle(br,iWidth2*j,i*iHeight2,iWidth2,iHeight2);
 					//柄名を表示
 					MyColor = Color.FromArgb(0,0,0);
 					str = Gara[cnt];
-					gGara.DrawString(str,f,new SolidBrush(MyColor),mx+iWidth2*j,my+i*iHeight2);
+					using(SolidBrush br = new SolidBrush(MyColor)) gGara.DrawString(str,f,br,mx+iWidth2*j,my+i*iHeight2);
 					//枠を表示
 					MyColor = Color.FromArgb(0,0,0);
-					gGara.DrawRectangle(new Pen(MyColor),iWidth2*j,i*iHeight2,iWidth2,iHeight2);
+					using(Pen pen = new Pen(MyColor)) gGara.DrawRectangle(pen,iWidth2*j,i*iHeight2,iWidth2,iHeight2);
 					cnt++;
 				}
 			}
+			f.Dispose();
 		}
 
 		private void plIro_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e) {
