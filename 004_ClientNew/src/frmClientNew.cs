@@ -467,12 +467,13 @@ namespace ClientNew
 			int i, w;
 			byte[] WORK = new byte[4];
 			StringBuilder wk = new StringBuilder(4);
+			FileStream fi = null;
 
 			try
 			{
 				// FileMode.Open requires kanakey.txt to exist already. If it is missing, the open
 				// throws and only the message box reports it.
-				FileStream fi = new FileStream(Path + "/kanakey.txt", FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
+				fi = new FileStream(Path + "/kanakey.txt", FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
 				int key, pt, cnt;
 				key = 99;	//未使用頭文字(ﾜ行)
 				// Starts past the count header (100 × 4 = 400 bytes) plus 2 more bytes. For
@@ -534,6 +535,11 @@ namespace ClientNew
 			catch(Exception ex)
 			{
 				System.Windows.Forms.MessageBox.Show(ex.Message, "エラー[KanaKeyAdd]");
+			}
+			finally
+			{
+				if (fi != null)
+					fi.Close();
 			}
 		}
 

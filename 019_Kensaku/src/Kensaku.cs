@@ -130,6 +130,7 @@ namespace Kensaku
             int ii, wir, wga;
             string s, si, sg;
             com.FileLib IzyLib1 = new com.FileLib();
+            FileStream fc = null, fw = null, fd = null;
 
             try
             {
@@ -137,9 +138,9 @@ namespace Kensaku
                 byte[] rc = new byte[com.MyLib.ClientLen + 2];
                 byte[] rw = new byte[com.MyLib.WashLen + 2];
                 byte[] rd = new byte[com.MyLib.DtalLen + 2];
-                FileStream fc = new FileStream( Path + "/client.txt", FileMode.Open, FileAccess.Read, FileShare.Read );
-                FileStream fw = new FileStream( Path + "/wash.txt", FileMode.Open, FileAccess.Read, FileShare.Read );
-                FileStream fd = new FileStream( Path + "/temp.txt", FileMode.Open, FileAccess.Read, FileShare.Read );
+                fc = new FileStream( Path + "/client.txt", FileMode.Open, FileAccess.Read, FileShare.Read );
+                fw = new FileStream( Path + "/wash.txt", FileMode.Open, FileAccess.Read, FileShare.Read );
+                fd = new FileStream( Path + "/temp.txt", FileMode.Open, FileAccess.Read, FileShare.Read );
                 // Page N starts Tate records into the file per earlier page, each record being
                 // DtalLen plus 2 bytes; with Tate 6, page 3 skips 12 records.
                 fd.Seek( (Page-1) * Tate * ( com.MyLib.DtalLen + 2 ), System.IO.SeekOrigin.Begin );
@@ -242,6 +243,12 @@ namespace Kensaku
             catch ( Exception ex )
             {
                 MessageBox.Show( ex.Message, "エラー[TempOpen]" );
+            }
+            finally
+            {
+                if ( fc != null ) fc.Close();
+                if ( fw != null ) fw.Close();
+                if ( fd != null ) fd.Close();
             }
             return;
         }
