@@ -27,6 +27,7 @@ namespace RePrint
 		private int YoteiDisp;
 		private int ZanDisp;
 		private int TagPrint;
+		private int Zeiritu;
 		//Col5(回収品などで使用)
 		private string KizuName;
 		private string SimiName;
@@ -66,28 +67,40 @@ namespace RePrint
 			if (this.result == DialogResult.Yes || !MsgFg)
 			{
 				init();
-				HeadRead(DenNo);
-				DtalRead(DenNo);
+				// A slip that can't be read or built is not sent, and the caller gets false.
+				if (!HeadRead(DenNo) || !DtalRead(DenNo))
+				{
+					return false;
+				}
 
 				// Each enabled copy rewrites print.txt and then sends it. Building and sending
 				// must stay paired in this order.
 				if (Denpyo1 == 1)
 				{
-					PrintJob2(1);
+					if (!PrintJob2(1))
+					{
+						return false;
+					}
                     PrintLib pl1 = new PrintLib();
 					pl1.BlueToothOut(Path);
                     pl1 = null;
 				}
 				if (Denpyo2 == 1)
 				{
-					PrintJob2(2);
+					if (!PrintJob2(2))
+					{
+						return false;
+					}
                     PrintLib pl2 = new PrintLib();
 					pl2.BlueToothOut(Path);
                     pl2 = null;
 				}
 				if (Denpyo3 == 1)
 				{
-					PrintJob2(3);
+					if (!PrintJob2(3))
+					{
+						return false;
+					}
                     PrintLib pl3 = new PrintLib();
 					pl3.BlueToothOut(Path);
                     pl3 = null;
@@ -129,6 +142,7 @@ namespace RePrint
 			this.YoteiDisp = il.YoteiDisp;
 			this.ZanDisp = il.ZanDisp;
 			this.TagPrint = il.TagPrint;
+			this.Zeiritu = il.Zeiritu;
 
 			//Column5読み込み
 			il.GetMeisyo(this.Path);
@@ -241,7 +255,7 @@ namespace RePrint
 		}
 
 		//Headerの読込み
-		public void HeadRead(int DenNo)
+		public bool HeadRead(int DenNo)
 		{
 			try
 			{
@@ -250,8 +264,11 @@ namespace RePrint
 				string str;
 				int pos;
 
-				// Balances are reset first, so a missing or failed customer read prints zeros
-				// rather than an earlier slip's balances.
+				// The header, name, trade class and balances are reset first, so a slip not found,
+				// a customer 0 or one past the end of client.txt keeps nothing of an earlier slip.
+				Head1 = new Head();
+				Head1.KNAME = "";
+				Torihiki = 0;
 				Zenkai = 0;
 				Uriage = 0;
 				Nyukin = 0;
@@ -307,15 +324,18 @@ namespace RePrint
 				}
 				fs1.Close();
 				fs2.Close();
+				// False when the slip is not in head.txt.
+				return Head1.DENNO != null;
 			}
 			catch (Exception e)
 			{
 				MessageBox.Show(e.Message,"エラー[HeadRead]");
+				return false;
 			}
 		}
 
 		//Detailの読込み
-		public void DtalRead(int DenNo)
+		public bool DtalRead(int DenNo)
 		{
 			int pos;
 			string str;
@@ -332,7 +352,7 @@ namespace RePrint
 
 			if (!fi.Exists)
 			{
-				return;
+				return true;
 			}
 
 			try
@@ -434,21 +454,23 @@ namespace RePrint
 						i++;
 					}
 				}
-				// dmax is set only after a full read. If the read fails partway, it stays 0 and no
-				// lines print.
+				// dmax is set only after a full read. If the read fails partway, it stays 0 and
+				// DenpyoPrint prints nothing.
 				dmax = i;
 
 				fs1.Close();
 				fs2.Close();
+				return true;
 			}
 			catch (Exception e)
 			{
 				MessageBox.Show(e.Message,"エラー[DtalRead]");
+				return false;
 			}
 		}
 
 		//伝票の印刷
-		public void PrintJob2(int Denpyo)
+		public bool PrintJob2(int Denpyo)
 		{
 			int dups = 0;
 			int tks = 0;
@@ -925,9 +947,10 @@ namespace RePrint
 					kinsen = int.Parse(Dtal1[l].KINGAKU);
 					if (Dtal1[l].ZKBN.Equals("1") == true)
 					{
-						// Inclusive tax is backed out of each taxed line at a fixed 5/105, not the
-						// rate stored in the header. Example: a 1,050 line adds 50.0 to rec.
-						rec += (kinsen * 5.0) / 105.0;
+						// Inclusive tax is backed out of each taxed line at the env.ini rate (the
+						// header's RITU is the discount rate). Example: at 10 a 1,100 line adds
+						// 100.0 to rec.
+						rec += (kinsen * (double)Zeiritu) / (100.0 + Zeiritu);
 					}
 				}
 
@@ -989,12 +1012,12 @@ namespace RePrint
 					sb.Append("             ");
 				}
 
+				//消費税
+				// Loaded even when prices are hidden, since the change and balances below take it.
+				zei = int.Parse(Head1.SHOHIZEI);
 				if(Torihiki==0 && TankaDisp == 1)
 				{
 				}else{
-					//消費税
-					zei = int.Parse(Head1.SHOHIZEI);
-
 					// The rounding setting is applied to rec before truncation: 1 adds 0.5 (round
 					// half up), 2 adds 0.9, anything else truncates. Example: rec 49.6 prints 49,
 					// 50 or 50 for settings 0, 1 and 2.
@@ -1251,10 +1274,11 @@ namespace RePrint
 				Out.Write((byte)0x0c);			//ページ排出
 
 				Out.Close();
+				return true;
 			}
 			catch (Exception e) 
 			{
-				// Closes the file when writing fails partway, so the next copy can recreate it.
+				// Closes the file when writing fails partway, so the next print can recreate it.
 				try
 				{
 					if (Out != null)
@@ -1267,6 +1291,7 @@ namespace RePrint
 					;
 				}
 				MessageBox.Show(e.Message, "エラー[PrintJob2]");
+				return false;
 			}
 		}
 	}
