@@ -132,6 +132,16 @@ namespace GaikoMain.Tests
         }
 
         [Fact]
+        public void ReturnRowsUnreadForWantOfTheItemFileStillPaint()
+        {
+            Write("return.txt", Ret(1, 1001, 300, "ワイシャツ"));
+            Write("client.txt", Client(1, "青木商店", rPoint: 1));
+            WashRet.frmWashRet f = null;
+            Assert.StartsWith("エラー[ReturnRead]", Modal.Answer(() => f = OpenWashRet(1, "青木商店", 1), "OK")[0]);
+            f.Dispose();
+        }
+
+        [Fact]
         public void PrepaidCustomerPaysWhatIsLeftThroughReceipt()
         {
             Write("wash.txt", Wash);

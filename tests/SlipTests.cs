@@ -111,6 +111,27 @@ namespace GaikoMain.Tests
             string p = Printed();
             Assert.Contains("外税     100", p);
             Assert.Contains("合計   1,100", p);
+            Assert.DoesNotContain("\n\0", p, StringComparison.Ordinal);
+        }
+
+        [Fact]
+        public void WashRetReceiptLeavesOutThePrepaidItemsTax()
+        {
+            Write("env.ini", Env(zeiritu: 10));
+            Write("client.txt", Client(1, "*青木商店"));
+            Write("wash.txt", Wash(1, "ワイシャツ", 1000, zkbn: "2"));
+            Write("return.txt", new[] { "*ワイシャツ", "ワイシャツ" }.Select((h, i) => N(5, 7) + "0" + (i + 1) + "20261201" + "0001" + "100" + (i + 1)
+                + "0001" + "00" + "00" + N(1, 5) + "01" + "20261205" + F("", 8) + N(1000, 7) + F("", 24) + F(h, 24)).ToArray());
+            var f = new WashRet.frmWashRet { Point = 1, KBAN = "0001", KNAME = F("*青木商店", 45) };
+            f.disp();
+            f.ClientSize = new Size(240, 269);
+            // 2,000 and 200 tax, of which 1,000 and its 100 tax are prepaid: 1,100 is due.
+            Modal.Answer(() => Click(f, "buttonOk_Click"), "Yes", "No", (Action<Form>)(w =>
+            {
+                Assert.Equal("1,100", Modal.Get<Label>(w, "label_S_Zenkai").Text);
+                Modal.Click(w, "中止");
+            }));
+            f.Dispose();
         }
 
         // 027 Receipt: the payment screen WashRet opens for a "*" customer.
@@ -130,6 +151,7 @@ namespace GaikoMain.Tests
             Assert.Equal(N(300, 8), Field("client.txt", 226, 8));
             Assert.Equal(N(3000, 8), Field("client.txt", 250, 8));
             Assert.Equal(N(3000, 8), Field("client.txt", 274, 8));
+            Assert.DoesNotContain("\n\0", Printed(), StringComparison.Ordinal);
         }
 
         // 009 DenMtn: 伝票削除.

@@ -569,7 +569,7 @@ namespace Receipt
                 escP.UTF8ToSJIS(bw, s.ToString());
                 escP.Escp4TimesSet(bw, 0);          //４倍角解除
                 escP.EscpKanjiOff(bw);              //漢字モードオフ
-                bw.Write(0x0a);                     //改行
+                bw.Write((byte)0x0a);                     //改行
 
                 // Prints one line per entry of Corp2, as loaded in init.
                 for (int line = 0; line < Corp2.Count; line++)
@@ -580,10 +580,10 @@ namespace Receipt
                     s.Append(Corp2[line]);
                     escP.UTF8ToSJIS(bw, s.ToString());
                     escP.EscpKanjiOff(bw);          //漢字モードオフ
-                    bw.Write(0x0a);                 //改行
+                    bw.Write((byte)0x0a);                 //改行
                 }
 
-                bw.Write(0x0a);                     //改行
+                bw.Write((byte)0x0a);                     //改行
 
                 escP.EscpKanjiMode(bw);             //漢字モード
 
@@ -593,7 +593,7 @@ namespace Receipt
                 escP.UTF8ToSJIS(bw, s.ToString());
 
                 escP.EscpKanjiOff(bw);              //漢字モードオフ
-                bw.Write(0x0a);                     //改行
+                bw.Write((byte)0x0a);                     //改行
 
                 escP.EscpKanjiMode(bw);             //漢字モード
 
@@ -621,13 +621,13 @@ namespace Receipt
                         );
                 escP.UTF8ToSJIS(bw, s.ToString());
                 escP.EscpKanjiOff(bw);              //漢字モードオフ
-                bw.Write(0x0a);                     //改行
+                bw.Write((byte)0x0a);                     //改行
 
                 i = s.Length;
                 s.Remove(0, i);
                 s.Append("--------------------------------");
                 escP.UTF8ToSJIS(bw, s.ToString());
-                bw.Write(0x0a);                     //改行
+                bw.Write((byte)0x0a);                     //改行
 
                 escP.EscpKanjiMode(bw);             //漢字モード
                 escP.EscpWide(bw, 1);               //ワイド
@@ -653,13 +653,13 @@ namespace Receipt
                 escP.EscpWide(bw, 0);               //ワイド
                 escP.EscpKanjiOff(bw);              //漢字モードオフ
 
-                bw.Write(0x0a);                     //改行
+                bw.Write((byte)0x0a);                     //改行
 
                 i = s.Length;
                 s.Remove(0, i);
                 s.Append("--------------------------------");
                 escP.UTF8ToSJIS(bw, s.ToString());
-                bw.Write(0x0a);                     //改行
+                bw.Write((byte)0x0a);                     //改行
 
                 k = int.Parse(Head1.AZUKARI);
                 // With no cash tendered, only the "内訳" heading is printed.
@@ -674,7 +674,7 @@ namespace Receipt
 
                     escP.UTF8ToSJIS(bw, s.ToString());
                     escP.EscpKanjiOff(bw);              //漢字モードオフ
-                    bw.Write(0x0a);                     //改行
+                    bw.Write((byte)0x0a);                     //改行
                 }
                 else
                 {
@@ -684,7 +684,7 @@ namespace Receipt
                     s.Append("内訳");
                     escP.UTF8ToSJIS(bw, s.ToString());
                     escP.EscpKanjiOff(bw);              //漢字モードオフ
-                    bw.Write(0x0a);                     //改行
+                    bw.Write((byte)0x0a);                     //改行
                 }
 
                 if (Nebiki != 0)
@@ -697,7 +697,7 @@ namespace Receipt
                     s.Append("　　入金値引" + str + "円");
                     escP.UTF8ToSJIS(bw, s.ToString());
                     escP.EscpKanjiOff(bw);              //漢字モードオフ
-                    bw.Write(0x0a);                     //改行
+                    bw.Write((byte)0x0a);                     //改行
                 }
 
                 if (Point != 0)
@@ -717,7 +717,7 @@ namespace Receipt
                         s.Append(str + "円");
                     escP.UTF8ToSJIS(bw, s.ToString());
                     escP.EscpKanjiOff(bw);              //漢字モードオフ
-                    bw.Write(0x0a);                     //改行
+                    bw.Write((byte)0x0a);                     //改行
                 }
 
                 // Only positive change is printed.
@@ -731,14 +731,14 @@ namespace Receipt
                     s.Append("　　　お釣り" + str + "円");
                     escP.UTF8ToSJIS(bw, s.ToString());
                     escP.EscpKanjiOff(bw);              //漢字モードオフ
-                    bw.Write(0x0a);                     //改行
+                    bw.Write((byte)0x0a);                     //改行
                 }
 
                 i = s.Length;
                 s.Remove(0, i);
                 s.Append("--------------------------------");
                 escP.UTF8ToSJIS(bw, s.ToString());
-                bw.Write(0x0a);                     //改行
+                bw.Write((byte)0x0a);                     //改行
 
                 escP.EscpKanjiMode(bw);             //漢字モード
                 i = s.Length;
@@ -746,12 +746,12 @@ namespace Receipt
                 s.Append("担当：" + TantoName);
                 escP.UTF8ToSJIS(bw, s.ToString());
                 escP.EscpKanjiOff(bw);              //漢字モードオフ
-                bw.Write(0x0a);                     //改行
+                bw.Write((byte)0x0a);                     //改行
 
-                bw.Write(0x0a);                     //改行
-                bw.Write(0x0a);                     //改行
-                bw.Write(0x0a);                     //改行
-                bw.Write(0x0c);                     //改ページ
+                bw.Write((byte)0x0a);                     //改行
+                bw.Write((byte)0x0a);                     //改行
+                bw.Write((byte)0x0a);                     //改行
+                bw.Write((byte)0x0c);                     //改ページ
                 bw.Close();
             }
             catch (System.Exception e)

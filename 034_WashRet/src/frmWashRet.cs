@@ -255,6 +255,8 @@ namespace WashRet
 				RetSlip1[i].SIYO     = "00";
 				RetSlip1[i].SIABI    = "00000000";
 				RetSlip1[i].HENBI    = "00000000";
+				RetSlip1[i].KINGAKU  = "0000000";
+				RetSlip1[i].COMMENT  = "";
 				RetSlip1[i].HINMEI   = "";
 				RetSlip1[i].ZKBN     = "0";
 			}
@@ -526,7 +528,7 @@ namespace WashRet
 				escp.Escp4TimesSet(bw,0);
 				escp.EscpKanjiOff( bw );
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				for( int i = 0 ; i < Corp2.Count ; i++ )
 				{
@@ -537,10 +539,10 @@ namespace WashRet
 					escp.UTF8ToSJIS(bw,strb.ToString());
 					escp.EscpKanjiOff( bw );
 
-					bw.Write(10);
+					bw.Write((byte)10);
 				}
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				escp.EscpKanjiMode( bw );
 
@@ -550,7 +552,7 @@ namespace WashRet
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				escp.EscpKanjiMode( bw );
 
@@ -562,7 +564,7 @@ namespace WashRet
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 
 				iLen     = strb.Length;
@@ -570,7 +572,7 @@ namespace WashRet
 				strb.Append("--------------------------------");
 				escp.UTF8ToSJIS(bw,strb.ToString());
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				escp.EscpKanjiMode( bw );
 				iLen     = strb.Length;
@@ -578,14 +580,14 @@ namespace WashRet
 				strb.Append("タグ    品  名              数");
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
 				strb.Append("--------------------------------");
 				escp.UTF8ToSJIS(bw,strb.ToString());
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				for(int i = 0 ; i < Ret_Max ; i++ )
 				{
@@ -621,7 +623,7 @@ namespace WashRet
 						escp.UTF8ToSJIS(bw,strb.ToString());
 						escp.EscpKanjiOff( bw );
 
-						bw.Write(10);
+						bw.Write((byte)10);
 						kkin += num;
 					}
 				}
@@ -631,7 +633,7 @@ namespace WashRet
 				strb.Append("--------------------------------");
 				escp.UTF8ToSJIS(bw,strb.ToString());
 
-				bw.Write(10);
+				bw.Write((byte)10);
 				escp.EscpKanjiMode( bw );
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
@@ -644,7 +646,7 @@ namespace WashRet
 				}
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				escp.EscpKanjiMode( bw );
 				iLen     = strb.Length;
@@ -652,11 +654,11 @@ namespace WashRet
 				strb.Append("担当：" + TantoName);
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
-				bw.Write(10);
+				bw.Write((byte)10);
 
-				bw.Write(10);
-				bw.Write(10);
-				bw.Write(12);
+				bw.Write((byte)10);
+				bw.Write((byte)10);
+				bw.Write((byte)12);
 				bw.Close();
 			}
 			catch(System.Exception err)
@@ -700,7 +702,7 @@ namespace WashRet
 				escp.Escp4TimesSet(bw,0);
 				escp.EscpKanjiOff( bw );
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				for( int i = 0 ; i < Corp2.Count ; i++ )
 				{
@@ -710,10 +712,10 @@ namespace WashRet
 					strb.Append((string)Corp2[i]);
 					escp.UTF8ToSJIS(bw,strb.ToString());
 					escp.EscpKanjiOff( bw );
-					bw.Write(10);
+					bw.Write((byte)10);
 				}
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				escp.EscpKanjiMode( bw );
 
@@ -722,7 +724,7 @@ namespace WashRet
 				strb.Append(KNAME.Trim() + "　様");
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				escp.EscpKanjiMode( bw );
 
@@ -734,13 +736,13 @@ namespace WashRet
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
 				strb.Append("--------------------------------");
 				escp.UTF8ToSJIS(bw,strb.ToString());
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				escp.EscpKanjiMode( bw );
 				iLen     = strb.Length;
@@ -749,13 +751,13 @@ namespace WashRet
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
 				strb.Append("--------------------------------");
 				escp.UTF8ToSJIS(bw,strb.ToString());
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				for(int i = 0 ; i < Ret_Max ; i++ )
 				{
@@ -783,7 +785,7 @@ namespace WashRet
 					escp.UTF8ToSJIS(bw,strb.ToString());
 					escp.EscpKanjiOff( bw );
 
-					bw.Write(10);
+					bw.Write((byte)10);
 					kkin += num;
 				}
 
@@ -792,7 +794,7 @@ namespace WashRet
 				strb.Append("--------------------------------");
 				escp.UTF8ToSJIS(bw,strb.ToString());
 
-				bw.Write(10);
+				bw.Write((byte)10);
 				escp.EscpKanjiMode( bw );
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
@@ -805,7 +807,7 @@ namespace WashRet
 				}
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				escp.EscpKanjiMode( bw );
 				iLen     = strb.Length;
@@ -813,11 +815,11 @@ namespace WashRet
 				strb.Append("担当：" + TantoName);
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
-				bw.Write(10);
+				bw.Write((byte)10);
 
-				bw.Write(10);
-				bw.Write(10);
-				bw.Write(12);
+				bw.Write((byte)10);
+				bw.Write((byte)10);
+				bw.Write((byte)12);
 				bw.Close();
 			}
 			catch(System.Exception err)
@@ -893,7 +895,7 @@ namespace WashRet
 				escp.Escp4TimesSet(bw,0);
 				escp.EscpKanjiOff( bw );
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				for( int i = 0 ; i < Corp2.Count ; i++ )
 				{
@@ -904,10 +906,10 @@ namespace WashRet
 					escp.UTF8ToSJIS(bw,strb.ToString());
 					escp.EscpKanjiOff( bw );
 
-					bw.Write(10);
+					bw.Write((byte)10);
 				}
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				escp.EscpKanjiMode( bw );
 
@@ -917,7 +919,7 @@ namespace WashRet
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				escp.EscpKanjiMode( bw );
 
@@ -929,14 +931,14 @@ namespace WashRet
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
 				strb.Append("--------------------------------");
 				escp.UTF8ToSJIS(bw,strb.ToString());
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				escp.EscpKanjiMode( bw );
 				iLen     = strb.Length;
@@ -945,14 +947,14 @@ namespace WashRet
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
 				strb.Append("--------------------------------");
 				escp.UTF8ToSJIS(bw,strb.ToString());
 
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				for(int i = 0 ; i < Ret_Max ; i++ )
 				{
@@ -981,7 +983,7 @@ namespace WashRet
 						escp.UTF8ToSJIS(bw,strb.ToString());
 						escp.EscpKanjiOff( bw );
 
-						bw.Write(10);
+						bw.Write((byte)10);
 
 						escp.EscpKanjiMode( bw );
 
@@ -1001,7 +1003,7 @@ namespace WashRet
 						escp.UTF8ToSJIS(bw,strb.ToString());
 						escp.EscpKanjiOff( bw );
 
-						bw.Write(10);
+						bw.Write((byte)10);
 						kkin += num;
 						kingaku += ikingaku;
 						if(RetSlip1[i].ZKBN.Equals("2"))
@@ -1028,7 +1030,7 @@ namespace WashRet
 				strb.Append("--------------------------------");
 				escp.UTF8ToSJIS(bw,strb.ToString());
 
-				bw.Write(10);
+				bw.Write((byte)10);
 				escp.EscpKanjiMode( bw );
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
@@ -1047,7 +1049,7 @@ namespace WashRet
 				}
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
-				bw.Write(10);
+				bw.Write((byte)10);
 
 				// The tax and grand-total lines print only for Torihiki 1, but Seikyu below always
 				// includes the tax.
@@ -1062,7 +1064,7 @@ namespace WashRet
 					strb.Append(" " + "外税" + bbuff.Substring(iLen + 1));
 					escp.UTF8ToSJIS(bw,strb.ToString());
 					escp.EscpKanjiOff( bw );
-					bw.Write(10);
+					bw.Write((byte)10);
 
 					escp.EscpKanjiMode( bw );
 					iLen     = strb.Length;
@@ -1073,11 +1075,11 @@ namespace WashRet
 					strb.Append(" " + "合計" + bbuff.Substring(iLen + 1));
 					escp.UTF8ToSJIS(bw,strb.ToString());
 					escp.EscpKanjiOff( bw );
-					bw.Write(10);
+					bw.Write((byte)10);
 				}
-				// Seikyu = goods + truncated tax. Nohin leaves the tax out, and the balance (差引)
-				// is Nohin - NyukinZumi.
-				Seikyu    = kingaku + (int)(tzei);
+				// Seikyu = goods + the truncated tax of the items not prepaid (the prepaid tax vzei
+				// is paid). Nohin leaves the tax out, and the balance (差引) is Nohin - NyukinZumi.
+				Seikyu    = kingaku + (int)(tzei - vzei);
 				Nohin     = kingaku;
 				NyukinZumi = virgin;
 				if(NyukinZumi != 0)
@@ -1088,7 +1090,7 @@ namespace WashRet
 					strb.Append("                   ");
 					escp.UTF8ToSJIS(bw,strb.ToString());
 					escp.EscpKanjiOff( bw );
-					bw.Write(10);
+					bw.Write((byte)10);
 					escp.EscpKanjiMode( bw );
 					iLen     = strb.Length;
 					strb.Remove(0,iLen);
@@ -1105,7 +1107,7 @@ namespace WashRet
 					strb.Append(" " + "入金済" + bbuff);
 					escp.UTF8ToSJIS(bw,strb.ToString());
 					escp.EscpKanjiOff( bw );
-					bw.Write(10);
+					bw.Write((byte)10);
 
 					if(Nohin != NyukinZumi)
 					{
@@ -1115,7 +1117,7 @@ namespace WashRet
 						strb.Append("                   ");
 						escp.UTF8ToSJIS(bw,strb.ToString());
 						escp.EscpKanjiOff( bw );
-						bw.Write(10);
+						bw.Write((byte)10);
 						escp.EscpKanjiMode( bw );
 						iLen     = strb.Length;
 						strb.Remove(0,iLen);
@@ -1125,7 +1127,7 @@ namespace WashRet
 						strb.Append(" " + "差引" + bbuff.Substring(iLen + 1));
 						escp.UTF8ToSJIS(bw,strb.ToString());
 						escp.EscpKanjiOff( bw );
-						bw.Write(10);
+						bw.Write((byte)10);
 					}
 				}
 
@@ -1135,11 +1137,11 @@ namespace WashRet
 				strb.Append("担当：" + this.TantoName);
 				escp.UTF8ToSJIS(bw,strb.ToString());
 				escp.EscpKanjiOff( bw );
-				bw.Write(10);
+				bw.Write((byte)10);
 
-				bw.Write(10);
-				bw.Write(10);
-				bw.Write(12);
+				bw.Write((byte)10);
+				bw.Write((byte)10);
+				bw.Write((byte)12);
 				bw.Close();
 			}
 			catch(System.Exception err)
