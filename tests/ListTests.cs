@@ -118,6 +118,8 @@ namespace GaikoMain.Tests
             // A deleted slip is marked 削, and its amounts still count in 合計.
             Has(p, "　合計一覧表", "2026年12月14日  担当：山田", "青木商店", "売   \\3,100", "No.1  ", "入   \\1,000",
                 "No.2  ", "入   \\2,000", "No.3削", "売     \\400", "No.4  ", "売   \\3,500", "入   \\3,000");
+            // Each control code and position argument is one byte, not an int of four.
+            Assert.DoesNotContain("\0\0\0", p);
             f.Dispose();
         }
 
@@ -149,7 +151,9 @@ namespace GaikoMain.Tests
             Assert.Equal(new[] { "3枚", "2枚", "1枚", "1件", "4枚", "4品", "3,000円", "40円", "240円", "100円", "3,100円", "1,000円", "2,100円", "2,000円" },
                 new[] { "DenpyoSu", "AzukariSu", "NyukinSu", "SinkiSu", "TagSu", "WashSu", "Uriage", "Nebiki", "Shohizei", "Waribiki", "Gokei", "Genkin", "Misyu", "Nyukin" }
                 .Select(n => Modal.Get<Label>(f, "label_" + n).Text));
-            Has(Print(f, "日計表"), "　　日計表", "2026年12月14日  担当：山田", "伝票枚数   3    売上額    \\3,000",
+            string p = Print(f, "日計表");
+            Assert.DoesNotContain("\0\0\0", p);
+            Has(p, "　　日計表", "2026年12月14日  担当：山田", "伝票枚数   3    売上額    \\3,000",
                 "預り枚数   2    値引額       \\40", "入金枚数   1    外税額      \\240", "新規客数   1    割引額      \\100",
                 "預り品数   4    合計額    \\3,100", "タグ枚数   4  前金入金    \\1,000", "                未収金    \\2,100",
                 "              未収入金    \\2,000");
@@ -165,7 +169,9 @@ namespace GaikoMain.Tests
             f.Show();
             Assert.Equal(new[] { "1 青木商店 ワイシャツ", "1 青木商店 スーツ", "4 井上様 スーツ" }, Modal.Get<com.Dtal[]>(f, "Dtal1")
                 .Take(Modal.Get<int>(f, "Temp_Max")).Select(d => int.Parse(d.DENNO) + " " + d.KNAME.Trim() + " " + d.SNAME));
-            Has(Print(f, "預り明細表"), "　預り明細表", "2026年12月14日  担当：山田", "()青木商店", "  No.1", "1-001",
+            string p = Print(f, "預り明細表");
+            Assert.DoesNotContain("\0\0\0", p);
+            Has(p, "　預り明細表", "2026年12月14日  担当：山田", "()青木商店", "  No.1", "1-001",
                 " ワイシャツ    2(  2) 1,000", "1-003", " スーツ        1(  1) 2,000", "--- 09:30 ---   計       3,000",
                 "()井上様", "  No.4", "2-002", " スーツ        1(  1)  未定", "--- 11:00 ---   計        ", "合計       3,000");
             // The tap on slip 4's line reprints that slip.
@@ -173,6 +179,23 @@ namespace GaikoMain.Tests
             Assert.StartsWith("確認: No.4の伝票を再発行します。", seen[0]);
             Has(Printed(), "お預り証", "No.4", "井上様　様");
             f.Dispose();
+        }
+
+        [Fact]
+        public void ListsPrintNoNameForASlipWithoutCustomer()
+        {
+            // Slip 5 has no customer and follows slips of 井上様: no name is printed for it.
+            WriteDay();
+            Write("head.txt", Heads.Concat(new[] { Head(5, Day, "120000", 0, 1, 500) }).ToArray());
+            Write("dtal.txt", Dtals.Concat(new[] { Dtal(5, 1, Day, "120000", 0, 3001, 1, "1", "01", 500) }).ToArray());
+            var g = new GokeiList.frmGokeiList();
+            g.Show();
+            Assert.Equal(2, Print(g, "合計一覧表").Split(new[] { "井上様" }, StringSplitOptions.None).Length - 1);
+            g.Dispose();
+            var m = new Meisai.frmMeisai();
+            m.Show();
+            Assert.Equal(1, Print(m, "預り明細表").Split(new[] { "井上様" }, StringSplitOptions.None).Length - 1);
+            m.Dispose();
         }
     }
 }

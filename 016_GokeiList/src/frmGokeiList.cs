@@ -15,14 +15,14 @@ namespace GokeiList
     public partial class frmGokeiList : Form
     {
         // 制御コード
-        private const int LF = 10;
+        private const byte LF = 10;
         /// <summary>
         /// LF, HT and FF are the ASCII line feed, horizontal tab and form feed codes. SI4 is
         /// written after the horizontal position command in PrintJob2.
         /// </summary>
-        private const int HT = 9;
-        private const int FF = 12;
-        private const int SI4 = 21;
+        private const byte HT = 9;
+        private const byte FF = 12;
+        private const byte SI4 = 21;
         private const string CRLF = "\r\n";
 
         // 親のメニューID
@@ -299,6 +299,8 @@ namespace GokeiList
 
                     // client.txtを読込んで顧客名称を取得
                     iKban = int.Parse(Head1[0].KBAN);
+                    // Row 0 is reused for every slip, so the name is cleared before the lookup.
+                    Head1[0].KNAME = "";
                     if (iKban > 0) {
                         fc.Seek((iKban - 1) * (com.MyLib.ClientLen + 2), SeekOrigin.Begin);
                         if (fc.Read(c, 0, com.MyLib.ClientLen + 2) != 0) {
@@ -322,7 +324,7 @@ namespace GokeiList
                     // lands in the same column on every line.
                     Esc.EscpHoriPos(bw);  // ESCP規格横位置設定
                     bw.Write(SI4);   // 水平設定命令(21)
-                    bw.Write(0);          // 単位設定値（0）
+                    bw.Write((byte)0);    // 単位設定値（0）
                     // 顧客名取得
                     i = sb.Length;
                     _ = sb.Remove(0, i);
@@ -353,7 +355,7 @@ namespace GokeiList
 
                     Esc.EscpHoriPos(bw);  // ESCP規格横位置設定
                     bw.Write(SI4);   // 水平設定命令(21)
-                    bw.Write(0);          // 単位設定値（0）
+                    bw.Write((byte)0);    // 単位設定値（0）
                     i = sb.Length;
                     _ = sb.Remove(0, i);
                     iDenno = int.Parse(Head1[0].DENNO.Trim());

@@ -619,6 +619,11 @@ namespace Meisai
                     Dtal1[0].SIMI = System.Text.Encoding.UTF8.GetString(buff_temp, 60, 1);
                     Dtal1[0].BTN = System.Text.Encoding.UTF8.GetString(buff_temp, 61, 1);
                     Dtal1[0].KYU = System.Text.Encoding.UTF8.GetString(buff_temp, 62, 1);
+                    // Slot 0 is reused for every record, so the names are cleared before the
+                    // lookups, as in TempOpen.
+                    Dtal1[0].KNAME = "";
+                    Dtal1[0].SNAME = "";
+                    KCODE[0] = "";
 
                     //顧客
                     kban = int.Parse(Dtal1[0].KBAN);
@@ -698,7 +703,7 @@ namespace Meisai
                         if (sakiden != -1)
                         {
                             papa.EscpHoriPos(fw_prn);
-                            fw_prn.Write(2);
+                            fw_prn.Write((byte)2);
                             fw_prn.Write((byte)0);
                             len = ss.Length;
                             ss.Remove(0, len);
@@ -734,7 +739,7 @@ namespace Meisai
                         //顧客名
 
                         papa.EscpHoriPos(fw_prn);
-                        fw_prn.Write(21);
+                        fw_prn.Write((byte)21);
                         fw_prn.Write((byte)0);
                         len = ss.Length;
                         ss.Remove(0, len);
@@ -912,7 +917,7 @@ namespace Meisai
                 {
                     // 累計
                     papa.EscpHoriPos(fw_prn);
-                    fw_prn.Write(2);
+                    fw_prn.Write((byte)2);
                     fw_prn.Write((byte)0);
                     len = ss.Length;
                     ss.Remove(0, len);
@@ -945,7 +950,7 @@ namespace Meisai
 
                 // 合計金額
                 papa.EscpHoriPos(fw_prn);
-                fw_prn.Write(16);
+                fw_prn.Write((byte)16);
                 fw_prn.Write((byte)0);
                 len = ss.Length;
                 ss.Remove(0, len);

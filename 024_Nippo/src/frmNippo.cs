@@ -160,6 +160,7 @@ namespace Nippo
 
 		public void HeadOpen()
 		{
+			FileStream HeadFile = null;
 			// Any read or parse error ends the scan with a message box. Sums already added stay,
 			// and GOKEI and MISYU keep their earlier values.
 			try{
@@ -167,7 +168,7 @@ namespace Nippo
 				byte[]		W_Data = new byte[com.MyLib.HeadLen+2];
 				string		W_Stop;
 
-				FileStream HeadFile = new FileStream(this.Path + "/head.txt", FileMode.Open, FileAccess.Read, FileShare.Read);
+				HeadFile = new FileStream(this.Path + "/head.txt", FileMode.Open, FileAccess.Read, FileShare.Read);
 
 				HeadFile.Seek(0,SeekOrigin.Begin);
 				// Each read takes one fixed-length record of HeadLen + 2 bytes. The byte offsets
@@ -212,6 +213,7 @@ namespace Nippo
 				this.MISYU	= this.GOKEI - this.GENKIN;
 
 			}catch(Exception err){
+				if(HeadFile != null){HeadFile.Close();}
 				MessageBox.Show(err.Message, "エラー[HeadOpen]");
 			}
 		}
@@ -273,7 +275,7 @@ namespace Nippo
 				ep.UTF8ToSJIS(Writer,buf.ToString());
 				ep.Escp4TimesSet(Writer,0);
 				ep.EscpKanjiOff(Writer);
-				Writer.Write(0x0A);
+				Writer.Write((byte)0x0A);
 
 				ep.EscpKanjiMode(Writer);
 				i	= buf.Length;
@@ -282,13 +284,13 @@ namespace Nippo
 				buf.Append("  担当：" + this.TantoName.Trim());
 				ep.UTF8ToSJIS(Writer,buf.ToString());
 				ep.EscpKanjiOff(Writer);
-				Writer.Write(0x0A);
+				Writer.Write((byte)0x0A);
 
 				i	= buf.Length;
 				buf.Remove(0,i);
 				buf.Append("--------------------------------");
 				ep.UTF8ToSJIS(Writer,buf.ToString());
-				Writer.Write(0x0A);
+				Writer.Write((byte)0x0A);
 
 				ep.EscpKanjiMode(Writer);
 				i	= buf.Length;
@@ -308,7 +310,7 @@ namespace Nippo
 
 				ep.UTF8ToSJIS(Writer,buf.ToString());
 				ep.EscpKanjiOff(Writer);
-				Writer.Write(0x0A);
+				Writer.Write((byte)0x0A);
 
 				ep.EscpKanjiMode(Writer);
 				i	= buf.Length;
@@ -324,7 +326,7 @@ namespace Nippo
 
 				ep.UTF8ToSJIS(Writer,buf.ToString());
 				ep.EscpKanjiOff(Writer);
-				Writer.Write(0x0A);
+				Writer.Write((byte)0x0A);
 
 				ep.EscpKanjiMode(Writer);
 				i	= buf.Length;
@@ -340,7 +342,7 @@ namespace Nippo
 
 				ep.UTF8ToSJIS(Writer,buf.ToString());
 				ep.EscpKanjiOff(Writer);
-				Writer.Write(0x0A);
+				Writer.Write((byte)0x0A);
 
 				ep.EscpKanjiMode(Writer);
 				i	= buf.Length;
@@ -356,7 +358,7 @@ namespace Nippo
 
 				ep.UTF8ToSJIS(Writer,buf.ToString());
 				ep.EscpKanjiOff(Writer);
-				Writer.Write(0x0A);
+				Writer.Write((byte)0x0A);
 
 				ep.EscpKanjiMode(Writer);
 				i	= buf.Length;
@@ -372,7 +374,7 @@ namespace Nippo
 
 				ep.UTF8ToSJIS(Writer,buf.ToString());
 				ep.EscpKanjiOff(Writer);
-				Writer.Write(0x0A);
+				Writer.Write((byte)0x0A);
 
 				ep.EscpKanjiMode(Writer);
 				i	= buf.Length;
@@ -390,7 +392,7 @@ namespace Nippo
 
 				ep.UTF8ToSJIS(Writer,buf.ToString());
 				ep.EscpKanjiOff(Writer);
-				Writer.Write(0x0A);
+				Writer.Write((byte)0x0A);
 
 				ep.EscpKanjiMode(Writer);
 				i	= buf.Length;
@@ -405,7 +407,7 @@ namespace Nippo
 
 				ep.UTF8ToSJIS(Writer,buf.ToString());
 				ep.EscpKanjiOff(Writer);
-				Writer.Write(0x0A);
+				Writer.Write((byte)0x0A);
 
 				ep.EscpKanjiMode(Writer);
 				i	= buf.Length;
@@ -418,17 +420,17 @@ namespace Nippo
 
 				ep.UTF8ToSJIS(Writer,buf.ToString());
 				ep.EscpKanjiOff(Writer);
-				Writer.Write(0x0A);
+				Writer.Write((byte)0x0A);
 
 				i	= buf.Length;
 				buf.Remove(0,i);
 				buf.Append("--------------------------------");
 				ep.UTF8ToSJIS(Writer,buf.ToString());
-				Writer.Write(0x0A);
-				Writer.Write(0x0A);
-				Writer.Write(0x0A);
-				Writer.Write(0x0A);
-				Writer.Write(0x0C);
+				Writer.Write((byte)0x0A);
+				Writer.Write((byte)0x0A);
+				Writer.Write((byte)0x0A);
+				Writer.Write((byte)0x0A);
+				Writer.Write((byte)0x0C);
 
 				Writer.Close();
 
