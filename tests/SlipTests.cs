@@ -79,17 +79,22 @@ namespace GaikoMain.Tests
         public void SettingKeepsPriceTypeWhenCustomerPriceIsTheListPrice()
         {
             var f = WashSel();
-            // As a tap on item 1 sets up 031 Setting (WashGet, then SetingSub).
-            f.WashGet(1);
-            var line = Modal.Get<com.Dtal>(f, "Dtal2");
-            line.KBAN = "0001";
-            var s = new Setting.frmSetting { Dtal1 = line };
-            // Under Mono, Resize (which builds the painted image) fires only on a size change.
-            s.ClientSize = new Size(240, 269);
-            Modal.Answer(() => s.ShowDialog(), "確定");
-            Assert.Equal("ok", s.Ret);
-            Assert.Equal("1", line.TKBN);
-            s.Dispose();
+            // Customer 1 pays the list price; customer 2, added after tanka.txt was made, has no
+            // slot in it, so no customer price.
+            foreach (var kban in new[] { "0001", "0002" })
+            {
+                // As a tap on item 1 sets up 031 Setting (WashGet, then SetingSub).
+                f.WashGet(1);
+                var line = Modal.Get<com.Dtal>(f, "Dtal2");
+                line.KBAN = kban;
+                var s = new Setting.frmSetting { Dtal1 = line };
+                // Under Mono, Resize (which builds the painted image) fires only on a size change.
+                s.ClientSize = new Size(240, 269);
+                Modal.Answer(() => s.ShowDialog(), "確定");
+                Assert.Equal("ok", s.Ret);
+                Assert.Equal("1", line.TKBN);
+                s.Dispose();
+            }
             f.Dispose();
         }
 

@@ -490,13 +490,13 @@ namespace Setting
 				iBuff1 = fs.ReadByte();
 				iBuff2 = fs.ReadByte();
 				if( iBuff1 < 0 ){
-					iBuff1 += 256;
+					iBuff1 = 0;
 				}
 				if( iBuff2 < 0 ){
-					iBuff2 += 256;
+					iBuff2 = 0;
 				}
 				// The slot is read unsigned, so a stored price runs from 0 to 65535. A missing
-				// file, zero keys or any exception give 0.
+				// file, a slot past its end, zero keys or any exception give 0.
 				iRetMen = iBuff2 * 256 + iBuff1;
 				fs.Close();
 			}
