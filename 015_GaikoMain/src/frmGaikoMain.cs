@@ -238,10 +238,11 @@ namespace GaikoMain
             // empty first line, leaves "00" and a full-width space.
             Corp1.CODE = "00";
             Corp1.NAME = "　";
+            System.IO.StreamReader sr1 = null;
 
             try
             {
-                System.IO.StreamReader sr1 = new System.IO.StreamReader(
+                sr1 = new System.IO.StreamReader(
                     Path + "/corp.txt"
                     , System.Text.Encoding.UTF8
                     );
@@ -262,6 +263,7 @@ namespace GaikoMain
             }
             catch (Exception err)
             {
+                if (sr1 != null) sr1.Close();
                 // Failures are only reported. Startup continues with the default company.
                 MessageBox.Show(err.Message, "エラー[CorpOpen]");
             }
