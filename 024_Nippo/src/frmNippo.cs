@@ -220,11 +220,12 @@ namespace Nippo
 
 		public void DtalOpen()
 		{
+			FileStream DtalFile = null;
 			try{
 				byte[]		W_Data = new byte[com.MyLib.DtalLen+2];
 				string		W_Stop;
 
-				FileStream DtalFile = new FileStream(this.Path + "/dtal.txt", FileMode.Open, FileAccess.Read, FileShare.Read);
+				DtalFile = new FileStream(this.Path + "/dtal.txt", FileMode.Open, FileAccess.Read, FileShare.Read);
 
 				DtalFile.Seek(0,SeekOrigin.Begin);
 				while(DtalFile.Read(W_Data,0,com.MyLib.DtalLen+2)!=0){
@@ -243,6 +244,7 @@ namespace Nippo
 				DtalFile.Close();
 
 			}catch(Exception err){
+				if(DtalFile != null){DtalFile.Close();}
 				MessageBox.Show(err.Message, "エラー[DtalOpen]");
 			}
 		}
