@@ -77,6 +77,25 @@ namespace GaikoMain.Tests
                 "　　入金値引      200円", "ポイント値引      500円", "　　　お釣り      700円", "担当：山田" })
                 Assert.Contains(s, p);
             Assert.Equal(File.ReadAllBytes(Path.Combine(Dir, "print.txt")), File.ReadAllBytes(Path.Combine(Dir, "com6:")));
+            // Each line feed is one byte.
+            Assert.DoesNotContain("\n\0", p, StringComparison.Ordinal);
+        }
+
+        [Fact]
+        public void APaymentWhoseDetailCannotBeWrittenSavesNothingElse()
+        {
+            Write("denno.ini", "12");
+            Write("client.txt", Client(1, "青木商店", sZenkai: 5000));
+            var f = OpenNyukin(1, "青木商店");
+            using (new FileStream(Path.Combine(Dir, "dtal.txt"), FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+            {
+                var seen = Modal.Answer(() => Modal.Click(f, "登録"), "Yes", "OK");
+                Assert.StartsWith("エラー[DtalWrite]: ", seen[1]);
+            }
+            Assert.True(f.IsDisposed);
+            Assert.False(File.Exists(Path.Combine(Dir, "head.txt")) || File.Exists(Path.Combine(Dir, "print.txt")));
+            Assert.Equal("12\r\n", Read("denno.ini"));
+            Assert.Equal(Client(1, "青木商店", sZenkai: 5000) + "\r\n", Read("client.txt"));
         }
 
         [Fact]

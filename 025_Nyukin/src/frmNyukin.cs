@@ -622,9 +622,10 @@ Turisen=0; //IPHONEでは釣銭操作がないので表示しない（機能せ�
 			// All fields are parsed inside one try. If a field fails to parse, the message box
 			// shows, the rest stay at the zeros set above, and Syukin and AZUKARI are not
 			// recomputed.
+			System.IO.FileStream Client=null;
 			try
 			{
-				System.IO.FileStream Client=new System.IO.FileStream(Path+"/client.txt",
+				Client=new System.IO.FileStream(Path+"/client.txt",
 					System.IO.FileMode.Open,
 					System.IO.FileAccess.Read,
                     System.IO.FileShare.Read);
@@ -675,6 +676,7 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 			}
 			catch(Exception e)
 			{
+				if (Client!=null) Client.Close();
 				System.Windows.Forms.MessageBox.Show(e.Message, "エラー[ClientGet]");
 			}
 		}	
@@ -729,7 +731,7 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 		}
 		//---------------------------------------------------------
 		//ヘッダーデータの書込み
-		public void HeadWrite()
+		public bool HeadWrite()
 		{
 			byte[] Array=new byte[com.MyLib.HeadLen];
 			try
@@ -770,11 +772,13 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 			catch(Exception e)
 			{
 				System.Windows.Forms.MessageBox.Show(e.Message, "エラー[HeadWrite]");
+				return false;
 			}
+			return true;
 		}
 		//---------------------------------------------------------
 		//明細データの書込み
-		public void DtalWrite()
+		public bool DtalWrite()
 		{
 			byte[] Array=new byte[com.MyLib.DtalLen];
 			try
@@ -892,7 +896,9 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 			catch(Exception e)
 			{
 				System.Windows.Forms.MessageBox.Show(e.Message, "エラー[DtalWrite]");
+				return false;
 			}
+			return true;
 		}
 		//---------------------------------------------------------
 		//取引先データ（締後入金，今月入金，ポイント残，最終日付）更新
@@ -1062,8 +1068,8 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 				EscPPrint.Escp4TimesSet(PrintFile, 0);
 				EscPPrint.EscpKanjiOff(PrintFile);
-				PrintFile.Write(0x0A); //改行
-				PrintFile.Write(0x0A);
+				PrintFile.Write((byte)0x0A); //改行
+				PrintFile.Write((byte)0x0A);
 				
 				for (int j=0;j < Corp2.Count;j++)
 				{
@@ -1073,7 +1079,7 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 					sbWork.Append(Corp2[j]);
 					EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 					EscPPrint.EscpKanjiOff(PrintFile);
-					PrintFile.Write(0x0A);
+					PrintFile.Write((byte)0x0A);
 				}
 				EscPPrint.EscpKanjiMode(PrintFile);
 				L=sbWork.Length;
@@ -1084,14 +1090,14 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 				sbWork.Append("No."+int.Parse(Head1.DENNO).ToString("#######"));
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 				EscPPrint.EscpKanjiOff(PrintFile);
-				PrintFile.Write(0x0A);
+				PrintFile.Write((byte)0x0A);
 				EscPPrint.EscpKanjiMode(PrintFile);
 				L=sbWork.Length;
 				sbWork.Remove(0, L);//クリア
 				sbWork.Append(Head1.KNAME.Trim()+"　様");
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 				EscPPrint.EscpKanjiOff(PrintFile);
-				PrintFile.Write(0x0A);
+				PrintFile.Write((byte)0x0A);
 				EscPPrint.EscpKanjiMode(PrintFile);
 				L=sbWork.Length;
 				sbWork.Remove(0, L);//クリア
@@ -1105,13 +1111,13 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 				sbWork.Append(Head1.UKEJI.Substring(0,2)+":"+Head1.UKEJI.Substring(2,2));
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 				EscPPrint.EscpKanjiOff(PrintFile);
-				PrintFile.Write(0x0A);
+				PrintFile.Write((byte)0x0A);
 				
 				L=sbWork.Length;
 				sbWork.Remove(0, L);//クリア
 				sbWork.Append("--------------------------------");
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
-				PrintFile.Write(0x0A);
+				PrintFile.Write((byte)0x0A);
 				
 				EscPPrint.EscpKanjiMode(PrintFile);
 				L=sbWork.Length;
@@ -1129,7 +1135,7 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 				}
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 				EscPPrint.EscpKanjiOff(PrintFile);
-				PrintFile.Write(0x0A);
+				PrintFile.Write((byte)0x0A);
 				
 				EscPPrint.EscpWide(PrintFile, 1);
 				L=sbWork.Length;
@@ -1150,13 +1156,13 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 				}
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 				EscPPrint.EscpWide(PrintFile, 0);
-				PrintFile.Write(0x0A);
+				PrintFile.Write((byte)0x0A);
 				//罫線
 				L=sbWork.Length;
 				sbWork.Remove(0, L);//クリア
 				sbWork.Append("--------------------------------");
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
-				PrintFile.Write(0x0A);
+				PrintFile.Write((byte)0x0A);
 				Sa=int.Parse(Head1.AZUKARI);
 				if (Sa!=0)
 				{
@@ -1171,7 +1177,7 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 					sbWork.Append("内訳　預り金"+S+"円");
 					EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 					EscPPrint.EscpKanjiOff(PrintFile);
-					PrintFile.Write(0x0A);
+					PrintFile.Write((byte)0x0A);
 				}
 				else
 				{
@@ -1181,7 +1187,7 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 					sbWork.Append("内訳");
 					EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 					EscPPrint.EscpKanjiOff(PrintFile);
-					PrintFile.Write(0x0A);
+					PrintFile.Write((byte)0x0A);
 				}
 				if (Nebiki!=0)
 				{
@@ -1194,7 +1200,7 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 					sbWork.Append("　　入金値引"+S+"円");
 					EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 					EscPPrint.EscpKanjiOff(PrintFile);
-					PrintFile.Write(0x0A);
+					PrintFile.Write((byte)0x0A);
 				}
 				if (Point!=0)
 				{
@@ -1218,7 +1224,7 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 					}
 					EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 					EscPPrint.EscpKanjiOff(PrintFile);
-					PrintFile.Write(0x0A);
+					PrintFile.Write((byte)0x0A);
 				}
 				if (Oturi>0)
 				{
@@ -1231,27 +1237,27 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 					sbWork.Append("　　　お釣り"+S+"円");
 					EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 					EscPPrint.EscpKanjiOff(PrintFile);
-					PrintFile.Write(0x0A);
+					PrintFile.Write((byte)0x0A);
 				}
 				//罫線
 				L=sbWork.Length;
 				sbWork.Remove(0, L);//クリア
 				sbWork.Append("--------------------------------");
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
-				PrintFile.Write(0x0A);
+				PrintFile.Write((byte)0x0A);
 				EscPPrint.EscpKanjiMode(PrintFile);
 				L=sbWork.Length;
 				sbWork.Remove(0, L);//クリア
 				sbWork.Append("担当："+TantoName);
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 				EscPPrint.EscpKanjiOff(PrintFile);
-				PrintFile.Write(0x0A);
+				PrintFile.Write((byte)0x0A);
 				//CR
-				PrintFile.Write(0x0A);
-				PrintFile.Write(0x0A);
-				PrintFile.Write(0x0A);
+				PrintFile.Write((byte)0x0A);
+				PrintFile.Write((byte)0x0A);
+				PrintFile.Write((byte)0x0A);
 
-				PrintFile.Write(0x0C); //ページ送り
+				PrintFile.Write((byte)0x0C); //ページ送り
 				PrintFile.Close();
 			}
 			catch(Exception e)
@@ -1304,11 +1310,14 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 						this.plBottom.Enabled=false;
 						// Common must run first, because it stamps DENNO, UKEBI and UKEJI, which
 						// the detail rows, the header, the client update and the receipt all use.
-						// Each write step catches its own errors, so the later steps still run
-						// after one of them fails.
+						// Each write step catches and shows its own errors; when the detail or
+						// the header cannot be written, nothing more is saved or printed.
 						Common();
-						DtalWrite();
-						HeadWrite();
+						if (!DtalWrite() || !HeadWrite())
+						{
+							this.Close();
+							return;
+						}
 						ClientUpdate();
 						//伝票番号
 						com.IniLib Ini1=new com.IniLib(); //伝票番号（INIﾌｧｲﾙを変更）
