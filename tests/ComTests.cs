@@ -66,5 +66,21 @@ namespace GaikoMain.Tests
             Assert.DoesNotContain("No.3", p);
             Assert.Contains("合計       \\6,200", p);
         }
+
+        [Fact]
+        public void NyukinListPrintsNoNameForNoCustomerAndATotalOfTenMillionWhole()
+        {
+            Write("client.txt", Client(1, "青木商店"));
+            Write("head.txt",
+                Head(1, "20261214", "100000", 1, 0, 0, nyukin: 6000000),
+                Head(2, "20261214", "110000", 0, 0, 0, nyukin: 5000000));
+            var f = new NyukinList.frmNyukinList();
+            f.PrintJob2();
+            f.Dispose();
+            string p = Printed();
+            Assert.Single(p.Split(new[] { "青木商店" }, System.StringSplitOptions.None).Skip(1));
+            Assert.Contains("入\\6,000,000", p);
+            Assert.Contains("合計    \\11,000,000", p);
+        }
     }
 }

@@ -367,9 +367,9 @@ namespace NyukinList
 		}
 		/// <summary>
 		/// Writes the printer byte stream to print.txt. The file is closed here before
-		/// buttonOk_Click hands the path to BlueToothOut.
+		/// buttonOk_Click hands the path to BlueToothOut; false when it could not be written.
 		/// </summary>
-		public void PrintJob2(){
+		public bool PrintJob2(){
 			int       len;
 			String    tmp;
 			int       denno;
@@ -465,7 +465,8 @@ namespace NyukinList
 					len +=7;
 
 					// Head1[0] is reused as scratch for every record; buttonOk_Click reloads the
-					// page after printing.
+					// page after printing. A record with no customer prints no name.
+					Head1[0].KNAME = "";
 					kcode = int.Parse(Head1[0].KBAN);
 					if(kcode >0){
 						cfs.Seek((kcode-1)*(MyLib.ClientLen + 2),SeekOrigin.Begin);
@@ -510,10 +511,11 @@ namespace NyukinList
 					subtotal = int.Parse(Head1[0].KINGAKU.Trim());
 					gentaka = int.Parse(Head1[0].NYUKIN.Trim());
 					// The amount is right-aligned in 9 characters. For 12345, "12,345" has length
-					// 6, and Substring(7) of the 16-character string gives "  \12,345". The format
-					// "#" prints nothing for zero, so a zero amount leaves only the backslash.
+					// 6, and Substring(7) of the 16-character string gives "  \12,345"; a longer
+					// amount keeps its backslash and every digit. The format "#" prints nothing for
+					// zero, so a zero amount leaves only the backslash.
 					len = gentaka.ToString("#,###,###").Length;
-					tmp      = ("         \\" + gentaka.ToString("#,###,###")).Substring(len+1);
+					tmp      = ("         \\" + gentaka.ToString("#,###,###")).Substring(Math.Min(len,8)+1);
 					// The label is 入 only when KINGAKU is zero and NYUKIN is not; every other
 					// record is labelled 前.
 					if(subtotal == 0 && gentaka != 0 ){
@@ -544,7 +546,7 @@ namespace NyukinList
 				len2 = tbuf.Length;
 				tbuf.Remove(0,len2);
 				len = gokei.ToString("#,###,###").Length;
-				tmp      = ("         \\" + gokei.ToString("#,###,###")).Substring(len+1);
+				tmp      = ("         \\" + gokei.ToString("#,###,###")).Substring(Math.Min(len,8)+1);
 				tbuf.Append("合計    " + tmp);
 				bw.Write((byte)(0x09));		
 				escp1.EscpKanjiMode(bw);    
@@ -579,8 +581,10 @@ namespace NyukinList
 				catch{
 				}
 				MessageBox.Show(e.Message,"エラー[PrintJob2]");
+				return false;
 			}
 			escp1 = null;
+			return true;
 
 				
 		}
@@ -604,15 +608,18 @@ namespace NyukinList
 				MessageBoxDefaultButton.Button1);
 
 			if(result == DialogResult.Yes)	{
- 				// The print file is written in full before Bluetooth output begins.
- 				PrintJob2();
+ 				// The print file is written in full before Bluetooth output begins, and is
+ 				// sent only when it was.
+ 				bool ok = PrintJob2();
  				// PrintJob2 uses row 0 as scratch, so the page is shown again.
  				HeadInit();
  				if(Temp_Max > 0) TempOpen(Now_Page);
  				plFill.Refresh();
+ 				if(ok){
  				PrintLib PrnL = new PrintLib();
  				PrnL.BlueToothOut(Path);
  				PrnL = null;
+ 				}
 			}
 
  			plBottom.Enabled = true ;
