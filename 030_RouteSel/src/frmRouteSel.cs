@@ -48,11 +48,12 @@ namespace RouteSel
 	
 		public frmRouteSel()
 		{
-			// Route1 must exist before the panel's Resize runs vg_Paint, which reads every NAME.
+			// Route1 and its names must be read before the panel's Resize runs vg_Paint, which
+			// draws every NAME.
 			init();
+			disp();
 
 			InitializeComponent();
-			disp();
 		}
 	
 		public void init()
