@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -17,6 +18,22 @@ namespace GaikoMain.Tests
                 Dtal(3, 1, "20261214", "******", 3, 3003, 1, "1", "00", 500, kyu: "1"));
             Check(new SikyuList.frmSikyuList(), "至急品一覧表", "青木商店", "井上様");
             Check(new MiteiList.frmMiteiList(), "未定品一覧表", "井上様", "青木商店");
+        }
+
+        [Fact]
+        public void ALineWithNoCustomerOrItemPrintsNoNameOfTheLineBefore()
+        {
+            Write("client.txt", Client(1, "青木商店"));
+            Write("wash.txt", "0001" + "1" + F("ワイシャツ", 24) + "01" + "00" + "0" + "1" + new string('0', 7 * 6));
+            Write("dtal.txt",
+                Dtal(1, 1, "20261214", "093000", 1, 1001, 1, "1", "00", 300, tkbn: "7"),
+                Dtal(2, 1, "20261214", "100000", 0, 0, 0, "1", "00", 400, tkbn: "7"));
+            var f = new MiteiList.frmMiteiList();
+            f.PrintJob2();
+            f.Dispose();
+            string p = Printed();
+            Assert.Single(p.Split(new[] { "青木商店" }, System.StringSplitOptions.None).Skip(1));
+            Assert.Single(p.Split(new[] { "ワイシャツ" }, System.StringSplitOptions.None).Skip(1));
         }
 
         void Check(MiteiList.frmMiteiList f, string title, string own, string other)

@@ -161,6 +161,7 @@ namespace MiteiList
 			int i;
 			string a,b,c;
 			com.FileLib f = new com.FileLib();
+			System.IO.FileStream CRead = null, WRead = null, RRead = null;
 			//
 			// 読取機ファイルをテンポラリから読み込む
 			//
@@ -171,9 +172,9 @@ namespace MiteiList
 				byte[] dat = new byte[com.MyLib.DtalLen + 2];
 				int Dcount;
 				Dcount = 0;
-				System.IO.FileStream CRead = new System.IO.FileStream(Path + "/client.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-				System.IO.FileStream WRead = new System.IO.FileStream(Path + "/wash.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-				System.IO.FileStream RRead = new System.IO.FileStream(Path + "/temp.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+				CRead = new System.IO.FileStream(Path + "/client.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+				WRead = new System.IO.FileStream(Path + "/wash.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+				RRead = new System.IO.FileStream(Path + "/temp.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 				// Skips the records of earlier pages. Page 3 starts after (3 - 1) * 7 = 14
 				// records.
 				RRead.Seek((Page - 1) * Tate * (com.MyLib.DtalLen + 2), System.IO.SeekOrigin.Begin);
@@ -264,6 +265,9 @@ namespace MiteiList
 			}
 			catch (System.Exception ex)
 			{
+				if (CRead != null) CRead.Close();
+				if (WRead != null) WRead.Close();
+				if (RRead != null) RRead.Close();
 				// Errors are only shown. Slots filled before the failure stay as they are.
 				System.Windows.Forms.MessageBox.Show(ex.Message, "エラー[TempOpen]");
 			}
@@ -276,13 +280,14 @@ namespace MiteiList
 			System.IO.FileInfo Myfile = new System.IO.FileInfo(Path + "/dtal.txt");
 			if (Myfile.Exists)
 			{
+				System.IO.FileStream WRead = null, RRead = null;
 				try
 				{
 					byte[] dat = new byte[com.MyLib.DtalLen + 2];
 					string buf;
 					// FileMode.Create empties temp.txt on every rebuild.
-					System.IO.FileStream WRead = new System.IO.FileStream(Path + "/temp.txt", System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
-					System.IO.FileStream RRead = new System.IO.FileStream(Path + "/dtal.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+					WRead = new System.IO.FileStream(Path + "/temp.txt", System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
+					RRead = new System.IO.FileStream(Path + "/dtal.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 					RRead.Seek(0, System.IO.SeekOrigin.Begin);
 					while (RRead.Read(dat, 0, com.MyLib.DtalLen + 2) !=0)
 					{
@@ -307,6 +312,8 @@ namespace MiteiList
 				}
 				catch (System.Exception ex)
 				{
+					if (WRead != null) WRead.Close();
+					if (RRead != null) RRead.Close();
 					System.Windows.Forms.MessageBox.Show(ex.Message, "エラー[TempMake]");
 				}
 			}
@@ -424,6 +431,9 @@ namespace MiteiList
 					Dtal1[0].SIMI = System.Text.Encoding.UTF8.GetString(dat, 60, 1);
 					Dtal1[0].BTN = System.Text.Encoding.UTF8.GetString(dat, 61, 1);
 					Dtal1[0].KYU = System.Text.Encoding.UTF8.GetString(dat, 62, 1);
+					// A record with no customer or item prints no name of the record before.
+					Dtal1[0].KNAME = "";
+					Dtal1[0].SNAME = "";
 					//
 					// 顧客名
 					//
