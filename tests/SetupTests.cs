@@ -263,5 +263,20 @@ namespace GaikoMain.Tests
             Assert.Equal("00010002" + "00420003" + "00000001" + "\r\n" + "00010004\r\n" + "000200030006\r\n" + "0005\r\n",
                 Read("tikukey.txt"));
         }
+
+        [Fact]
+        public void IdxMakeStopsWhenAnAreaCannotBeCounted()
+        {
+            Write("client.txt", Client(1, "青木商店", kana: "ｱｵｷ", yubin: "1000001"), Client(2, "井上様", kana: "ｲﾉｳｴ", yubin: "1230-42"));
+            var f = new IdxMake.frmIdxMake();
+            f.Show();
+            var seen = Modal.Answer(() => Call(f, "buttonOk_Click"), "Yes", "OK");
+            Assert.StartsWith("エラー[TikuKeyMake]: ", seen[1]);
+            // No area index from half the customers, and the form stays open.
+            Assert.False(File.Exists(Path.Combine(Dir, "tikukey.txt")));
+            Assert.False(f.IsDisposed);
+            Assert.Null(f.ProgID);
+            f.Dispose();
+        }
     }
 }

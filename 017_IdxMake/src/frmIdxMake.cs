@@ -601,9 +601,9 @@ namespace IdxMake
         private int[] Kensu = new int[100];
         /// <summary>
         /// Count pass for the district index. It reads a 4-byte code at byte 95, so records must be
-        /// at least 99 bytes.
+        /// at least 99 bytes. False when the index could not be counted or written.
         /// </summary>
-        public void TikuKeyMake()
+        public bool TikuKeyMake()
         {
             int n;
             string sCode;
@@ -619,9 +619,10 @@ namespace IdxMake
 				Kensu[i] = 0;
 			}
 			KeyCount = 0;
+            System.IO.FileStream fs = null;
             try
             {
-                System.IO.FileStream fs = new System.IO.FileStream(Path + "/client.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+                fs = new System.IO.FileStream(Path + "/client.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
                 fs.Seek(0, System.IO.SeekOrigin.Begin);
                 while (fs.Read(client, 0, com.MyLib.ClientLen+2) != 0)
                 {
@@ -634,8 +635,8 @@ namespace IdxMake
 					}
 					else
 					{
-						// A code that does not parse ends the count loop through the catch. The
-						// file below is still written from the partial counts.
+						// A code that does not parse ends the count loop through the catch, and
+						// no file is written from the partial counts.
 						n=int.Parse(sCode.Trim());
 					}
 					Flg=false;
@@ -663,7 +664,9 @@ namespace IdxMake
             }
             catch (System.Exception e)
             {
+                if (fs != null) fs.Close();
                 System.Windows.Forms.MessageBox.Show(e.Message, "エラー[TikuKeyMake]");
+                return false;
             }
 
             try
@@ -697,7 +700,9 @@ namespace IdxMake
             catch (System.Exception e)
             {
                 System.Windows.Forms.MessageBox.Show(e.Message, "エラー[TikuKeyMake]");
+                return false;
             }
+            return true;
         }
 
         /// <summary>
@@ -722,10 +727,11 @@ namespace IdxMake
 				ret[i]=0;
 			}
 
+            System.IO.FileStream fs = null, ofs = null;
             try
             {
-                System.IO.FileStream fs = new System.IO.FileStream(Path + "/client.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-                System.IO.FileStream ofs = new System.IO.FileStream(Path + "/tikukey.txt", System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None);
+                fs = new System.IO.FileStream(Path + "/client.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+                ofs = new System.IO.FileStream(Path + "/tikukey.txt", System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None);
 
                 fs.Seek(0, System.IO.SeekOrigin.Begin);
                 while (fs.Read(client, 0, com.MyLib.ClientLen+2) != 0)
@@ -777,6 +783,8 @@ namespace IdxMake
             }
             catch (System.Exception e)
             {
+                if (ofs != null) ofs.Close();
+                if (fs != null) fs.Close();
                 System.Windows.Forms.MessageBox.Show(e.Message, "エラー[TikuKeySet]");
             }
         }
@@ -817,9 +825,13 @@ namespace IdxMake
                 {
                     KanaKeyMake2();
                     KanaKeySet2();
-                    TikuKeyMake();
-                    TikuKeySet();
-                    Close();
+                    // When the district index cannot be made, the form stays open after its
+                    // error.
+                    if (TikuKeyMake())
+                    {
+                        TikuKeySet();
+                        Close();
+                    }
                 }
                 plBottom.Enabled = true;
             }
