@@ -96,6 +96,11 @@ namespace GaikoMain.Tests
                     Assert.Equal(" 1頁 ", Modal.Get<Button>(w, "buttonPage").Text);
                     w.ClientSize = new Size(240, 269);
                     var p = Modal.Get<Panel>(w, "plFill");
+                    // The strip below the seventh row picks nothing.
+                    int h = Modal.Get<int>(w, "iHeight");
+                    Assert.True(7 * h < p.Height);
+                    Modal.Call(w, "plFill_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 5, 7 * h, 0));
+                    Assert.Equal(30, Modal.Get<int>(w, "Sel_P"));
                     // Column 2 of row 1 of the 4 x 7 cells: position 7.
                     Modal.Call(w, "plFill_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 5 * p.Width / 8, 3 * p.Height / 14, 0));
                 }), (Action<Form>)(c =>

@@ -315,6 +315,7 @@ namespace ClientList
 								HFLG[i]="0";
 						}
 					// Client Read
+						FileStream fs1=null,fs2=null;
 						try
 						{
 							byte [] byteData=new byte[MyLib.ClientLen+2];
@@ -326,9 +327,9 @@ namespace ClientList
 							string sSN;
 							string Hflg;
  							// load_File
-							FileStream fs1 = new FileStream(Path+"/client.txt",
+							fs1 = new FileStream(Path+"/client.txt",
 									FileMode.Open,FileAccess.Read,FileShare.Read);
-							FileStream fs2 = new FileStream(Path+"/route"+this.RouteNo+".txt",
+							fs2 = new FileStream(Path+"/route"+this.RouteNo+".txt",
 									FileMode.Open,FileAccess.Read,FileShare.Read);
 						//	先頭
 							fs2.Seek(0,SeekOrigin.Begin);
@@ -392,6 +393,8 @@ namespace ClientList
 						}
 						catch(Exception ex)
 						{
+								if(fs1!=null) fs1.Close();
+								if(fs2!=null) fs2.Close();
 								MessageBox.Show(ex.Message,"エラー[RouteRead]");
 						}
 						// Returns 0 when the route file is empty or reading failed before the
@@ -430,7 +433,7 @@ namespace ClientList
 										{
 												c=Color.FromArgb(255,255,255);
 										}
-										g.FillRectangle(new SolidBrush(c),iWidth*j,i*iHeight,iWidth,iHeight);
+										using(SolidBrush br=new SolidBrush(c)) g.FillRectangle(br,iWidth*j,i*iHeight,iWidth,iHeight);
 										
 									// 顧客名
 										c=Color.FromArgb(00,00,00);
@@ -448,8 +451,8 @@ namespace ClientList
 											SP1=ST;
 											SP2="";
 										}
-										g.DrawString(SP1,fn1,new SolidBrush(c),iWidth*j,i*iHeight);
-										g.DrawString(SP2,fn1,new SolidBrush(c),iWidth*j,i*iHeight+iHeight/2);
+										using(SolidBrush br=new SolidBrush(c)) g.DrawString(SP1,fn1,br,iWidth*j,i*iHeight);
+										using(SolidBrush br=new SolidBrush(c)) g.DrawString(SP2,fn1,br,iWidth*j,i*iHeight+iHeight/2);
 									// 処理済 
 										if(LAST[iPtr].Equals(Today))
 										{ 
@@ -457,28 +460,29 @@ namespace ClientList
 												// The markers sit in the bottom quarter at 7/10,
 												// 8/10 and 9/10 of the width. With iWidth 60 they
 												// start at x 42, 48 and 54 and are 6 wide.
-												g.FillRectangle(new SolidBrush(c),iWidth*j+(iWidth*7/10),i*iHeight+(iHeight*3/4),iWidth/10,iHeight/4);
+												using(SolidBrush br=new SolidBrush(c)) g.FillRectangle(br,iWidth*j+(iWidth*7/10),i*iHeight+(iHeight*3/4),iWidth/10,iHeight/4);
 										}
 									// フラグ
 										if(HFLG[iPtr].Equals("1"))
 										{
 												c=Color.Yellow;
-												g.FillRectangle(new SolidBrush(c),iWidth*j+(iWidth*8/10),i*iHeight+(iHeight*3/4),iWidth/10,iHeight/4);
+												using(SolidBrush br=new SolidBrush(c)) g.FillRectangle(br,iWidth*j+(iWidth*8/10),i*iHeight+(iHeight*3/4),iWidth/10,iHeight/4);
 										}
 									//	売掛あり
 										k=int.Parse(S_ZENKAI[iPtr].Trim())-int.Parse(S_NYUKIN[iPtr].Trim());
 										if(k>0)
 										{
 												c=Color.Red;
-												g.FillRectangle(new SolidBrush(c),iWidth*j+(iWidth*9/10),i*iHeight+(iHeight*3/4),iWidth/10,iHeight/4);
+												using(SolidBrush br=new SolidBrush(c)) g.FillRectangle(br,iWidth*j+(iWidth*9/10),i*iHeight+(iHeight*3/4),iWidth/10,iHeight/4);
 										}
 									// 枠を描く
 										c=Color.FromArgb(00,00,00);
-										g.DrawRectangle(new Pen(c),iWidth*j,i*iHeight,iWidth,iHeight);
+										using(Pen pn=new Pen(c)) g.DrawRectangle(pn,iWidth*j,i*iHeight,iWidth,iHeight);
 										
 										iPtr++;
 								}
 						}
+						fn1.Dispose();
 						
 				}
 				private void buttonExit_Click(object sender, System.EventArgs e)
@@ -542,10 +546,12 @@ namespace ClientList
 					//	現在座標
 						int PL = PosY/iHeight;
 						int PR = PosX/iWidth;
-						// Row-major index of the tapped cell on the current page.
+						// Row-major index of the tapped cell on the current page. The strips past
+						// the last row and column, left when the panel does not divide evenly,
+						// hold no cell.
 						int Pnt = PL*Yoko+PR;
 					// 出力範囲
-						if(Pnt+1+(Page-1)*Disp_Max<=Kensu)
+						if(PL<Tate && PR<Yoko && Pnt+1+(Page-1)*Disp_Max<=Kensu)
 						{
 							Sel_P=Pnt+1+(Page-1)*Disp_Max;
 							plFill.Refresh();
@@ -562,7 +568,7 @@ namespace ClientList
 						int PR = PosX/iWidth;
 						int Pnt = PL*Yoko+PR;
 					// 出力範囲
-						if(Pnt+1+(Page-1)*Disp_Max<=Kensu)
+						if(PL<Tate && PR<Yoko && Pnt+1+(Page-1)*Disp_Max<=Kensu)
 						{
 								Sel_P=Pnt+1+(Page-1)*Disp_Max;
 								// Sel_P is public and holds the pick when the form closes.
