@@ -325,7 +325,10 @@ namespace MiteiList
 			}
 		}
 		#region プリント実行、ロジック担当
-		public void PrintJob2()
+		/// <summary>
+		/// Writes print.txt; false when it could not be written.
+		/// </summary>
+		public bool PrintJob2()
 		{
 			//
 			// 読取機プリント
@@ -618,8 +621,10 @@ namespace MiteiList
 				{
 				}
 				System.Windows.Forms.MessageBox.Show(ex.Message, "エラー[PrintJob2]");
+				return false;
 			}
 			p = null;
+			return true;
 		}
 		#endregion
 
@@ -641,16 +646,18 @@ namespace MiteiList
 			System.Windows.Forms.DialogResult res = System.Windows.Forms.MessageBox.Show(Hin + "一覧を印刷します。\r\nよろしいですか？" + "\u3000\u3000\u3000\u3000", "確認", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button1);
 			if (res == System.Windows.Forms.DialogResult.Yes)
 			{
-				// PrintJob2 shows its errors instead of throwing, so BlueToothOut runs even after
-				// a failed print.
-				PrintJob2();
+				// PrintJob2 shows its errors instead of throwing; a print that failed is not sent.
+				bool ok = PrintJob2();
 				// PrintJob2 uses row 0 as scratch, so the page is shown again.
 				DtalInit();
 				if (Temp_Max > 0) TempOpen(Now_Page);
 				plFill.Refresh();
-				com.PrintLib p = new com.PrintLib();
-				p.BlueToothOut(Path);
-				p = null;
+				if (ok)
+				{
+					com.PrintLib p = new com.PrintLib();
+					p.BlueToothOut(Path);
+					p = null;
+				}
 			}
 			plBottom.Enabled = true;
 		}

@@ -1042,7 +1042,7 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 		}	
 		/*---------------------------------------------------------*/
 		//領収証の印刷（No.文字間隔大,顧客文字間隔大）
-		public void PrintJob2()
+		public bool PrintJob2()
 		{
 			int L;
 			string S="";
@@ -1270,8 +1270,10 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
                 }
 				catch{}
 				System.Windows.Forms.MessageBox.Show(e.Message, "エラー[PrintJob2]");
+				return false;
 			}
 			EscPPrint=null;
+			return true;
 		}
 		//---------------------------------------
 		private void buttonCan_Click(object sender, System.EventArgs e)
@@ -1328,11 +1330,13 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 						Ini1=null;
 						// The receipt is built from Head1, so it has to follow Common and the
 						// NYUKIN assignment above. BlueToothOut is then called with the same Path
-						// that print.txt was written under.
-						PrintJob2();
-						com.PrintLib PrintLib1=new com.PrintLib(); //BlueToothプリンター追加
-						PrintLib1.BlueToothOut(Path);
-						PrintLib1=null;
+						// that print.txt was written under, and only when it was written.
+						if (PrintJob2())
+						{
+							com.PrintLib PrintLib1=new com.PrintLib(); //BlueToothプリンター追加
+							PrintLib1.BlueToothOut(Path);
+							PrintLib1=null;
+						}
 						this.Close();
 					}
 				}
