@@ -45,8 +45,10 @@ namespace GaikoMain.Tests
         // 035 WashSel / 031 Setting: the item list on the customer's slip.
         WashSel.frmWashSel WashSel()
         {
-            Write("bunrui.txt", "01" + F("衣類", 24) + "0001" + string.Concat(Enumerable.Repeat("0000", 99)));
-            Write("wash.txt", Wash(1, "ワイシャツ", 1000), Wash(2, "ズボン", 800), Wash(3, "カラーシャツ", 1200));
+            // 衣類 holds all seven items: six on its first page, ネクタイ on the second.
+            Write("bunrui.txt", "01" + F("衣類", 24) + "000100020003000400050006" + "0007" + string.Concat(Enumerable.Repeat("0000", 93)));
+            Write("wash.txt", Wash(1, "ワイシャツ", 1000), Wash(2, "ズボン", 800), Wash(3, "カラーシャツ", 1200),
+                Wash(4, "コート", 2000), Wash(5, "セーター", 900), Wash(6, "スカート", 800), Wash(7, "ネクタイ", 500));
             Write("client.txt", Client(1, "青木商店"));
             Write("stand1.txt", "0001");
             // Customer 1 pays 1000 for item 1, the list price.
@@ -72,6 +74,50 @@ namespace GaikoMain.Tests
             var f = WashSel();
             Assert.Equal(new[] { "ワイシャツ", "カラーシャツ", "", "", "", "" }, Search(f, "シャツ"));
             Assert.Equal(new[] { "ズボン", "", "", "", "", "" }, Search(f, "ズボン"));
+            f.Dispose();
+        }
+
+        static void Key(Form f, Keys k)
+        {
+            Modal.Call(f, "frmWashSel_KeyDown", null, new KeyEventArgs(k));
+        }
+
+        [Fact]
+        public void WashSelListsFillFromTheFirstCellOfTheirFirstPage()
+        {
+            var f = WashSel();
+            // Customer 1's いつも row: a blank slot, then ズボン.
+            Write("itumo.txt", "0001" + "0000" + "0002" + string.Concat(Enumerable.Repeat("0000", 8)));
+            Func<string[]> shown = () => Modal.Get<string[]>(f, "Wash").Select(s => s.Trim()).ToArray();
+            // Each list after 衣類 paged on to ネクタイ's page; there → then Enter picks ネクタイ.
+            Action paged = () => { Tap(f, "plBunrui_MouseDown", 5); Click(f, "buttonDw2_Click"); };
+            // As in ResheetTests.Run: Setting may paint once before its Resize has made the bitmap.
+            var errors = new System.Collections.Generic.List<Exception>();
+            System.Threading.ThreadExceptionEventHandler h = (o, e) => errors.Add(e.Exception);
+            Application.ThreadException += h;
+            try
+            {
+                Modal.Answer(() => f.ShowDialog(), (Action<Form>)(w =>
+                {
+                    foreach (var p in new[] { "plBunrui", "plWash" }) Modal.Get<Panel>(w, p).Height++;
+                    paged();
+                    Key(f, Keys.Right);
+                    Key(f, Keys.Enter);
+                    paged();
+                    Click(f, "buttonSearch_Click");
+                    Assert.Equal(new[] { "ワイシャツ", "カラーシャツ", "", "", "", "" }, shown());
+                    paged();
+                    Click(f, "buttonStand_Click");
+                    Assert.Equal("ワイシャツ", shown()[0]);
+                    paged();
+                    Click(f, "buttonItumo_Click");
+                    Assert.Equal(new[] { "ズボン", "", "", "", "", "" }, shown());
+                    Modal.Click(w, "小計");
+                }), "確定", (Action<Form>)(m => { Modal.Get<TextBox>(m, "text_Name").Text = "シャツ"; Modal.Click(m, "決定"); }));
+            }
+            finally { Application.ThreadException -= h; }
+            Assert.All(errors, e => Assert.Contains("Setting.frmSetting.plSet_Paint", e.StackTrace));
+            Assert.Equal("ネクタイ", f.Dtal1[0].SNAME.Trim());
             f.Dispose();
         }
 

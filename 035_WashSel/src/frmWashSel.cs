@@ -167,10 +167,10 @@ namespace WashSel
 						FSw.Seek((a - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
 						if (FSw.Read(fWash, 0, com.MyLib.WashLen + 2) != 0)
 						{
-							// A cell is chosen by the entry's slot in the row, not by how many
-							// valid entries came before it. Slots outside the current page only
+							// A cell is chosen by how many valid entries came before this one,
+							// so blank slots leave no gap. Entries outside the current page only
 							// add to Kensu2.
-							wCount = i - (Page - 1) * Tate2;
+							wCount = Kensu2 - (Page - 1) * Tate2;
 							if (wCount >= 0 && wCount < Tate2)
 							{
 								Wrec[wCount] = a;
@@ -1164,6 +1164,7 @@ namespace WashSel
 			this.plTop.Enabled = false;
 			Bflg = "e";
 			Mode = "W";
+			Page2 = 1;
 			EveryRead(Page2);
 			Sel1 = -1;
 			Sel2 = -1;
@@ -1177,6 +1178,7 @@ namespace WashSel
 			this.plTop.Enabled = false;
 			Bflg = "s";
 			Mode = "W";
+			Page2 = 1;
 			StandRead(Page2);
 			Sel1 = -1;
 			Sel2 = -1;
@@ -1463,6 +1465,7 @@ namespace WashSel
 			if (KBN.Equals("ok"))
 			{
 				Bflg = "t";
+				Page2 = 1;
 				WTempMake(Moji.Trim());
 				WTempRead(Page2);
 				this.plWash.Refresh();
@@ -1582,11 +1585,11 @@ namespace WashSel
 				{
 					Mode = "W";
 					this.plBunrui.Refresh();
-					// Entering the item list selects the first item only when the list is not
-					// empty.
+					// Entering the item list selects the first item of the page shown only when
+					// the list is not empty.
 					if (Kensu2 > 0)
 					{
-						Sel2 = 0;
+						Sel2 = (Page2 - 1) * Disp_Max2;
 					}
 					this.plWash.Refresh();
 				}
