@@ -139,6 +139,8 @@ namespace GaikoMain.Tests
                 Modal.Answer(() => s.ShowDialog(), "確定");
                 Assert.Equal("ok", s.Ret);
                 Assert.Equal("1", line.TKBN);
+                // WashSel's own lookup, which prices the line, reads the slot the same way.
+                Assert.Equal(kban == "0001" ? 1000 : 0, f.TankaGet(int.Parse(kban), 1));
                 s.Dispose();
             }
             f.Dispose();

@@ -546,11 +546,11 @@ namespace WashSel
 				Tanka.Seek(lRec * 2 , System.IO.SeekOrigin.Begin);
 				wlb=Tanka.ReadByte();
 				whb=Tanka.ReadByte();
-				if(wlb<0)wlb+=256;
-				if(whb<0)whb+=256;
+				if(wlb<0)wlb=0;
+				if(whb<0)whb=0;
 				// The low byte comes first, so bytes 0xE8, 0x03 give 3*256 + 232 = 1000, and a
-				// price can be at most 65535. A result of 0 means there is no customer price, and
-				// callers then keep the list price.
+				// price can be at most 65535. A result of 0 (also a slot past the end of the file)
+				// means there is no customer price, and callers then keep the list price.
 				iTanka = whb*256+wlb;
 			}
 			catch{}
