@@ -211,9 +211,9 @@ namespace BunruiSel
 			
 			//レコード数をカウント
 			Kensu2 = 0;
-			for (i=0; i<100; i++){
+			for (i=0; i<100 && i * 4 < bunrui.Length; i++){
 				// The list holds up to 100 four-digit item record numbers (100 * 4 = 400
-				// characters). The first 0 ends it.
+				// characters). The first 0 ends it, and an unread list counts none.
 				num = int.Parse(bunrui.Substring(i * 4, 4));
 				if (num == 0){
 					break;
@@ -586,10 +586,10 @@ namespace BunruiSel
 			if (e.KeyCode == Keys.Right && Mode == "B") {
 				Mode = "W";
 				plBunrui.Refresh();
-				// Sel2 goes to the first item only if the category has items. Otherwise it stays
-				// -1 and Enter does nothing.
+				// Sel2 goes to the first item of the page shown only if the category has items.
+				// Otherwise it stays -1 and Enter does nothing.
 				if (Kensu2 > 0) {
-					Sel2 = 0;
+					Sel2 = (Page2-1) * Disp_Max2;
 				}
 				plWash.Refresh();
 			}
