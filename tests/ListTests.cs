@@ -126,14 +126,20 @@ namespace GaikoMain.Tests
         {
             WriteDay();
             Write("bunrui.txt", new[] { "ワイシャツ類", "ズボン類", "スーツ類" }.Select((n, i) => N(i + 1, 2) + F(n, 24) + new string('0', 400)).ToArray());
+            System.IO.File.AppendAllText(System.IO.Path.Combine(Dir, "dtal.txt"), Dtal(5, 1, Day, "120000", 2, 2003, 2, "1", "02", 1234567) + "\r\n");
             var f = new BunsekiList.frmBunsekiList();
             f.Show();
             // The deleted line and the payment lines (分類 8) are left out.
-            Assert.Equal(new[] { "01 ワイシャツ類 2 1000", "03 スーツ類 2 2000" }, Enumerable.Range(0, Modal.Get<int>(f, "Temp_Max"))
+            Assert.Equal(new[] { "01 ワイシャツ類 2 1000", "02 ズボン類 1 1234567", "03 スーツ類 2 2000" }, Enumerable.Range(0, Modal.Get<int>(f, "Temp_Max"))
                 .Select(i => Modal.Get<string[]>(f, "dispBunseki")[i] + " " + Modal.Get<string[]>(f, "dispName")[i] + " "
                     + Modal.Get<int[]>(f, "dispSuryo")[i] + " " + Modal.Get<int[]>(f, "dispKingaku")[i]));
-            Has(Print(f, "商品分析表"), "　商品分析表", "2026年12月14日  担当：山田", "[1]  ", "ワイシャツ類", "    2品   1,000",
-                "[3]  ", "スーツ類", "    2品   2,000");
+            // A seven-digit amount prints whole; line feeds, tabs and the position bytes go to the
+            // printer as single bytes.
+            string p = Print(f, "商品分析表");
+            Has(p, "　商品分析表", "2026年12月14日  担当：山田", "[1]  ", "ワイシャツ類", "    2品   1,000",
+                "[2]  ", "ズボン類", "    1品1,234,567", "[3]  ", "スーツ類", "    2品   2,000");
+            Assert.Contains("\x1b$\x10\0\t\x1c&    2品   1,000\x1c.\n\x1b$\x15\0[2]  ", p, StringComparison.Ordinal);
+            Assert.DoesNotContain("\n\0", p, StringComparison.Ordinal);
             f.Dispose();
         }
 

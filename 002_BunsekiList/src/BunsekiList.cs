@@ -505,7 +505,7 @@ namespace BunsekiList
                 esp.UTF8ToSJIS(file, b.ToString()); //エスケープ出力
                 esp.Escp4TimesSet(file, 0);								// 2倍角上下左右ﾁｪｯｸ
                 esp.EscpKanjiOff(file);
-                file.Write(0x0A);
+                file.Write((byte)0x0A);
                 esp.EscpFont(file, 0);
 
                 esp.EscpKanjiMode(file);									// 漢字拡張ﾓｰﾄﾞ
@@ -517,12 +517,12 @@ namespace BunsekiList
                 b.Append("  担当：" + TantoName.Trim());
                 esp.UTF8ToSJIS(file, b.ToString()); //エスケープ出力
                 esp.EscpKanjiOff(file);
-                file.Write(0x0A);
+                file.Write((byte)0x0A);
                 al = b.Length;
                 b.Remove(0, al);
                 b.Append("--------------------------------");
                 esp.UTF8ToSJIS(file, b.ToString()); //エスケープ出力
-                file.Write(0x0A);
+                file.Write((byte)0x0A);
 
                 // The report covers every category in temp.txt, not just the page on screen.
                 fileTemp.Seek(0, System.IO.SeekOrigin.Begin);
@@ -543,8 +543,8 @@ namespace BunsekiList
                     }
 
                     esp.EscpHoriPos(file);
-                    file.Write(0x15);
-                    file.Write(0);
+                    file.Write((byte)0x15);
+                    file.Write((byte)0);
                     al = b.Length;
                     b.Remove(0, al);
                     ibn_code = int.Parse(dispBunseki[0]);
@@ -566,11 +566,11 @@ namespace BunsekiList
                     esp.EscpKanjiMode(file);
                     esp.UTF8ToSJIS(file, b.ToString());
                     esp.EscpKanjiOff(file);
-                    file.Write(0x0A);
+                    file.Write((byte)0x0A);
 
                     esp.EscpHoriPos(file);
-                    file.Write(0x10);
-                    file.Write(0);
+                    file.Write((byte)0x10);
+                    file.Write((byte)0);
                     al = b.Length;
                     b.Remove(0, al);
                     i_suryo = dispSuryo[0];
@@ -593,28 +593,28 @@ namespace BunsekiList
                     {
                         al = i_kingaku.ToString("#,###,###").Length;
                         sbunrui = "         " + i_kingaku.ToString("#,###,###");
-                        // Right-aligns the amount in a field that is always 8 characters wide. For
-                        // example, "12,345" (al 6) gives 15 characters, and Substring(7) leaves "
-                        // 12,345".
-                        sbunrui = sbunrui.Substring(al + 1);
+                        // Right-aligns the amount in a field at least 8 characters wide. For example,
+                        // "12,345" (al 6) gives 15 characters, and Substring(7) leaves "  12,345"; a
+                        // longer amount such as "1,234,567" is kept whole.
+                        sbunrui = sbunrui.Substring(Math.Min(al + 1, 9));
                         b.Append(sbunrui);
                     }
-                    file.Write(0x09);
+                    file.Write((byte)0x09);
                     esp.EscpKanjiMode(file);
                     esp.UTF8ToSJIS(file, b.ToString());
                     esp.EscpKanjiOff(file);
-                    file.Write(0x0A);
+                    file.Write((byte)0x0A);
                 }
                 esp.EscpFont(file, 0);
                 al = b.Length;
                 b.Remove(0, al);
                 b.Append("--------------------------------");
                 esp.UTF8ToSJIS(file, b.ToString()); //エスケープ出力
-                file.Write(0x0A);
-                file.Write(0x0A);
-                file.Write(0x0A);
-                file.Write(0x0A);
-                file.Write(0x0C);
+                file.Write((byte)0x0A);
+                file.Write((byte)0x0A);
+                file.Write((byte)0x0A);
+                file.Write((byte)0x0A);
+                file.Write((byte)0x0C);
                 // The printer file is closed here so that it is complete before BlueToothOut reads
                 // it.
                 file.Close();
