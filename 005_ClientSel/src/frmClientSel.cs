@@ -169,6 +169,7 @@ namespace ClientSel
 		{
 			// Fills the five slots around Sel_P. Slots before position 1 or after the last line
 			// stay blank.
+			FileStream fl1 = null, fl2 = null;
 			try{
 
 				//Local
@@ -203,10 +204,10 @@ namespace ClientSel
 				}
 	
 				//ルートファイル
-				FileStream fl1 = new FileStream(Path + "/route" + RouteNo + ".txt",
+				fl1 = new FileStream(Path + "/route" + RouteNo + ".txt",
 							FileMode.Open, FileAccess.Read, FileShare.Read) ;
 				//顧客情報
-				FileStream fl2 = new FileStream(Path + "/client.txt",
+				fl2 = new FileStream(Path + "/client.txt",
 							FileMode.Open, FileAccess.Read, FileShare.Read) ;
 
 				Start_P = Sel_P - Now_Sel;
@@ -296,6 +297,8 @@ namespace ClientSel
 				fl2.Close();	
 				
 			}catch( Exception ex ){
+				if (fl1 != null) fl1.Close();
+				if (fl2 != null) fl2.Close();
 				//エラー
 				System.Windows.Forms.MessageBox.Show( ex.Message, "エラー[RouteRead]" );
 
