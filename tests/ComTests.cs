@@ -66,5 +66,35 @@ namespace GaikoMain.Tests
             Assert.DoesNotContain("No.3", p);
             Assert.Contains("合計       \\6,200", p);
         }
+
+        [Fact]
+        public void CalendShowsTheHourTakenFromThePicker()
+        {
+            var f = new com.frmCalend();
+            f.ClientSize = new System.Drawing.Size(240, 269);   // under Mono Resize (the grid) runs only on a change of size
+            f.Show();
+            var p = Modal.Get<Panel>(f, "plTime");
+            int v = Modal.Get<int>(f, "h") % 24 + 1, shown = 0;
+            p.Paint += (s, e) => shown = Modal.Get<int>(f, "h");
+            Modal.Answer(() => Modal.Call(f, "plTime_MouseUp", p, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)),
+                (System.Action<Form>)(w => { foreach (char k in v.ToString()) Modal.Click(w, k.ToString()); Modal.Click(w, "確定"); }));
+            Assert.Equal(v, shown);
+            f.Dispose();
+        }
+
+        [Fact]
+        public void BrandListAndFieldsReadAsWritten()
+        {
+            // Corp2Open leaves corp2.txt free for a writer.
+            Write("corp2.txt", "クリーニング", "本店");
+            var ini = new com.IniLib();
+            ini.Corp2Open(Dir);
+            Assert.Equal(new object[] { "クリーニング", "本店" }, ini.Corp2.ToArray());
+            new FileStream(Path.Combine(Dir, "corp2.txt"), FileMode.Open, FileAccess.Write, FileShare.None).Close();
+            // A UTF-8 field of byteSize bytes comes back as its text.
+            byte[] b = new byte[12];
+            com.MyLib.StrToBytes(b, 0, "青木", 12);
+            Assert.Equal("青木", com.MyLib.ConvertBytesToStr(b, 6));
+        }
     }
 }

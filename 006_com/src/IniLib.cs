@@ -382,9 +382,10 @@ namespace com
 			NebikiFuka = 0;
 			WaribikiHasu = 0;
 			Zeiritu = 5;
+			StreamReader sr = null;
 			try{
 				string recBuf;
-				StreamReader sr = new StreamReader(Path + Envini_, Encoding.UTF8);
+				sr = new StreamReader(Path + Envini_, Encoding.UTF8);
 				if ((recBuf = sr.ReadLine()) != null){
 					Interface = int.Parse(recBuf);
 				}
@@ -453,6 +454,7 @@ namespace com
 				}
 				sr.Close();
 			}catch{
+				if (sr != null) sr.Close();
 			}						
 		}
 
@@ -468,6 +470,7 @@ namespace com
 				while ((recBuf = sr.ReadLine()) != null){
 					Corp2.Add(recBuf);
 				}
+				sr.Close();
 			}catch{
 			}
 		}

@@ -64,15 +64,8 @@ namespace com
 		//戻り値　string	文字列
 		static public String ConvertBytesToStr(Byte[] bytes, Int32 byteSize)
 		{
-			// Each byte becomes the char with the same code (0-255) and no UTF-8 decoding is done,
-			// so the result always has bytes.Length chars.
-			char[] chars = new Char[bytes.Length];
-
-			for (int i = 0; i < bytes.Length; i++)
-			{
-				chars[i] = Convert.ToChar(bytes[i]);
-			}
-			String s = new String(chars);
+			// The first byteSize bytes are decoded as UTF-8, the encoding StrToBytes writes.
+			String s = Encoding.UTF8.GetString(bytes, 0, byteSize);
 
 
 			return s;

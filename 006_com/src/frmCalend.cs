@@ -562,7 +562,7 @@ namespace com
         }
 
         /// <summary>
-        /// Repaints on release, after MouseDown has already set d.
+        /// Repaints on release; d follows the cell released on, as the highlight does.
         /// </summary>
         private void plDate_MouseUp(object sender, MouseEventArgs e)
         {
@@ -575,6 +575,7 @@ namespace com
             if ((t >= 7) && (t <= 48) && (Hi[t - 7] > 0))
             {
                 Sel1 = t - 7;
+                d = Hi[Sel1];
                 plDate.Refresh();
             }
         }
@@ -601,7 +602,6 @@ namespace com
                 frm.ShowDialog();
                 nVal = frm.NewVal;
                 frm.Dispose();
-                plTime.Refresh();
                 // Values outside 1 to 24 are refused, and h keeps its old value.
                 if ((nVal < 1) || (nVal > 24))
                 {
@@ -611,6 +611,7 @@ namespace com
                 {
                     h = nVal;
                 }
+                plTime.Refresh();
             }
             else if (t == 1)
             {
