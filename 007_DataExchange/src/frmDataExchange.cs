@@ -248,17 +248,21 @@ namespace DataExchange
 
                 // The 2000-byte buffer is replaced by the 9-byte command, so the reply read below
                 // takes at most 9 bytes. Its content is not checked. The read only holds this call
-                // until the server sends something or closes.
+                // until the server sends something or closes; a close or a dropped connection
+                // fails the call.
                 recvBytes = System.Text.Encoding.ASCII.GetBytes("<START>\r\n");
 
                 ns.Write(recvBytes, 0, recvBytes.Length);
-                ns.Read(recvBytes, 0, recvBytes.Length);
-
-                return true;
+                // A connection closed before the reply reads 0 bytes.
+                return ns.Read(recvBytes, 0, recvBytes.Length) > 0;
             }
             catch(SocketException e)
             {
                 ErrCode = e.ErrorCode;
+                return false;
+            }
+            catch(IOException)
+            {
                 return false;
             }
         }
@@ -285,9 +289,10 @@ namespace DataExchange
                 sendBytes = System.Text.Encoding.ASCII.GetBytes("<CORP>\r\n");
                 ns.Write(sendBytes, 0, sendBytes.Length);
                 fs.Seek(0, SeekOrigin.Begin);
-                while(fs.Read(tmpBytes, 0, 47) != 0)
+                int len;
+                while((len = fs.Read(tmpBytes, 0, 47)) != 0)
                 {
-                    ns.Write(tmpBytes, 0, tmpBytes.Length);
+                    ns.Write(tmpBytes, 0, len);
                 }
                 sendBytes = System.Text.Encoding.ASCII.GetBytes("\r\n");
                 ns.Write(sendBytes, 0, sendBytes.Length);
@@ -336,9 +341,10 @@ namespace DataExchange
                 sendBytes = System.Text.Encoding.ASCII.GetBytes("<SINKI>\r\n");
                 ns.Write(sendBytes, 0, sendBytes.Length);
                 fs.Seek(0, SeekOrigin.Begin);
-                while(fs.Read(tmpBytes, 0, MyLib.ClientLen + 2) != 0)
+                int len;
+                while((len = fs.Read(tmpBytes, 0, MyLib.SinkiLen + 2)) != 0)
                 {
-                    ns.Write(tmpBytes, 0, tmpBytes.Length);
+                    ns.Write(tmpBytes, 0, len);
                 }
                 sendBytes = System.Text.Encoding.ASCII.GetBytes("</SINKI>\r\n");
                 ns.Write(sendBytes, 0, sendBytes.Length);
@@ -384,9 +390,10 @@ namespace DataExchange
                 sendBytes = System.Text.Encoding.ASCII.GetBytes("<HEAD>\r\n");
                 ns.Write(sendBytes, 0, sendBytes.Length);
                 fs.Seek(0, SeekOrigin.Begin);
-                while(fs.Read(tmpBytes, 0, MyLib.HeadLen + 2) != 0)
+                int len;
+                while((len = fs.Read(tmpBytes, 0, MyLib.HeadLen + 2)) != 0)
                 {
-                    ns.Write(tmpBytes, 0, tmpBytes.Length);
+                    ns.Write(tmpBytes, 0, len);
                 }
                 sendBytes = System.Text.Encoding.ASCII.GetBytes("</HEAD>\r\n");
                 ns.Write(sendBytes, 0, sendBytes.Length);
@@ -432,9 +439,10 @@ namespace DataExchange
                 sendBytes = System.Text.Encoding.ASCII.GetBytes("<DTAL>\r\n");
                 ns.Write(sendBytes, 0, sendBytes.Length);
                 fs.Seek(0, SeekOrigin.Begin);
-                while(fs.Read(tmpBytes, 0, MyLib.DtalLen + 2) != 0)
+                int len;
+                while((len = fs.Read(tmpBytes, 0, MyLib.DtalLen + 2)) != 0)
                 {
-                    ns.Write(tmpBytes, 0, tmpBytes.Length);
+                    ns.Write(tmpBytes, 0, len);
                 }
                 sendBytes = System.Text.Encoding.ASCII.GetBytes("</DTAL>\r\n");
                 ns.Write(sendBytes, 0, sendBytes.Length);
@@ -483,20 +491,20 @@ namespace DataExchange
                 recvBytes = System.Text.Encoding.ASCII.GetBytes("<CLIENT>\r\n");
 
                 ns.Write(recvBytes, 0, recvBytes.Length);
-                ns.Read(recvBytes, 0, recvBytes.Length);
-                // Receiving stops only when a block converts to "</CLIENT>". Each block before it
-                // is written followed by CR LF.
-                while(MyLib.ConvertBytesToStr(recvBytes, recvBytes.Length) != "</CLIENT>")
+                int len = ns.Read(recvBytes, 0, recvBytes.Length);
+                // Receiving stops when a block converts to "</CLIENT>", or fails when the server
+                // closes first. Each block before it is written followed by CR LF.
+                while(len > 0 && MyLib.ConvertBytesToStr(recvBytes, len) != "</CLIENT>")
                 {
-                    fs.Write(recvBytes, 0, recvBytes.Length);
+                    fs.Write(recvBytes, 0, len);
                     fs.WriteByte(0x0d);
                     fs.WriteByte(0x0a);
 
-                    ns.Read(recvBytes, 0, recvBytes.Length);
+                    len = ns.Read(recvBytes, 0, recvBytes.Length);
                 }
                 fs.Close();
 
-                return true;
+                return len > 0;
             }
             catch(Exception e)
             {
