@@ -142,14 +142,44 @@ namespace GaikoMain.Tests
             var f = new DenMtn.frmDenMtn();
             f.ClientSize = new Size(240, 269);
             int h = Modal.Get<int>(f, "iHeight");
-            // It opens on page 2 (slips 8 and 9): slip 9 is picked, then ▲ shows page 1.
+            // It opens on page 2 (slips 8 and 9): slip 9 is picked, then ▲ shows page 1, where a
+            // tap below the seventh row picks nothing.
             Tap(f, "plFill_MouseDown", h + 5);
             Click(f, "buttonUp_Click");
+            Tap(f, "plFill_MouseDown", 7 * h + 2);
             Assert.Empty(Modal.Answer(() => Click(f, "buttonOk_Click")));
             Tap(f, "plFill_MouseDown", 2 * h + 5);
             Modal.Answer(() => Click(f, "buttonOk_Click"), "Yes");
             f.Dispose();
             Assert.Equal(new[] { "0000003" }, Read("head.txt").Split('\n').Where(l => l.Contains("******")).Select(l => l.Substring(0, 7)));
+        }
+
+        [Fact]
+        public void DenMtnDeletesNothingWhileHeadIsInUseNorFromTheMenuWhenDeletionIsOff()
+        {
+            Write("client.txt", Client(1, "青木商店", sUriage: 1000));
+            Write("head.txt", Head(1, "20261214", "100000", 1, 1, 1000));
+            Write("dtal.txt", Dtal(1, 1, "20261214", "100000", 1, 1, 1, "1", "11", 1000));
+            string client = Read("client.txt"), dtal = Read("dtal.txt");
+            using (var f = new DenMtn.frmDenMtn())
+            using (new FileStream(Path.Combine(Dir, "head.txt"), FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                f.ClientSize = new Size(240, 269);
+                Tap(f, "plFill_MouseDown", 5);
+                var seen = Modal.Answer(() => Click(f, "buttonOk_Click"), "Yes", "OK", "OK");
+                Assert.StartsWith("エラー[HeadDelete]: ", seen[1]);
+            }
+            Assert.Equal(dtal, Read("dtal.txt"));
+            Assert.Equal(client, Read("client.txt"));
+            // 値引不可 (NebikiFuka, the 20th line of env.ini) hides 削除 and turns off its menu item.
+            string[] env = Env();
+            env[19] = "1";
+            Write("env.ini", env);
+            using (var f = new DenMtn.frmDenMtn())
+            {
+                f.Show();
+                Assert.False(Modal.Get<MenuItem>(f, "menuItem2").Enabled);
+            }
         }
 
         // 032 StandMtn: the standard list of one stand.

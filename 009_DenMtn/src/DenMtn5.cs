@@ -347,7 +347,7 @@ namespace DenMtn
 		}
 
 		/* 伝票ヘッダー削除 */
-		public void HeadDelete(string DenNo)
+		public bool HeadDelete(string DenNo)
 		{
 			try {
 
@@ -376,7 +376,9 @@ namespace DenMtn
 #endif
 			} catch (Exception e) {
 				MessageBox.Show(e.Message,"エラー[HeadDelete]");
+				return false;
 			}
+			return true;
 		}
 
 		/* 伝票明細削除 */
@@ -722,9 +724,10 @@ namespace DenMtn
 				if (dialogResult == DialogResult.Yes) {
 					int i;
 					i = Sel_P - ((Now_Page-1) * Tate);
-					HeadDelete(Head1[i].DENNO);
-					DtalDelete(Head1[i].DENNO);
-					ClientUpdate(i);
+					if (HeadDelete(Head1[i].DENNO)) {
+						DtalDelete(Head1[i].DENNO);
+						ClientUpdate(i);
+					}
 					Sel_P = -1;
 					HeadInit();
 					if (Head_Max > 0) {
@@ -831,7 +834,7 @@ namespace DenMtn
 			int iPoint;
 			Point = e.Y;
 			iPoint = Point / iHeight;
-			if ((iPoint + (Now_Page-1) * Tate) < Head_Max) {
+			if (iPoint < Tate && (iPoint + (Now_Page-1) * Tate) < Head_Max) {
 				Sel_P = iPoint + (Now_Page-1) * Tate;
 				if ((Sel_P == Old_P) || (Head1[iPoint].UKEJI.Equals("******"))) {
 					Sel_P = -1;
@@ -847,6 +850,7 @@ namespace DenMtn
 			/* 値引可 */
 			if (NebikiFuka == 1) {
 				buttonOk.Visible = false;
+				menuItem2.Enabled = false;
 			}else{
 				buttonOk.Visible = true;
 			}
