@@ -122,8 +122,10 @@ namespace GaikoMain.Tests
             var f = new DataExchange.frmDataExchange();
             Assert.True(f.OpenTCP(0));
             Modal.Answer(() => Assert.True(f.UpCorp() && f.UpSinki() && f.UpHead() && f.UpDtal()), "OK", "OK", "OK", "OK");
-            var recv = System.Threading.Tasks.Task.Run(() => f.DownClient());
-            Assert.True(recv.Wait(3000) && !recv.Result);
+            bool received = true;
+            var recv = new Thread(() => received = f.DownClient()) { IsBackground = true };
+            recv.Start();
+            Assert.True(recv.Join(3000) && !received);
             f.CloseTCP(0);
             f.Dispose();
             Assert.True(server.Join(3000));
