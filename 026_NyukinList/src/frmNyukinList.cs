@@ -616,9 +616,9 @@ namespace NyukinList
  				if(Temp_Max > 0) TempOpen(Now_Page);
  				plFill.Refresh();
  				if(ok){
- 				PrintLib PrnL = new PrintLib();
- 				PrnL.BlueToothOut(Path);
- 				PrnL = null;
+ 					PrintLib PrnL = new PrintLib();
+ 					PrnL.BlueToothOut(Path);
+ 					PrnL = null;
  				}
 			}
 
