@@ -7,7 +7,6 @@ using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.ComponentModel;
-using para = Receipt;
 
 namespace WashRet
 {
@@ -1301,7 +1300,7 @@ namespace WashRet
 					{
 						if(Nohin - NyukinZumi != 0)
 						{
-							para.frmReceipt form = new para.frmReceipt();
+							Receipt.frmReceipt form = new Receipt.frmReceipt();
 							form.KBAN = KBAN;
 							form.KNAME = KNAME;
 							form.Seikyu = Seikyu;
