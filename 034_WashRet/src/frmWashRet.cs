@@ -871,8 +871,8 @@ namespace WashRet
 			int    kingaku  = 0;
 			int    kkin     = 0;
 			double tzei     = 0;
-			int    virgin   = 0;
-			double vzei     = 0;
+			int    zumiKingaku = 0;
+			double zumiZei  = 0;
 			com.EscP escp = new com.EscP();
 			escp.Path = Path;	
 			BinaryWriter bw = null;
@@ -1015,10 +1015,10 @@ namespace WashRet
 						// its tax, if ZKBN is "2") goes into the prepaid totals.
 						if(RetSlip1[i].HINMEI.Substring(0,1).Equals("*"))
 						{
-							virgin += ikingaku;
+							zumiKingaku += ikingaku;
 							if(RetSlip1[i].ZKBN.Equals("2"))
 							{
-								vzei = vzei + (double)ikingaku * (double)Zeiritu / 100;
+								zumiZei = zumiZei + (double)ikingaku * (double)Zeiritu / 100;
 							}
 						}
 					}
@@ -1076,11 +1076,11 @@ namespace WashRet
 					escp.EscpKanjiOff( bw );
 					bw.Write((byte)10);
 				}
-				// Seikyu = goods + the truncated tax of the items not prepaid (the prepaid tax vzei
+				// Seikyu = goods + the truncated tax of the items not prepaid (the prepaid tax zumiZei
 				// is paid). Nohin leaves the tax out, and the balance (差引) is Nohin - NyukinZumi.
-				Seikyu    = kingaku + (int)(tzei - vzei);
+				Seikyu    = kingaku + (int)(tzei - zumiZei);
 				Nohin     = kingaku;
-				NyukinZumi = virgin;
+				NyukinZumi = zumiKingaku;
 				if(NyukinZumi != 0)
 				{
 					escp.EscpKanjiMode( bw );
