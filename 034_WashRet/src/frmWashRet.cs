@@ -278,9 +278,9 @@ namespace WashRet
 
 		public void ReturnCount()
 		{
-			FileInfo delFileInfo = new FileInfo(Path + @"/return.txt");
+			FileInfo fi = new FileInfo(Path + @"/return.txt");
 
-			if( !delFileInfo.Exists )
+			if( !fi.Exists )
 			{
 				Ret_Max = 0;
 				return;
