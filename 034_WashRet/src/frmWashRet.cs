@@ -1438,10 +1438,9 @@ namespace WashRet
 
 		private void plFill_MouseDown(object sender ,MouseEventArgs e)
 		{
-			int ydm = e.Y;
 			// Maps the tap to a row on the current page. Taps below the last row are ignored by
 			// the bound check.
-			int hyo = ydm / iHeight;
+			int hyo = e.Y / iHeight;
 			if((hyo + (Now_Page - 1) * Tate) < Ret_Max)
 			{
 				int ipage    = hyo + (Now_Page - 1) * Tate;
