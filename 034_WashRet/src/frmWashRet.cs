@@ -1171,8 +1171,8 @@ namespace WashRet
 			vg.Clear(Color.White);
 
 			Font font = new Font("Tahoma",iFont,FontStyle.Bold);
-			StringFormat mark = new StringFormat();
-			mark.Alignment = StringAlignment.Far;
+			StringFormat sf = new StringFormat();
+			sf.Alignment = StringAlignment.Far;
 
 			int    kin = 0;
 			string strbuff;
@@ -1232,7 +1232,7 @@ namespace WashRet
 					{
 						// The amount is right-aligned against the right edge of the Yoko columns.
 						// SIABI goes on the lower half-row and the status text at column 5.
-						vg.DrawString(kin.ToString("#,###,###") + "円", font, new SolidBrush(color) , iWidth * Yoko, (ii * iHeight) + my, mark);
+						vg.DrawString(kin.ToString("#,###,###") + "円", font, new SolidBrush(color) , iWidth * Yoko, (ii * iHeight) + my, sf);
 					}
 
 					strbuff    = RetSlip1[ipage].SIABI ;
