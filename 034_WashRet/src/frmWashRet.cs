@@ -613,8 +613,8 @@ namespace WashRet
 						if(num != 0)
 						{
 							// Right-aligns in a 4-character column. For 12, "#####" gives "12"
-							// (length 2), "     12" is 7 characters, and Substring(3) leaves "
-							// 12". A zero would format as "", hence the guard.
+							// (length 2), "     12" is 7 characters, and Substring(3) leaves
+							// "  12". A zero would format as "", hence the guard.
 							iLen     = num.ToString("#####").Length;
 							bbuff    = "     " + num.ToString("#####");
 							strb.Append(bbuff.Substring(iLen + 1));
