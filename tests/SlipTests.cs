@@ -146,7 +146,7 @@ namespace GaikoMain.Tests
             f.Dispose();
         }
 
-        // 034 WashRet: the 納品書 of the items handed back.
+        // WashRet: the 納品書 of the items handed back.
         [Fact]
         public void WashRetSlipAddsTaxOfTaxExtraItems()
         {
