@@ -187,7 +187,7 @@ namespace GaikoMain.Tests
             f.Dispose();
         }
 
-        // 027 Receipt: the payment screen WashRet opens for a "*" customer.
+        // Receipt: the payment screen WashRet opens for a "*" customer.
         [Fact]
         public void ReceiptPostsPaymentPointsAndVisit()
         {
