@@ -340,7 +340,7 @@ namespace RePrint
 			int pos;
 			string str;
 			string ironame;
-			string saraname;
+			string garaname;
 			int dnum;
 			
 			FileLib fl = new FileLib();
@@ -424,10 +424,10 @@ namespace RePrint
 										str = str + "・" + ironame;
 									}
 									//柄名
-									saraname = fl.GaraGet(this.Path,int.Parse(Dtal1[i].GARA));
-									if (!saraname.Trim().Equals(""))
+									garaname = fl.GaraGet(this.Path,int.Parse(Dtal1[i].GARA));
+									if (!garaname.Trim().Equals(""))
 									{
-										str = str + "・" + saraname;
+										str = str + "・" + garaname;
 									}
 									//至急処理追加
 									if(Dtal1[i].KYU.Equals("1"))
