@@ -472,7 +472,7 @@ namespace RePrint
 		//伝票の印刷
 		public bool PrintJob2(int Denpyo)
 		{
-			int dups = 0;
+			int nebiki = 0;
 			int tks = 0;
 			int tkt = 0;
 			int stks = 0;
@@ -1000,11 +1000,11 @@ namespace RePrint
 				sb.Remove(0, sl);
 				sb.Append("      ");
 
-				dups = int.Parse(Head1.NEBIKI);
-				if (dups != 0)
+				nebiki = int.Parse(Head1.NEBIKI);
+				if (nebiki != 0)
 				{
-					sl = dups.ToString("#,###,###").Length;
-					str = ("         " + dups.ToString("#,###,###")).Substring(sl+1);
+					sl = nebiki.ToString("#,###,###").Length;
+					str = ("         " + nebiki.ToString("#,###,###")).Substring(sl+1);
 					sb.Append(" 値引" + str);
 				}
 				else
@@ -1074,11 +1074,11 @@ namespace RePrint
 					// prices.
 					if ((zei != 0) && (UtizeiDisp == 0))
 					{
-						total = stks - dups - kz + zei;
+						total = stks - nebiki - kz + zei;
 					}
 					else
 					{
-						total = stks - dups - kz;
+						total = stks - nebiki - kz;
 					}
 
 					sl = total.ToString("#,###,###").Length;
@@ -1096,7 +1096,7 @@ namespace RePrint
 				// settings. Example: cash 5,000, subtotal 3,300, discounts 300, tax 300 gives
 				// 5,000 - 3,300 = 1,700 change. A negative value means underpaid and drives the
 				// unpaid notice below.
-				kinsen = azukari - (stks - dups - kz + zei);
+				kinsen = azukari - (stks - nebiki - kz + zei);
 				if ((azukari != 0) || (kinsen > 0))
 				{
 					vprn.EscpKanjiMode(Out);
@@ -1145,12 +1145,12 @@ namespace RePrint
 					// remainder is the balance after taking this slip off the stored balance.
 					// remain2 is the stored balance itself, so the two amounts may look swapped
 					// against their labels.
-					remainder = Zenkai+Uriage-Nyukin-(stks-dups-kz+zei);
+					remainder = Zenkai+Uriage-Nyukin-(stks-nebiki-kz+zei);
 					remain2 = Zenkai+Uriage-Nyukin;
 				}
 				else
 				{
-					remainder = Zenkai+Uriage-Nyukin-(stks-dups-kz);
+					remainder = Zenkai+Uriage-Nyukin-(stks-nebiki-kz);
 					remain2 = Zenkai+Uriage-Nyukin;
 				}
 
