@@ -489,7 +489,7 @@ namespace RePrint
 			string tagch,tmpstr,str;
 			string tankamei;
 
-			double rec = 0;
+			double utizei = 0;
 
 			FileLib fl = new FileLib();
 
@@ -949,8 +949,8 @@ namespace RePrint
 					{
 						// Inclusive tax is backed out of each taxed line at the env.ini rate (the
 						// header's RITU is the discount rate). Example: at 10 a 1,100 line adds
-						// 100.0 to rec.
-						rec += (kinsen * (double)Zeiritu) / (100.0 + Zeiritu);
+						// 100.0 to utizei.
+						utizei += (kinsen * (double)Zeiritu) / (100.0 + Zeiritu);
 					}
 				}
 
@@ -1018,16 +1018,16 @@ namespace RePrint
 				if(Torihiki==0 && TankaDisp == 1)
 				{
 				}else{
-					// The rounding setting is applied to rec before truncation: 1 adds 0.5 (round
-					// half up), 2 adds 0.9, anything else truncates. Example: rec 49.6 prints 49,
+					// The rounding setting is applied to utizei before truncation: 1 adds 0.5 (round
+					// half up), 2 adds 0.9, anything else truncates. Example: utizei 49.6 prints 49,
 					// 50 or 50 for settings 0, 1 and 2.
 					switch(ZeiHasu)
 					{
 						case 1:
-							rec += 0.5;
+							utizei += 0.5;
 							break;
 						case 2:
-							rec += 0.9;
+							utizei += 0.9;
 							break;
 					}
 
@@ -1036,9 +1036,9 @@ namespace RePrint
 						sl = zei.ToString("####,###").Length;
 						str = ("         " + zei.ToString("####,###")).Substring(sl+1);
 						sb.Append(" 外税" + str);
-					} else if (((int) rec != 0) && (UtizeiDisp == 0)) {
-						sl = ((int) rec).ToString("####,###").Length;
-						str = ("        " + ((int) rec).ToString("####,###")).Substring(sl+1);
+					} else if (((int) utizei != 0) && (UtizeiDisp == 0)) {
+						sl = ((int) utizei).ToString("####,###").Length;
+						str = ("        " + ((int) utizei).ToString("####,###")).Substring(sl+1);
 						sb.Append("(内税" + str + ")");
 					}
 				}
