@@ -4,7 +4,7 @@ using Xunit;
 
 namespace GaikoMain.Tests
 {
-    /// <summary>011 RePrint: the slip print of 再発行 (Meisai's tap) and of the order sheet's 確定.</summary>
+    /// <summary>RePrint: the slip print of 再発行 (Meisai's tap) and of the order sheet's 確定.</summary>
     public class RePrintTests : DataTest
     {
         static string Item(int sban, string name, string zkbn)
