@@ -7,7 +7,6 @@ using System.Drawing.Printing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.ComponentModel;
-using para = Receipt;
 
 namespace WashRet
 {
@@ -279,9 +278,9 @@ namespace WashRet
 
 		public void ReturnCount()
 		{
-			FileInfo delFileInfo = new FileInfo(Path + @"/return.txt");
+			FileInfo fi = new FileInfo(Path + @"/return.txt");
 
-			if( !delFileInfo.Exists )
+			if( !fi.Exists )
 			{
 				Ret_Max = 0;
 				return;
@@ -614,8 +613,8 @@ namespace WashRet
 						if(num != 0)
 						{
 							// Right-aligns in a 4-character column. For 12, "#####" gives "12"
-							// (length 2), "     12" is 7 characters, and Substring(3) leaves "
-							// 12". A zero would format as "", hence the guard.
+							// (length 2), "     12" is 7 characters, and Substring(3) leaves
+							// "  12". A zero would format as "", hence the guard.
 							iLen     = num.ToString("#####").Length;
 							bbuff    = "     " + num.ToString("#####");
 							strb.Append(bbuff.Substring(iLen + 1));
@@ -872,8 +871,8 @@ namespace WashRet
 			int    kingaku  = 0;
 			int    kkin     = 0;
 			double tzei     = 0;
-			int    virgin   = 0;
-			double vzei     = 0;
+			int    zumiKingaku = 0;
+			double zumiZei  = 0;
 			com.EscP escp = new com.EscP();
 			escp.Path = Path;	
 			BinaryWriter bw = null;
@@ -1016,10 +1015,10 @@ namespace WashRet
 						// its tax, if ZKBN is "2") goes into the prepaid totals.
 						if(RetSlip1[i].HINMEI.Substring(0,1).Equals("*"))
 						{
-							virgin += ikingaku;
+							zumiKingaku += ikingaku;
 							if(RetSlip1[i].ZKBN.Equals("2"))
 							{
-								vzei = vzei + (double)ikingaku * (double)Zeiritu / 100;
+								zumiZei = zumiZei + (double)ikingaku * (double)Zeiritu / 100;
 							}
 						}
 					}
@@ -1077,11 +1076,11 @@ namespace WashRet
 					escp.EscpKanjiOff( bw );
 					bw.Write((byte)10);
 				}
-				// Seikyu = goods + the truncated tax of the items not prepaid (the prepaid tax vzei
+				// Seikyu = goods + the truncated tax of the items not prepaid (the prepaid tax zumiZei
 				// is paid). Nohin leaves the tax out, and the balance (差引) is Nohin - NyukinZumi.
-				Seikyu    = kingaku + (int)(tzei - vzei);
+				Seikyu    = kingaku + (int)(tzei - zumiZei);
 				Nohin     = kingaku;
-				NyukinZumi = virgin;
+				NyukinZumi = zumiKingaku;
 				if(NyukinZumi != 0)
 				{
 					escp.EscpKanjiMode( bw );
@@ -1172,8 +1171,8 @@ namespace WashRet
 			vg.Clear(Color.White);
 
 			Font font = new Font("Tahoma",iFont,FontStyle.Bold);
-			StringFormat mark = new StringFormat();
-			mark.Alignment = StringAlignment.Far;
+			StringFormat sf = new StringFormat();
+			sf.Alignment = StringAlignment.Far;
 
 			int    kin = 0;
 			string strbuff;
@@ -1233,7 +1232,7 @@ namespace WashRet
 					{
 						// The amount is right-aligned against the right edge of the Yoko columns.
 						// SIABI goes on the lower half-row and the status text at column 5.
-						vg.DrawString(kin.ToString("#,###,###") + "円", font, new SolidBrush(color) , iWidth * Yoko, (ii * iHeight) + my, mark);
+						vg.DrawString(kin.ToString("#,###,###") + "円", font, new SolidBrush(color) , iWidth * Yoko, (ii * iHeight) + my, sf);
 					}
 
 					strbuff    = RetSlip1[ipage].SIABI ;
@@ -1301,7 +1300,7 @@ namespace WashRet
 					{
 						if(Nohin - NyukinZumi != 0)
 						{
-							para.frmReceipt form = new para.frmReceipt();
+							Receipt.frmReceipt form = new Receipt.frmReceipt();
 							form.KBAN = KBAN;
 							form.KNAME = KNAME;
 							form.Seikyu = Seikyu;
@@ -1439,10 +1438,9 @@ namespace WashRet
 
 		private void plFill_MouseDown(object sender ,MouseEventArgs e)
 		{
-			int ydm = e.Y;
 			// Maps the tap to a row on the current page. Taps below the last row are ignored by
 			// the bound check.
-			int hyo = ydm / iHeight;
+			int hyo = e.Y / iHeight;
 			if((hyo + (Now_Page - 1) * Tate) < Ret_Max)
 			{
 				int ipage    = hyo + (Now_Page - 1) * Tate;

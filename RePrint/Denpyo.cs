@@ -340,7 +340,7 @@ namespace RePrint
 			int pos;
 			string str;
 			string ironame;
-			string saraname;
+			string garaname;
 			int dnum;
 			
 			FileLib fl = new FileLib();
@@ -424,10 +424,10 @@ namespace RePrint
 										str = str + "・" + ironame;
 									}
 									//柄名
-									saraname = fl.GaraGet(this.Path,int.Parse(Dtal1[i].GARA));
-									if (!saraname.Trim().Equals(""))
+									garaname = fl.GaraGet(this.Path,int.Parse(Dtal1[i].GARA));
+									if (!garaname.Trim().Equals(""))
 									{
-										str = str + "・" + saraname;
+										str = str + "・" + garaname;
 									}
 									//至急処理追加
 									if(Dtal1[i].KYU.Equals("1"))
@@ -472,7 +472,7 @@ namespace RePrint
 		//伝票の印刷
 		public bool PrintJob2(int Denpyo)
 		{
-			int dups = 0;
+			int nebiki = 0;
 			int tks = 0;
 			int tkt = 0;
 			int stks = 0;
@@ -489,7 +489,7 @@ namespace RePrint
 			string tagch,tmpstr,str;
 			string tankamei;
 
-			double rec = 0;
+			double utizei = 0;
 
 			FileLib fl = new FileLib();
 
@@ -949,8 +949,8 @@ namespace RePrint
 					{
 						// Inclusive tax is backed out of each taxed line at the env.ini rate (the
 						// header's RITU is the discount rate). Example: at 10 a 1,100 line adds
-						// 100.0 to rec.
-						rec += (kinsen * (double)Zeiritu) / (100.0 + Zeiritu);
+						// 100.0 to utizei.
+						utizei += (kinsen * (double)Zeiritu) / (100.0 + Zeiritu);
 					}
 				}
 
@@ -1000,11 +1000,11 @@ namespace RePrint
 				sb.Remove(0, sl);
 				sb.Append("      ");
 
-				dups = int.Parse(Head1.NEBIKI);
-				if (dups != 0)
+				nebiki = int.Parse(Head1.NEBIKI);
+				if (nebiki != 0)
 				{
-					sl = dups.ToString("#,###,###").Length;
-					str = ("         " + dups.ToString("#,###,###")).Substring(sl+1);
+					sl = nebiki.ToString("#,###,###").Length;
+					str = ("         " + nebiki.ToString("#,###,###")).Substring(sl+1);
 					sb.Append(" 値引" + str);
 				}
 				else
@@ -1018,16 +1018,16 @@ namespace RePrint
 				if(Torihiki==0 && TankaDisp == 1)
 				{
 				}else{
-					// The rounding setting is applied to rec before truncation: 1 adds 0.5 (round
-					// half up), 2 adds 0.9, anything else truncates. Example: rec 49.6 prints 49,
+					// The rounding setting is applied to utizei before truncation: 1 adds 0.5 (round
+					// half up), 2 adds 0.9, anything else truncates. Example: utizei 49.6 prints 49,
 					// 50 or 50 for settings 0, 1 and 2.
 					switch(ZeiHasu)
 					{
 						case 1:
-							rec += 0.5;
+							utizei += 0.5;
 							break;
 						case 2:
-							rec += 0.9;
+							utizei += 0.9;
 							break;
 					}
 
@@ -1036,9 +1036,9 @@ namespace RePrint
 						sl = zei.ToString("####,###").Length;
 						str = ("         " + zei.ToString("####,###")).Substring(sl+1);
 						sb.Append(" 外税" + str);
-					} else if (((int) rec != 0) && (UtizeiDisp == 0)) {
-						sl = ((int) rec).ToString("####,###").Length;
-						str = ("        " + ((int) rec).ToString("####,###")).Substring(sl+1);
+					} else if (((int) utizei != 0) && (UtizeiDisp == 0)) {
+						sl = ((int) utizei).ToString("####,###").Length;
+						str = ("        " + ((int) utizei).ToString("####,###")).Substring(sl+1);
 						sb.Append("(内税" + str + ")");
 					}
 				}
@@ -1074,11 +1074,11 @@ namespace RePrint
 					// prices.
 					if ((zei != 0) && (UtizeiDisp == 0))
 					{
-						total = stks - dups - kz + zei;
+						total = stks - nebiki - kz + zei;
 					}
 					else
 					{
-						total = stks - dups - kz;
+						total = stks - nebiki - kz;
 					}
 
 					sl = total.ToString("#,###,###").Length;
@@ -1096,7 +1096,7 @@ namespace RePrint
 				// settings. Example: cash 5,000, subtotal 3,300, discounts 300, tax 300 gives
 				// 5,000 - 3,300 = 1,700 change. A negative value means underpaid and drives the
 				// unpaid notice below.
-				kinsen = azukari - (stks - dups - kz + zei);
+				kinsen = azukari - (stks - nebiki - kz + zei);
 				if ((azukari != 0) || (kinsen > 0))
 				{
 					vprn.EscpKanjiMode(Out);
@@ -1145,12 +1145,12 @@ namespace RePrint
 					// remainder is the balance after taking this slip off the stored balance.
 					// remain2 is the stored balance itself, so the two amounts may look swapped
 					// against their labels.
-					remainder = Zenkai+Uriage-Nyukin-(stks-dups-kz+zei);
+					remainder = Zenkai+Uriage-Nyukin-(stks-nebiki-kz+zei);
 					remain2 = Zenkai+Uriage-Nyukin;
 				}
 				else
 				{
-					remainder = Zenkai+Uriage-Nyukin-(stks-dups-kz);
+					remainder = Zenkai+Uriage-Nyukin-(stks-nebiki-kz);
 					remain2 = Zenkai+Uriage-Nyukin;
 				}
 
