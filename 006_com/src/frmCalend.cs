@@ -657,8 +657,6 @@ namespace com
         /// </summary>
         private void frmCalend_KeyDown(object sender, KeyEventArgs e)
         {
-            int key = (int)e.KeyCode;
-            key = (int)e.KeyCode;
             if (e.KeyCode == Keys.Left)
             {
                 buttonUp_Click(sender, e);
@@ -667,7 +665,6 @@ namespace com
             {
                 buttonDw_Click(sender, e);
             }
-            key = (int)e.KeyCode;
         }
     }
 }
