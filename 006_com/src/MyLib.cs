@@ -65,10 +65,7 @@ namespace com
 		static public String ConvertBytesToStr(Byte[] bytes, Int32 byteSize)
 		{
 			// The first byteSize bytes are decoded as UTF-8, the encoding StrToBytes writes.
-			String s = Encoding.UTF8.GetString(bytes, 0, byteSize);
-
-
-			return s;
+			return Encoding.UTF8.GetString(bytes, 0, byteSize);
 		}
 
 		//半角の略称を作る(注文時用)
