@@ -111,7 +111,7 @@ namespace com
         /// <summary>
         /// Six bytes per record, line end included.
         /// </summary>
-        public int StandCount(string Path, int StandNo)	// 標準工程
+        public int StandCount(string Path, int StandNo)	// 定番
         {
             FileInfo fi = new FileInfo(Path + @"/stand" + StandNo + ".txt");
 
@@ -126,7 +126,7 @@ namespace com
         /// <summary>
         /// One record is left out of the count, so an existing empty file gives -1.
         /// </summary>
-        public int RouteCount(string Path, int RouteNo)	// 工程
+        public int RouteCount(string Path, int RouteNo)	// 地区
         {
             FileInfo fi = new FileInfo(Path + @"/route" + RouteNo + ".txt");
 

@@ -1,7 +1,7 @@
 namespace com
 {
 	/// <summary>
-	/// 伝票番号採番ファイル拡張
+	/// 伝票（head.txt の１行）
 	/// </summary>
 	public class Head
 	{

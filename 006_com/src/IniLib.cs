@@ -15,7 +15,7 @@ namespace com
 		/// </summary>
 		public int RouteNo;					//担当地区のCODE
 		public int TantoNo;					//担当者のCODE
-		public int StandNo;					//店舗のCODE
+		public int StandNo;					//定番のCODE
 		public int DenNo;					//伝票番号
 		public int TagNo;					//ﾀｸﾞ番号
 		public int Interface;				//ｲﾝﾀｰﾌｪｰｽ
@@ -42,7 +42,7 @@ namespace com
 		public int Zeiritu;					//税率
 		public string RouteName;			//担当地区の名称
 		public string TantoName;			//担当者の名称
-		public string StandName;			//店舗の名称
+		public string StandName;			//定番の名称
 		/// <summary>
 		/// One string per line of corp2.txt, in file order.
 		/// </summary>
@@ -304,7 +304,7 @@ namespace com
 			}
 		}
 
-		//店舗読込（現在設定されている店舗）
+		//定番読込（現在設定されている定番）
 		public void NowStandRead(string Path)
 		{
 			// Same two-digit code plus name format as route.txt. A bad line keeps 1 and "".

@@ -53,7 +53,7 @@ namespace com
         /// </summary>
         public string Yoteibi;
         public string Yoteiji;
-        public string Ret;  // ret,can
+        public string Ret;  // ok,can
 
         string[] Youbi;         // 曜日
         int[] Hi;
