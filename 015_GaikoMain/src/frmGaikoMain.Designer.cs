@@ -28,33 +28,33 @@ namespace GaikoMain
         /// </summary>
         private void InitializeComponent()
         {
-            this.label2 = new System.Windows.Forms.Label();
-            this.label1 = new System.Windows.Forms.Label();
+            this.label_Tanto = new System.Windows.Forms.Label();
+            this.label_Corp = new System.Windows.Forms.Label();
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.SuspendLayout();
             // 
-            // label2
+            // label_Tanto
             // 
-            this.label2.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
-            this.label2.Location = new System.Drawing.Point(32, 142);
-            this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(176, 26);
-            this.label2.Text = "label2";
+            this.label_Tanto.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.label_Tanto.Location = new System.Drawing.Point(32, 142);
+            this.label_Tanto.Name = "label_Tanto";
+            this.label_Tanto.Size = new System.Drawing.Size(176, 26);
+            this.label_Tanto.Text = "label2";
             // 
-            // label1
+            // label_Corp
             // 
-            this.label1.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
-            this.label1.Location = new System.Drawing.Point(32, 100);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(176, 26);
-            this.label1.Text = "label1";
+            this.label_Corp.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.label_Corp.Location = new System.Drawing.Point(32, 100);
+            this.label_Corp.Name = "label_Corp";
+            this.label_Corp.Size = new System.Drawing.Size(176, 26);
+            this.label_Corp.Text = "label1";
             // 
             // frmGaikoMain
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.ClientSize = new System.Drawing.Size(240, 268);
-            this.Controls.Add(this.label2);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.label_Tanto);
+            this.Controls.Add(this.label_Corp);
             this.Menu = this.mainMenu1;
             this.Name = "frmGaikoMain";
             this.Activated += new System.EventHandler(this.frmGaikoMain_Activated);

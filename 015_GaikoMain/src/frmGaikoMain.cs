@@ -16,8 +16,8 @@ namespace GaikoMain
         string Path;
         string ProgID;
 
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label_Tanto;
+        private System.Windows.Forms.Label label_Corp;
 
         private System.Windows.Forms.MainMenu mainMenu1;
 
@@ -272,8 +272,8 @@ namespace GaikoMain
         public void disp()
         {
             // Each label shows "code:name", for example "01:ABC".
-            label1.Text = Corp1.CODE + ":" + Corp1.NAME;
-            label2.Text = Tanto1.CODE + ":" + Tanto1.NAME;
+            label_Corp.Text = Corp1.CODE + ":" + Corp1.NAME;
+            label_Tanto.Text = Tanto1.CODE + ":" + Tanto1.NAME;
         }
 
         /// <summary>
