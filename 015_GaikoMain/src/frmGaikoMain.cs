@@ -35,8 +35,7 @@ namespace GaikoMain
             ProgID = F0109.ProgID;
             F0109.Dispose();
             // Each screen runs modally and sets ProgID to the next screen to open. The loop runs
-            // until ProgID becomes "End". The whole loop runs inside the constructor, before
-            // Application.Run receives the form.
+            // until ProgID becomes "End". The whole loop runs inside the constructor.
             do
             {
                 // A new screen needs its own case here. Otherwise its ID falls to default and the
