@@ -24,7 +24,7 @@ namespace MojiInput
             this.plBottom = new System.Windows.Forms.Panel();
             this.plFill = new System.Windows.Forms.Panel();
             this.text_Name = new System.Windows.Forms.TextBox();
-            this.label_Code = new System.Windows.Forms.Label();
+            this.label_Prompt = new System.Windows.Forms.Label();
             this.inputPanel1 = new Microsoft.WindowsCE.Forms.InputPanel();
             this.plBottom.SuspendLayout();
             this.plFill.SuspendLayout();
@@ -79,7 +79,7 @@ namespace MojiInput
             // plFill
             // 
             this.plFill.Controls.Add(this.text_Name);
-            this.plFill.Controls.Add(this.label_Code);
+            this.plFill.Controls.Add(this.label_Prompt);
             this.plFill.Dock = System.Windows.Forms.DockStyle.Fill;
             this.plFill.Location = new System.Drawing.Point(0, 0);
             this.plFill.Name = "plFill";
@@ -96,13 +96,13 @@ namespace MojiInput
             this.text_Name.GotFocus += new System.EventHandler(this.text_Name_GotFocus);
             this.text_Name.LostFocus += new System.EventHandler(this.text_Name_LostFocus);
             // 
-            // label_Code
+            // label_Prompt
             // 
-            this.label_Code.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
-            this.label_Code.Location = new System.Drawing.Point(62, 54);
-            this.label_Code.Name = "label_Code";
-            this.label_Code.Size = new System.Drawing.Size(80, 25);
-            this.label_Code.Text = "検索文字";
+            this.label_Prompt.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.label_Prompt.Location = new System.Drawing.Point(62, 54);
+            this.label_Prompt.Name = "label_Prompt";
+            this.label_Prompt.Size = new System.Drawing.Size(80, 25);
+            this.label_Prompt.Text = "検索文字";
             // 
             // frmMojiInput
             // 
@@ -126,7 +126,7 @@ namespace MojiInput
         private System.Windows.Forms.Panel plBottom;
         private System.Windows.Forms.Panel plFill;
         private System.Windows.Forms.TextBox text_Name;
-        private System.Windows.Forms.Label label_Code;
+        private System.Windows.Forms.Label label_Prompt;
         private System.Windows.Forms.MenuItem menuItem1;
         private System.Windows.Forms.MenuItem menuItem2;
         private Microsoft.WindowsCE.Forms.InputPanel inputPanel1;

@@ -28,7 +28,7 @@ namespace MojiInput
             text_Name.Text = Moji;
             if (PwFlg)
             {
-                label_Code.Text = "パスワード";
+                label_Prompt.Text = "パスワード";
                 text_Name.PasswordChar = '*';
             }
         }
