@@ -20,7 +20,7 @@ namespace GaikoMain.Tests
         public void MemoUpkeepChangesTheTextAndSettingRecordsTheChoice()
         {
             var f = new Memo.frmMemo();
-            Modal.Call(f, "panel2_MouseUp", null, Tap);
+            Modal.Call(f, "plMemo2_MouseUp", null, Tap);
             Modal.Answer(() => Modal.Call(f, "buttonMent_Click", null, EventArgs.Empty), Edit("またのご利用を", "登録"));
             Assert.Equal("またのご利用を", Read("memo2.txt").TrimEnd());
             // 中止, or closing the window, leaves the text as it was.
@@ -28,7 +28,7 @@ namespace GaikoMain.Tests
             Modal.Answer(() => Modal.Call(f, "buttonMent_Click", null, EventArgs.Empty), (Action<Form>)(w => w.Close()));
             Assert.Equal("またのご利用を", Read("memo2.txt").TrimEnd());
             // The dialog is gone, but the memo screen's own text box lives on.
-            TextBox box = Modal.Get<TextBox>(f, "textBox2");
+            TextBox box = Modal.Get<TextBox>(f, "text_Memo2");
             Assert.False(box.IsDisposed);
             Assert.Equal("またのご利用を", box.Text);
 

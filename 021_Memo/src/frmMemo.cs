@@ -21,12 +21,12 @@ namespace Memo
 		private string Path;
 
 		private System.Windows.Forms.MainMenu mainMenu1;
-		private System.Windows.Forms.TextBox textBox2;
-		private System.Windows.Forms.Panel panel2;
-		private System.Windows.Forms.Panel panel3;
-		private System.Windows.Forms.TextBox textBox3;
-		private System.Windows.Forms.TextBox textBox1;
-		private System.Windows.Forms.Panel panel1;
+		private System.Windows.Forms.TextBox text_Memo2;
+		private System.Windows.Forms.Panel plMemo2;
+		private System.Windows.Forms.Panel plMemo3;
+		private System.Windows.Forms.TextBox text_Memo3;
+		private System.Windows.Forms.TextBox text_Memo1;
+		private System.Windows.Forms.Panel plMemo1;
 		private System.Windows.Forms.Button buttonMent;
 		private System.Windows.Forms.Button buttonOk;
 		private System.Windows.Forms.Panel plFill;
@@ -63,9 +63,9 @@ namespace Memo
 			// This must be filled before the loop below, because MemoRead and MemoWrite index it
 			// by No - 1.
 			textarea1 = new TextBox[3];
-			textarea1[ 0 ] = textBox1 ;
-			textarea1[ 1 ] = textBox2 ;
-			textarea1[ 2 ] = textBox3 ;
+			textarea1[ 0 ] = text_Memo1 ;
+			textarea1[ 1 ] = text_Memo2 ;
+			textarea1[ 2 ] = text_Memo3 ;
 
 			for( int i = 0; i < 3 ; i++ ){
 				textarea1[i].ReadOnly = true;
@@ -89,19 +89,19 @@ namespace Memo
 			// Any index outside 0 to 2, including -1, leaves all colours unchanged.
 			switch( Sel_P ){
 				case 0 :
-					panel1.BackColor = Color.Blue;
-					panel2.BackColor = Color.White;
-					panel3.BackColor = Color.White;
+					plMemo1.BackColor = Color.Blue;
+					plMemo2.BackColor = Color.White;
+					plMemo3.BackColor = Color.White;
 					break;
 				case 1 :
-					panel1.BackColor = Color.White;
-					panel2.BackColor = Color.Blue;
-					panel3.BackColor = Color.White;
+					plMemo1.BackColor = Color.White;
+					plMemo2.BackColor = Color.Blue;
+					plMemo3.BackColor = Color.White;
 					break;
 				case 2 :
-					panel1.BackColor = Color.White;
-					panel2.BackColor = Color.White;
-					panel3.BackColor = Color.Blue;
+					plMemo1.BackColor = Color.White;
+					plMemo2.BackColor = Color.White;
+					plMemo3.BackColor = Color.Blue;
 					break;
 			}
 		}
@@ -132,20 +132,20 @@ namespace Memo
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
 			this.menuItem1 = new System.Windows.Forms.MenuItem();
 			this.menuItem2 = new System.Windows.Forms.MenuItem();
-			this.textBox2 = new System.Windows.Forms.TextBox();
-			this.panel2 = new System.Windows.Forms.Panel();
-			this.panel3 = new System.Windows.Forms.Panel();
-			this.textBox3 = new System.Windows.Forms.TextBox();
-			this.textBox1 = new System.Windows.Forms.TextBox();
-			this.panel1 = new System.Windows.Forms.Panel();
+			this.text_Memo2 = new System.Windows.Forms.TextBox();
+			this.plMemo2 = new System.Windows.Forms.Panel();
+			this.plMemo3 = new System.Windows.Forms.Panel();
+			this.text_Memo3 = new System.Windows.Forms.TextBox();
+			this.text_Memo1 = new System.Windows.Forms.TextBox();
+			this.plMemo1 = new System.Windows.Forms.Panel();
 			this.buttonMent = new System.Windows.Forms.Button();
 			this.buttonOk = new System.Windows.Forms.Button();
 			this.plFill = new System.Windows.Forms.Panel();
 			this.buttonCan = new System.Windows.Forms.Button();
 			this.plBottom = new System.Windows.Forms.Panel();
-			this.panel2.SuspendLayout();
-			this.panel3.SuspendLayout();
-			this.panel1.SuspendLayout();
+			this.plMemo2.SuspendLayout();
+			this.plMemo3.SuspendLayout();
+			this.plMemo1.SuspendLayout();
 			this.plFill.SuspendLayout();
 			this.plBottom.SuspendLayout();
 			base.SuspendLayout();
@@ -155,45 +155,45 @@ namespace Memo
 			this.menuItem1.Click += new System.EventHandler(this.buttonCan_Click);
 			this.menuItem2.Text = "設定";
 			this.menuItem2.Click += new System.EventHandler(this.buttonOk_Click);
-			this.textBox2.Dock = System.Windows.Forms.DockStyle.Right;
-			this.textBox2.Location = new System.Drawing.Point(33, 0);
-			this.textBox2.Multiline = true;
-			this.textBox2.Name = "textBox2";
-			this.textBox2.Size = new System.Drawing.Size(207, 76);
-			this.textBox2.TabIndex = 0;
-			this.textBox2.Text = "textBox2";
-			this.panel2.Controls.Add(this.textBox2);
-			this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.panel2.Location = new System.Drawing.Point(0, 76);
-			this.panel2.Name = "panel2";
-			this.panel2.Size = new System.Drawing.Size(240, 76);
-			this.panel2.MouseUp += new System.Windows.Forms.MouseEventHandler(this.panel2_MouseUp);
-			this.panel3.Controls.Add(this.textBox3);
-			this.panel3.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.panel3.Location = new System.Drawing.Point(0, 152);
-			this.panel3.Name = "panel3";
-			this.panel3.Size = new System.Drawing.Size(240, 76);
-			this.panel3.MouseUp += new System.Windows.Forms.MouseEventHandler(this.panel3_MouseUp);
-			this.textBox3.Dock = System.Windows.Forms.DockStyle.Right;
-			this.textBox3.Location = new System.Drawing.Point(33, 0);
-			this.textBox3.Multiline = true;
-			this.textBox3.Name = "textBox3";
-			this.textBox3.Size = new System.Drawing.Size(207, 76);
-			this.textBox3.TabIndex = 0;
-			this.textBox3.Text = "textBox3";
-			this.textBox1.Dock = System.Windows.Forms.DockStyle.Right;
-			this.textBox1.Location = new System.Drawing.Point(33, 0);
-			this.textBox1.Multiline = true;
-			this.textBox1.Name = "textBox1";
-			this.textBox1.Size = new System.Drawing.Size(207, 76);
-			this.textBox1.TabIndex = 0;
-			this.textBox1.Text = "textBox1";
-			this.panel1.Controls.Add(this.textBox1);
-			this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.panel1.Location = new System.Drawing.Point(0, 0);
-			this.panel1.Name = "panel1";
-			this.panel1.Size = new System.Drawing.Size(240, 76);
-			this.panel1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.panel1_MouseUp);
+			this.text_Memo2.Dock = System.Windows.Forms.DockStyle.Right;
+			this.text_Memo2.Location = new System.Drawing.Point(33, 0);
+			this.text_Memo2.Multiline = true;
+			this.text_Memo2.Name = "text_Memo2";
+			this.text_Memo2.Size = new System.Drawing.Size(207, 76);
+			this.text_Memo2.TabIndex = 0;
+			this.text_Memo2.Text = "textBox2";
+			this.plMemo2.Controls.Add(this.text_Memo2);
+			this.plMemo2.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.plMemo2.Location = new System.Drawing.Point(0, 76);
+			this.plMemo2.Name = "plMemo2";
+			this.plMemo2.Size = new System.Drawing.Size(240, 76);
+			this.plMemo2.MouseUp += new System.Windows.Forms.MouseEventHandler(this.plMemo2_MouseUp);
+			this.plMemo3.Controls.Add(this.text_Memo3);
+			this.plMemo3.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.plMemo3.Location = new System.Drawing.Point(0, 152);
+			this.plMemo3.Name = "plMemo3";
+			this.plMemo3.Size = new System.Drawing.Size(240, 76);
+			this.plMemo3.MouseUp += new System.Windows.Forms.MouseEventHandler(this.plMemo3_MouseUp);
+			this.text_Memo3.Dock = System.Windows.Forms.DockStyle.Right;
+			this.text_Memo3.Location = new System.Drawing.Point(33, 0);
+			this.text_Memo3.Multiline = true;
+			this.text_Memo3.Name = "text_Memo3";
+			this.text_Memo3.Size = new System.Drawing.Size(207, 76);
+			this.text_Memo3.TabIndex = 0;
+			this.text_Memo3.Text = "textBox3";
+			this.text_Memo1.Dock = System.Windows.Forms.DockStyle.Right;
+			this.text_Memo1.Location = new System.Drawing.Point(33, 0);
+			this.text_Memo1.Multiline = true;
+			this.text_Memo1.Name = "text_Memo1";
+			this.text_Memo1.Size = new System.Drawing.Size(207, 76);
+			this.text_Memo1.TabIndex = 0;
+			this.text_Memo1.Text = "textBox1";
+			this.plMemo1.Controls.Add(this.text_Memo1);
+			this.plMemo1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.plMemo1.Location = new System.Drawing.Point(0, 0);
+			this.plMemo1.Name = "plMemo1";
+			this.plMemo1.Size = new System.Drawing.Size(240, 76);
+			this.plMemo1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.plMemo1_MouseUp);
 			this.buttonMent.Font = new System.Drawing.Font("Tahoma", 11f, System.Drawing.FontStyle.Bold);
 			this.buttonMent.Location = new System.Drawing.Point(153, 3);
 			this.buttonMent.Name = "buttonMent";
@@ -210,9 +210,9 @@ namespace Memo
 			this.buttonOk.TabStop = false;
 			this.buttonOk.Text = "設定";
 			this.buttonOk.Click += new System.EventHandler(this.buttonOk_Click);
-			this.plFill.Controls.Add(this.panel2);
-			this.plFill.Controls.Add(this.panel3);
-			this.plFill.Controls.Add(this.panel1);
+			this.plFill.Controls.Add(this.plMemo2);
+			this.plFill.Controls.Add(this.plMemo3);
+			this.plFill.Controls.Add(this.plMemo1);
 			this.plFill.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.plFill.Location = new System.Drawing.Point(0, 0);
 			this.plFill.Name = "plFill";
@@ -243,9 +243,9 @@ namespace Memo
 			this.Name = "frmMemo";
 			this.Text = "伝票メッセージ設定";
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.frmMemo_Closing);
-			this.panel2.ResumeLayout(false);
-			this.panel3.ResumeLayout(false);
-			this.panel1.ResumeLayout(false);
+			this.plMemo2.ResumeLayout(false);
+			this.plMemo3.ResumeLayout(false);
+			this.plMemo1.ResumeLayout(false);
 			this.plFill.ResumeLayout(false);
 			this.plBottom.ResumeLayout(false);
 			base.ResumeLayout(false);
@@ -381,17 +381,17 @@ namespace Memo
 			plBottom.Enabled = true;
 		}
 
-		private void panel1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
+		private void plMemo1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
 			Sel_P = 0;
 			disp();
 		}
 
-		private void panel2_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
+		private void plMemo2_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
 			Sel_P = 1;
 			disp();
 		}
 
-		private void panel3_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
+		private void plMemo3_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
 			Sel_P = 2;
 			disp();
 		}
@@ -404,13 +404,13 @@ namespace Memo
 		private void plFill_Resize(object sender, System.EventArgs e) {
 			int Height;
 
-			// For example, 228 / 3 = 76 each. panel2 is docked Fill, so it takes any leftover
+			// For example, 228 / 3 = 76 each. plMemo2 is docked Fill, so it takes any leftover
 			// pixels.
 			Height = plFill.Height / 3;
 
-			panel1.Height = Height;
-			panel2.Height = Height;
-			panel3.Height = Height;
+			plMemo1.Height = Height;
+			plMemo2.Height = Height;
+			plMemo3.Height = Height;
 		}
 	}
 }
