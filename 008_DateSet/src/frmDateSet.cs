@@ -239,16 +239,16 @@ namespace DateSet
 		private void button_Nohinbi_Click(object sender, System.EventArgs e)
 		{
 			this.plFill.Enabled = false;
-			com.frmCalend frmPJapDate = new com.frmCalend();
+			com.frmCalend frmCalend = new com.frmCalend();
 
-			frmPJapDate.Yoteibi = Nohinbi;
-			frmPJapDate.Yoteiji = Nohinji;
-			frmPJapDate.ShowDialog();
+			frmCalend.Yoteibi = Nohinbi;
+			frmCalend.Yoteiji = Nohinji;
+			frmCalend.ShowDialog();
 
-			if (frmPJapDate.Ret == "ok")
+			if (frmCalend.Ret == "ok")
 			{
-				Nohinbi = frmPJapDate.Yoteibi;
-				Nohinji = frmPJapDate.Yoteiji;
+				Nohinbi = frmCalend.Yoteibi;
+				Nohinji = frmCalend.Yoteiji;
 			}
 			else
 			{
@@ -258,7 +258,7 @@ namespace DateSet
 				Nohinji = "000000";
 			}
 
-			frmPJapDate.Close();
+			frmCalend.Close();
 
 			this.disp();
 			this.plFill.Enabled = true;
