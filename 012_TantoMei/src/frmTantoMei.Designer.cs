@@ -207,14 +207,11 @@ namespace TantoMei {
 		/// 登録ボタン　UP
 		/// </summary>
 		private void buttonOk_Click(object sender, System.EventArgs e){
-			string strtxt;
-
 			int i = ItemCheck();
 			switch(i){
 				case 0:
 					plBottom.Enabled = false;
-					strtxt = text_Name.Text;
-					Tanto1.NAME = strtxt.PadRight(15, ' ');
+					Tanto1.NAME = text_Name.Text.PadRight(15, ' ');
 					Ret = "ok";
 					Close();
 					break;
