@@ -63,7 +63,6 @@ namespace StandMei {
 		//==登録クリック
 		//============================================================================
 		private void buttonOk_Click(object sender, System.EventArgs e) {
-			string sCode;
 			int iRet;
 
 			iRet = ItemCheck();
@@ -72,10 +71,9 @@ namespace StandMei {
 				case 0:
 					plBottom.Enabled = false;
 
-					sCode = text_Name.Text;
 					// Stores the untrimmed text padded with spaces to 15 characters, so "ABC"
 					// gains 12 spaces.
-					Stand1.NAME = sCode.PadRight(15, ' ');
+					Stand1.NAME = text_Name.Text.PadRight(15, ' ');
 
 					// Ret gives the caller the outcome: "ok" here, "can" on cancel.
 					Ret = "ok";
