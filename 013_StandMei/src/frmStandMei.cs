@@ -34,7 +34,7 @@ namespace StandMei {
 		//==データチェック 0:正常 
 		//============================================================================
 		public int ItemCheck() {
-			byte[] bSJIS = new byte[19];
+			byte[] bUTF8 = new byte[19];
 			string sTemp;
 
 			sTemp = text_Name.Text;
@@ -44,9 +44,9 @@ namespace StandMei {
 
 			// Length is counted in UTF-8 bytes of the trimmed text, not characters: five 3-byte
 			// characters make 15 and pass, six make 18 and fail.
-			bSJIS = System.Text.Encoding.UTF8.GetBytes(sTemp.Trim());
+			bUTF8 = System.Text.Encoding.UTF8.GetBytes(sTemp.Trim());
 
-			if (bSJIS.Length > 15) return 11;
+			if (bUTF8.Length > 15) return 11;
 
 			return 0;
 		}
