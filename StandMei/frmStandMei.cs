@@ -34,7 +34,7 @@ namespace StandMei {
 		//==データチェック 0:正常 
 		//============================================================================
 		public int ItemCheck() {
-			byte[] bSJIS = new byte[19];
+			byte[] bUTF8 = new byte[19];
 			string sTemp;
 
 			sTemp = text_Name.Text;
@@ -44,9 +44,9 @@ namespace StandMei {
 
 			// Length is counted in UTF-8 bytes of the trimmed text, not characters: five 3-byte
 			// characters make 15 and pass, six make 18 and fail.
-			bSJIS = System.Text.Encoding.UTF8.GetBytes(sTemp.Trim());
+			bUTF8 = System.Text.Encoding.UTF8.GetBytes(sTemp.Trim());
 
-			if (bSJIS.Length > 15) return 11;
+			if (bUTF8.Length > 15) return 11;
 
 			return 0;
 		}
@@ -63,7 +63,6 @@ namespace StandMei {
 		//==登録クリック
 		//============================================================================
 		private void buttonOk_Click(object sender, System.EventArgs e) {
-			string sCode;
 			int iRet;
 
 			iRet = ItemCheck();
@@ -72,10 +71,9 @@ namespace StandMei {
 				case 0:
 					plBottom.Enabled = false;
 
-					sCode = text_Name.Text;
 					// Stores the untrimmed text padded with spaces to 15 characters, so "ABC"
 					// gains 12 spaces.
-					Stand1.NAME = sCode.PadRight(15, ' ');
+					Stand1.NAME = text_Name.Text.PadRight(15, ' ');
 
 					// Ret gives the caller the outcome: "ok" here, "can" on cancel.
 					Ret = "ok";

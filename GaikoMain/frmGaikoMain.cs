@@ -16,8 +16,8 @@ namespace GaikoMain
         string Path;
         string ProgID;
 
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label_Tanto;
+        private System.Windows.Forms.Label label_Corp;
 
         private System.Windows.Forms.MainMenu mainMenu1;
 
@@ -35,8 +35,7 @@ namespace GaikoMain
             ProgID = F0109.ProgID;
             F0109.Dispose();
             // Each screen runs modally and sets ProgID to the next screen to open. The loop runs
-            // until ProgID becomes "End". The whole loop runs inside the constructor, before
-            // Application.Run receives the form.
+            // until ProgID becomes "End". The whole loop runs inside the constructor.
             do
             {
                 // A new screen needs its own case here. Otherwise its ID falls to default and the
@@ -272,8 +271,8 @@ namespace GaikoMain
         public void disp()
         {
             // Each label shows "code:name", for example "01:ABC".
-            label1.Text = Corp1.CODE + ":" + Corp1.NAME;
-            label2.Text = Tanto1.CODE + ":" + Tanto1.NAME;
+            label_Corp.Text = Corp1.CODE + ":" + Corp1.NAME;
+            label_Tanto.Text = Tanto1.CODE + ":" + Tanto1.NAME;
         }
 
         /// <summary>
