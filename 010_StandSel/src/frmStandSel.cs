@@ -248,7 +248,7 @@ namespace StandSel
 				fs	= new FileStream(Path+ "/stand.txt",FileMode.Open, FileAccess.Read,FileShare.Read);
 				// Skips the header record, so Stand1[0] is slot 01.
 				fs.Seek(19,SeekOrigin.Begin);
-				while(fs.Read(InByte,(int)0,(int)19) != 0)
+				while(fs.Read(InByte,0,19) != 0)
 				{
 					Stand1[i].CODE	= System.Text.Encoding.UTF8.GetString(InByte,0,2);
 					Stand1[i].NAME	= System.Text.Encoding.UTF8.GetString(InByte,2,15);
@@ -417,10 +417,10 @@ namespace StandSel
 				using(SolidBrush br = new SolidBrush(col)) vg.FillRectangle(br,0,i*iHeight,iWidth*Yoko,iHeight);
 				if(i == Now_P)
 				{
-					using(SolidBrush br = new SolidBrush(Color.Black)) vg.DrawString("☆",(Font)myFont,
+					using(SolidBrush br = new SolidBrush(Color.Black)) vg.DrawString("☆",myFont,
 						br,iWidth/2,i*iHeight+iHeight/4);
 				}
-				using(SolidBrush br = new SolidBrush(Color.Black)) vg.DrawString(Stand1[i].NAME,(Font)myFont,
+				using(SolidBrush br = new SolidBrush(Color.Black)) vg.DrawString(Stand1[i].NAME,myFont,
 					br,iWidth,i*iHeight+iHeight/4);
 				using(Pen pen = new Pen(Color.Black,1)) vg.DrawRectangle(pen,0,i*iHeight,iWidth*Yoko,iHeight);
 			}
