@@ -380,7 +380,6 @@ namespace StandMtn
 		private void buttonAdd_Click(object sender, System.EventArgs e)
 		{
 			plBottom.Enabled = false;
-			int Code;
 			BunruiSel.frmBunruiSel bw = new BunruiSel.frmBunruiSel();
 			if(Wash1[Now_Sel].SBAN.Equals("")){
 				bw.SBan = 0;
@@ -389,10 +388,9 @@ namespace StandMtn
 				bw.SBan = int.Parse(Wash1[Now_Sel].SBAN);
 			}
 			bw.ShowDialog();
-			Code = bw.SBan;
 			// A picker result of 0 formats as "0000", which the next check takes as nothing
 			// chosen.
-			Wash1[Now_Sel].SBAN = Code.ToString("0000");
+			Wash1[Now_Sel].SBAN = bw.SBan.ToString("0000");
 			bw.Dispose();
 			if(Wash1[Now_Sel].SBAN.Equals("0000") == false){
 				int iRtn = StandSearch(Wash1[Now_Sel].SBAN);
@@ -419,7 +417,6 @@ namespace StandMtn
 		private void buttonIns_Click(object sender, System.EventArgs e)
 		{
 			plBottom.Enabled = false;
-			int Code;
 			BunruiSel.frmBunruiSel bw = new BunruiSel.frmBunruiSel();
 			if(Wash1[Now_Sel].SBAN.Equals("")){
 				bw.SBan = 0;
@@ -428,8 +425,7 @@ namespace StandMtn
 				bw.SBan = int.Parse(Wash1[Now_Sel].SBAN);
 			}
 			bw.ShowDialog();
-			Code = bw.SBan;
-			Wash1[Now_Sel].SBAN = Code.ToString("0000");
+			Wash1[Now_Sel].SBAN = bw.SBan.ToString("0000");
 			bw.Dispose();
 			if(Wash1[Now_Sel].SBAN.Equals("0000") == false){
 				int iRtn = StandSearch(Wash1[Now_Sel].SBAN);
@@ -486,22 +482,19 @@ namespace StandMtn
 			Font font1 = new Font("Tahoma", iFont, FontStyle.Bold);
 			for(int i=0; i<Now_Sel; i++){
 				g.FillRectangle(new SolidBrush(Color.White), 0, i*iHeight, iWidth*Yoko, iHeight);
-				string Hinmei = Wash1[i].HINMEI;
-				g.DrawString(Hinmei, font1, new SolidBrush(Color.Black), 10, i*iHeight);
+				g.DrawString(Wash1[i].HINMEI, font1, new SolidBrush(Color.Black), 10, i*iHeight);
 				g.DrawRectangle(new Pen(Color.Black), 0, i*iHeight, iWidth*Yoko, iHeight);
 			}
 			// The selected row is Tate - (List_Max - 1) = 8 - 4 = 4 cells tall and fills the space
 			// between the two rows above it and the two below.
 			g.FillRectangle(new SolidBrush(Color.FromArgb(128, 255, 192)), 0, Now_Sel*iHeight, iWidth*Yoko, iHeight*Tate - iHeight*(List_Max-1));
-			string sHinmei = Wash1[Now_Sel].HINMEI;
-			g.DrawString(sHinmei, font1, new SolidBrush(Color.Black), 10, Now_Sel*iHeight);
+			g.DrawString(Wash1[Now_Sel].HINMEI, font1, new SolidBrush(Color.Black), 10, Now_Sel*iHeight);
 			g.DrawRectangle(new Pen(Color.Black), 0, Now_Sel*iHeight, iWidth*Yoko, iHeight*Tate - iHeight*(List_Max-1));
 			for(int i=Now_Sel+1; i<List_Max; i++){
 				// Rows below the selection are placed from the panel bottom: row 3 at 6 cells and
 				// row 4 at 7 cells.
 				g.FillRectangle(new SolidBrush(Color.White), 0, iHeight*Tate + (i-List_Max)*iHeight, iWidth*Yoko, iHeight);
-				string Hinmei = Wash1[i].HINMEI;
-				g.DrawString(Hinmei, font1, new SolidBrush(Color.Black), 10, iHeight*Tate + (i-List_Max)*iHeight);
+				g.DrawString(Wash1[i].HINMEI, font1, new SolidBrush(Color.Black), 10, iHeight*Tate + (i-List_Max)*iHeight);
 				g.DrawRectangle(new Pen(Color.Black), 0, iHeight*Tate + (i-List_Max)*iHeight, iWidth    *Yoko, iHeight);
 			}
 		}
@@ -592,8 +585,7 @@ namespace StandMtn
 		private void frmStandMtn_Resize(object sender, System.EventArgs e)
 		{
 			// A form height of 400 or more gives 400 / 80 = 5 > 4 and selects 11 point.
-			int intH = this.Height / 80;
-			if(intH > 4){
+			if(this.Height / 80 > 4){
 				iFont = 11;
 			}
 			else{
