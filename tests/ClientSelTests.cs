@@ -143,7 +143,7 @@ namespace GaikoMain.Tests
             Write("client.txt", Client(1, "青木商店"), Client(2, "井上様"), Client(3, "上田様"));
             using (var f = Open("0001", 1, 2))
             {
-                var seen = Modal.Answer(() => Modal.Call(f, "buttonSreach_Click", null, EventArgs.Empty),
+                var seen = Modal.Answer(() => Modal.Call(f, "buttonSearch_Click", null, EventArgs.Empty),
                     (Action<Form>)(w => { ((CSearch.frmCSearch)w).KBan = "0003"; w.Close(); }), "No");
                 Assert.Equal("確認: ルートには登録されていません。\r\nルートに登録しますか？", seen[1]);
                 Assert.Equal("0001", Shown(f));

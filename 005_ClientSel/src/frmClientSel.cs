@@ -758,7 +758,7 @@ namespace ClientSel
 			}
 		}
 
-		private void buttonSreach_Click(object sender, System.EventArgs e)
+		private void buttonSearch_Click(object sender, System.EventArgs e)
 		{
 			//検索
 

@@ -13,7 +13,7 @@ namespace ClientSel
         private System.Windows.Forms.MainMenu mainMenu1;
 	    private System.Windows.Forms.Panel plTop;
 	    private System.Windows.Forms.Button buttonList;
-	    private System.Windows.Forms.Button buttonSreach;
+	    private System.Windows.Forms.Button buttonSearch;
 	    private System.Windows.Forms.Button buttonRePrint;
 	    private System.Windows.Forms.Button buttonExit;
 	    private System.Windows.Forms.Panel plBottom;
@@ -56,7 +56,7 @@ namespace ClientSel
             this.menuItem6 = new System.Windows.Forms.MenuItem();
             this.plTop = new System.Windows.Forms.Panel();
             this.buttonList = new System.Windows.Forms.Button();
-            this.buttonSreach = new System.Windows.Forms.Button();
+            this.buttonSearch = new System.Windows.Forms.Button();
             this.buttonRePrint = new System.Windows.Forms.Button();
             this.buttonExit = new System.Windows.Forms.Button();
             this.plBottom = new System.Windows.Forms.Panel();
@@ -113,7 +113,7 @@ namespace ClientSel
             // plTop
             // 
 			this.plTop.Controls.Add(buttonList);
-			this.plTop.Controls.Add(buttonSreach);
+			this.plTop.Controls.Add(buttonSearch);
 			this.plTop.Controls.Add(buttonRePrint);
 			this.plTop.Controls.Add(buttonExit);
             this.plTop.Dock = System.Windows.Forms.DockStyle.Top;
@@ -132,16 +132,16 @@ namespace ClientSel
 			this.buttonList.Text = "一覧";
 			this.buttonList.Click += new EventHandler(this.buttonList_Click);
 			// 
-			// buttonSreach
+			// buttonSearch
 			// 
-			this.buttonSreach.Font = new Font("Tahoma", 11F, FontStyle.Bold);
-			this.buttonSreach.Location = new Point(183, 3);
-			this.buttonSreach.Name = "buttonSreach";
-			this.buttonSreach.Size = new Size(55, 32);
-			this.buttonSreach.TabIndex = 3;
-			this.buttonSreach.TabStop = false;
-			this.buttonSreach.Text = "検索";
-			this.buttonSreach.Click += new EventHandler(this.buttonSreach_Click);
+			this.buttonSearch.Font = new Font("Tahoma", 11F, FontStyle.Bold);
+			this.buttonSearch.Location = new Point(183, 3);
+			this.buttonSearch.Name = "buttonSearch";
+			this.buttonSearch.Size = new Size(55, 32);
+			this.buttonSearch.TabIndex = 3;
+			this.buttonSearch.TabStop = false;
+			this.buttonSearch.Text = "検索";
+			this.buttonSearch.Click += new EventHandler(this.buttonSearch_Click);
 			// 
 			// buttonRePrint
 			// 
