@@ -68,7 +68,6 @@ namespace ClientSel
 			//Local
 			IniLib   cIni;
 			int i;
-			int wDenon;
 
 			//IniFile
 			cIni = new IniLib() ;
@@ -80,11 +79,9 @@ namespace ClientSel
 
 			cIni.EnvRead(Path);
 
-			wDenon = cIni.Dengon;
-
 			// With Dengon 1 the button stays visible; its caption alone shows whether this
 			// customer has a message.
-			if (wDenon == 1){
+			if (cIni.Dengon == 1){
 				buttonMsg.Visible = true;
 			}else{
 				buttonMsg.Visible = false;
@@ -644,8 +641,7 @@ namespace ClientSel
 						frmRe.KNAME = Client1[Now_Sel].NAME;
 						frmRe.Cl_P = Pos[Now_Sel];
 						frmRe.InitSeldisp();
-						String Ret0 = frmRe.Ret0;
-						if (Ret0.Equals("ok")){
+						if (frmRe.Ret0.Equals("ok")){
 							frmRe.ShowDialog();
 							String Buff3 = frmRe.Ret;
 							frmRe.Dispose();
@@ -739,9 +735,8 @@ namespace ClientSel
 					frmRe.KNAME = Client1[Now_Sel].NAME;
 					frmRe.Cl_P = Pos[Now_Sel];
 					frmRe.InitSeldisp();
-					String Ret0 = frmRe.Ret0;
 					// The dialog is shown only when InitSeldisp leaves Ret0 as "ok".
-					if (Ret0.Equals("ok")){
+					if (frmRe.Ret0.Equals("ok")){
 						frmRe.ShowDialog();
 						String Buff3 = frmRe.Ret;
 						frmRe.Dispose();
