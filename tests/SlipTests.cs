@@ -155,7 +155,7 @@ namespace GaikoMain.Tests
             Write("wash.txt", Wash(1, "ワイシャツ", 1000, zkbn: "2"));
             Write("return.txt", N(5, 7) + "01" + "20261201" + "0001" + "1001" + "0001" + "00" + "00" + N(1, 5) + "01"
                 + "20261205" + F("", 8) + N(1000, 7) + F("", 24) + F("ワイシャツ", 24));
-            // As 005 ClientSel sets it up: the customer's first return record, number and name.
+            // As ClientSel sets it up: the customer's first return record, number and name.
             var f = new WashRet.frmWashRet { Point = 1, KBAN = "0001", KNAME = F("青木商店", 45) };
             f.disp();
             f.ClientSize = new Size(240, 269);
