@@ -195,7 +195,7 @@ namespace ClientList
 			// Stock Load
 				public void init()
 				{
-					// DISPLAY COUNTRY
+					// DISPLAY COUNT
 						Disp_Max=Tate*Yoko;
 
 					//  PATH
@@ -334,8 +334,8 @@ namespace ClientList
 						//	先頭
 							fs2.Seek(0,SeekOrigin.Begin);
 							// The route file uses 6-byte entries. The first entry's leading 4
-							// characters hold the count, and customers start at entry 1. Page 2
-							// therefore seeks to (1+28)*6 = 174.
+							// characters hold the saved route position, and customers start at
+							// entry 1. Page 2 therefore seeks to (1+28)*6 = 174.
 							if(fs2.Read(byteData,0,6)!=0)
 							{
 								//	ルート先頭４バイトから件数Get
