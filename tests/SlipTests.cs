@@ -299,7 +299,7 @@ namespace GaikoMain.Tests
             PrintKeepsFirstRow(new MiteiList.frmMiteiList(), f => Modal.Get<com.Dtal[]>(f, "Dtal1")[0].DENNO, "0000001");
         }
 
-        // 004 ClientNew / com.MyLib.MakeShort: コピー makes the half-width kana from the name.
+        // ClientNew / com.MyLib.MakeShort: コピー makes the half-width kana from the name.
         [Fact]
         public void ClientNewCopyMakesHalfWidthKanaWithDigits()
         {
