@@ -68,9 +68,9 @@ namespace Kensaku
 
         public void init()
         {
-            com.IniLib IzyLib1 = new com.IniLib();
-            Path = IzyLib1.GetPath();
-            IzyLib1 = null;
+            com.IniLib ini = new com.IniLib();
+            Path = ini.GetPath();
+            ini = null;
             Dtal1 = new com.Dtal[Tate];
             for ( int i = 0; i < Tate; i++ ) Dtal1[i] = new com.Dtal();
             // A result file left over from an earlier run is removed, so the screen always opens
@@ -129,7 +129,7 @@ namespace Kensaku
         {
             int ii, wir, wga;
             string s, si, sg;
-            com.FileLib IzyLib1 = new com.FileLib();
+            com.FileLib fileLib = new com.FileLib();
             FileStream fc = null, fw = null, fd = null;
 
             try
@@ -207,8 +207,8 @@ namespace Kensaku
                                 else
                                 {
                                     //色＋柄
-                                    si=IzyLib1.IroGet(Path,int.Parse(Dtal1[i].IRO));
-                                    sg=IzyLib1.GaraGet(Path,int.Parse(Dtal1[i].GARA));
+                                    si=fileLib.IroGet(Path,int.Parse(Dtal1[i].IRO));
+                                    sg=fileLib.GaraGet(Path,int.Parse(Dtal1[i].GARA));
                                     // A separator is added only for a colour or pattern that
                                     // resolves to non-blank text, so an item with neither shows
                                     // its bare name.
