@@ -40,10 +40,10 @@ namespace Kensaku
         private int my = 2;
 
         private com.Dtal[] Dtal1;
-        private Button button3;
-        private Button button4;
-        private Button button2;
-        private Button button1;
+        private Button buttonSban;
+        private Button buttonTag;
+        private Button buttonKban;
+        private Button buttonDenno;
 
         private String Key1 = "0000000";
         private String Key2 = "0000";
@@ -348,7 +348,7 @@ namespace Kensaku
             plBottom.Enabled=true;
         }
         
-        private void button1_Click(object sender, System.EventArgs e)
+        private void buttonDenno_Click(object sender, System.EventArgs e)
         {
             plTop.Enabled = false;
             int i = 0;
@@ -371,7 +371,7 @@ namespace Kensaku
             plTop.Enabled = true;
         }
 
-        private void button2_Click(object sender, System.EventArgs e)
+        private void buttonKban_Click(object sender, System.EventArgs e)
         {
             plTop.Enabled = false;
             CSearch.frmCSearch CSearch1 = new CSearch.frmCSearch();
@@ -390,7 +390,7 @@ namespace Kensaku
             plTop.Enabled = true;
         }
 
-        private void button3_Click(object sender, System.EventArgs e)
+        private void buttonSban_Click(object sender, System.EventArgs e)
         {
             plTop.Enabled = false;
             int i = 0;
@@ -413,7 +413,7 @@ namespace Kensaku
             plTop.Enabled = true;
         }
 
-        private void button4_Click(object sender, System.EventArgs e)
+        private void buttonTag_Click(object sender, System.EventArgs e)
         {
             plTop.Enabled = false;
             int i = 0;
@@ -577,10 +577,10 @@ namespace Kensaku
             this.menuItem6 = new System.Windows.Forms.MenuItem();
             this.buttonUp = new System.Windows.Forms.Button();
             this.plTop = new System.Windows.Forms.Panel();
-            this.button3 = new System.Windows.Forms.Button();
-            this.button4 = new System.Windows.Forms.Button();
-            this.button2 = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonSban = new System.Windows.Forms.Button();
+            this.buttonTag = new System.Windows.Forms.Button();
+            this.buttonKban = new System.Windows.Forms.Button();
+            this.buttonDenno = new System.Windows.Forms.Button();
             this.buttonCan = new System.Windows.Forms.Button();
             this.plBottom = new System.Windows.Forms.Panel();
             this.buttonDw = new System.Windows.Forms.Button();
@@ -610,22 +610,22 @@ namespace Kensaku
             // menuItem3
             // 
             this.menuItem3.Text = "伝票番";
-            this.menuItem3.Click += new System.EventHandler(this.button1_Click);
+            this.menuItem3.Click += new System.EventHandler(this.buttonDenno_Click);
             // 
             // menuItem4
             // 
             this.menuItem4.Text = "顧客";
-            this.menuItem4.Click += new System.EventHandler(this.button2_Click);
+            this.menuItem4.Click += new System.EventHandler(this.buttonKban_Click);
             // 
             // menuItem5
             // 
             this.menuItem5.Text = "預品番";
-            this.menuItem5.Click += new System.EventHandler(this.button3_Click);
+            this.menuItem5.Click += new System.EventHandler(this.buttonSban_Click);
             // 
             // menuItem6
             // 
             this.menuItem6.Text = "タグ";
-            this.menuItem6.Click += new System.EventHandler(this.button4_Click);
+            this.menuItem6.Click += new System.EventHandler(this.buttonTag_Click);
             // 
             // buttonUp
             // 
@@ -640,58 +640,58 @@ namespace Kensaku
             // 
             // plTop
             // 
-            this.plTop.Controls.Add(this.button3);
-            this.plTop.Controls.Add(this.button4);
-            this.plTop.Controls.Add(this.button2);
-            this.plTop.Controls.Add(this.button1);
+            this.plTop.Controls.Add(this.buttonSban);
+            this.plTop.Controls.Add(this.buttonTag);
+            this.plTop.Controls.Add(this.buttonKban);
+            this.plTop.Controls.Add(this.buttonDenno);
             this.plTop.Dock = System.Windows.Forms.DockStyle.Top;
             this.plTop.Location = new System.Drawing.Point(0, 0);
             this.plTop.Name = "plTop";
             this.plTop.Size = new System.Drawing.Size(240, 40);
             // 
-            // button3
+            // buttonSban
             // 
-            this.button3.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
-            this.button3.Location = new System.Drawing.Point(123, 4);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(55, 32);
-            this.button3.TabIndex = 2;
-            this.button3.TabStop = false;
-            this.button3.Text = "預品番号";
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.buttonSban.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.buttonSban.Location = new System.Drawing.Point(123, 4);
+            this.buttonSban.Name = "buttonSban";
+            this.buttonSban.Size = new System.Drawing.Size(55, 32);
+            this.buttonSban.TabIndex = 2;
+            this.buttonSban.TabStop = false;
+            this.buttonSban.Text = "預品番号";
+            this.buttonSban.Click += new System.EventHandler(this.buttonSban_Click);
             // 
-            // button4
+            // buttonTag
             // 
-            this.button4.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
-            this.button4.Location = new System.Drawing.Point(183, 4);
-            this.button4.Name = "button4";
-            this.button4.Size = new System.Drawing.Size(55, 32);
-            this.button4.TabIndex = 3;
-            this.button4.TabStop = false;
-            this.button4.Text = "タグ";
-            this.button4.Click += new System.EventHandler(this.button4_Click);
+            this.buttonTag.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.buttonTag.Location = new System.Drawing.Point(183, 4);
+            this.buttonTag.Name = "buttonTag";
+            this.buttonTag.Size = new System.Drawing.Size(55, 32);
+            this.buttonTag.TabIndex = 3;
+            this.buttonTag.TabStop = false;
+            this.buttonTag.Text = "タグ";
+            this.buttonTag.Click += new System.EventHandler(this.buttonTag_Click);
             // 
-            // button2
+            // buttonKban
             // 
-            this.button2.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
-            this.button2.Location = new System.Drawing.Point(63, 4);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(55, 32);
-            this.button2.TabIndex = 1;
-            this.button2.TabStop = false;
-            this.button2.Text = "顧客";
-            this.button2.Click += new System.EventHandler(this.button2_Click);
+            this.buttonKban.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.buttonKban.Location = new System.Drawing.Point(63, 4);
+            this.buttonKban.Name = "buttonKban";
+            this.buttonKban.Size = new System.Drawing.Size(55, 32);
+            this.buttonKban.TabIndex = 1;
+            this.buttonKban.TabStop = false;
+            this.buttonKban.Text = "顧客";
+            this.buttonKban.Click += new System.EventHandler(this.buttonKban_Click);
             // 
-            // button1
+            // buttonDenno
             // 
-            this.button1.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
-            this.button1.Location = new System.Drawing.Point(3, 4);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(55, 32);
-            this.button1.TabIndex = 0;
-            this.button1.TabStop = false;
-            this.button1.Text = "伝票番号";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.buttonDenno.Font = new System.Drawing.Font("Tahoma", 11F, System.Drawing.FontStyle.Bold);
+            this.buttonDenno.Location = new System.Drawing.Point(3, 4);
+            this.buttonDenno.Name = "buttonDenno";
+            this.buttonDenno.Size = new System.Drawing.Size(55, 32);
+            this.buttonDenno.TabIndex = 0;
+            this.buttonDenno.TabStop = false;
+            this.buttonDenno.Text = "伝票番号";
+            this.buttonDenno.Click += new System.EventHandler(this.buttonDenno_Click);
             // 
             // buttonCan
             // 
