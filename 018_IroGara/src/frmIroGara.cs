@@ -354,10 +354,8 @@ namespace IroGara {
 
 		private void frmIroGara_Resize(object sender, System.EventArgs e) {
 			//フォントサイズの切換
-			int fontsize;
 			// A form height of 400 or more gives 400 / 80 = 5 and the larger font; 399 gives 4.
-			fontsize = this.Height / 80;
-			if(fontsize > 4){
+			if(this.Height / 80 > 4){
 				iFont = 11;
 			}else{
 				iFont = 9;
