@@ -934,7 +934,7 @@ namespace WashSel
 					}
 
 					g.DrawString(sPrint1, fnt, new SolidBrush(col), mx + iWidth1 * j, my + i * iHeight1);
-					g.DrawString(sPrint2, fnt, new SolidBrush(col), mx + iWidth1 * j, my + i * iHeight1 + iHeight1 / (int)2);
+					g.DrawString(sPrint2, fnt, new SolidBrush(col), mx + iWidth1 * j, my + i * iHeight1 + iHeight1 / 2);
 
 					col = Color.FromArgb(0,0, 0);
 					g.DrawRectangle(new Pen(col), iWidth1 * j, i * iHeight1, iWidth1, iHeight1);
