@@ -1618,7 +1618,6 @@ namespace WashSel
 								// holding the rate or the fixed amount.
 								if (Dtal2.BUNRUI.Equals("6") && Dtal2.BUNSEKI.Equals("85"))			// 割引
 								{
-									Tanpin = Tanpin;
 									if (dmax - 1 >= 0)
 									{
 										jSu = 0;
@@ -1649,7 +1648,6 @@ namespace WashSel
 								}
 								else if (Dtal2.BUNRUI.Equals("6") && Dtal2.BUNSEKI.Equals("86"))	// 割増
 								{
-									Tanpin = Tanpin;
 									if (dmax - 1 >= 0)
 									{
 										jSu = 0;
@@ -1680,7 +1678,6 @@ namespace WashSel
 								}
 								else if (Dtal2.BUNRUI.Equals("5") && Dtal2.BUNSEKI.Equals("83"))	// 割引
 								{
-									Tanpin = Tanpin;
 									if (dmax - 1 >= 0)
 									{
 										Wari = Tanpin * -1;
@@ -1691,7 +1688,6 @@ namespace WashSel
 								}
 								else if (Dtal2.BUNRUI.Equals("5") && Dtal2.BUNSEKI.Equals("84"))	// 割増
 								{
-									Tanpin = Tanpin;
 									if (dmax - 1 >= 0)
 									{
 										Wari = Tanpin ;
