@@ -1485,8 +1485,7 @@ namespace WashSel
 		private void frmWashSel_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			int i;
-			string wbufs;
-			int wtnkam,wWari,j,jSu,iBan;
+			int j,jSu;
 			int recno;
 
 			if (e.KeyCode == Keys.Up)
