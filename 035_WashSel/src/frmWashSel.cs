@@ -1261,7 +1261,7 @@ namespace WashSel
 					
 					int Tnk,Wari,i,j,iSur;
 					string keta;
-					int recno;
+					int tanka;
 					if (Dtal2.BUNRUI.Equals("6") && Dtal2.BUNSEKI.Equals("85"))		// 割引
 					{
 						// For percentage items, the price WashGet read is the rate itself, so a
@@ -1365,12 +1365,12 @@ namespace WashSel
 					{
 						// For ordinary items, a customer-specific price replaces the list price,
 						// and TKBN "5" marks the line as carrying it.
-						recno = TankaGet(Cl_P,Wrec[ichi]);
-						if (recno > 0 && recno != int.Parse( Dtal2.TANKA.Trim()) )
+						tanka = TankaGet(Cl_P,Wrec[ichi]);
+						if (tanka > 0 && tanka != int.Parse( Dtal2.TANKA.Trim()) )
 						{
 							keta = "0000000" ;
-							Dtal2.TANKA = recno.ToString(keta); 
-							Dtal2.KINGAKU = recno.ToString(keta);
+							Dtal2.TANKA = tanka.ToString(keta); 
+							Dtal2.KINGAKU = tanka.ToString(keta);
 							Dtal2.TKBN = "5";
 						}
 					}
@@ -1486,7 +1486,7 @@ namespace WashSel
 		{
 			int i;
 			int j,jSu;
-			int recno;
+			int tanka;
 
 			if (e.KeyCode == Keys.Up)
 			{
@@ -1697,12 +1697,12 @@ namespace WashSel
 								}
 								else
 								{
-									recno = TankaGet(Cl_P,Wrec[i]);
-									if (recno > 0 && recno != int.Parse( Dtal2.TANKA.Trim()) )
+									tanka = TankaGet(Cl_P,Wrec[i]);
+									if (tanka > 0 && tanka != int.Parse( Dtal2.TANKA.Trim()) )
 									{
 										keta = "0000000" ;
-										Dtal2.TANKA = recno.ToString(keta); 
-										Dtal2.KINGAKU = recno.ToString(keta);
+										Dtal2.TANKA = tanka.ToString(keta); 
+										Dtal2.KINGAKU = tanka.ToString(keta);
 										Dtal2.TKBN = "5";
 									}
 								}
