@@ -417,24 +417,24 @@ namespace WashSel
 			FSb = new System.IO.FileStream(Path + "/wash.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 			try 
 			{
-				int iTnk;
+				int lRec;
 				for (i = 0; i < Disp_Max2; i++)
 				{
 					// tmp is the entry index across pages, so page 2 with six per page covers
 					// entries 6 to 11.
 					tmp = (Page - 1) * Disp_Max2 + i;
 					if (tmp >= Kensu2) break;
-					iTnk = int.Parse(wBuf.Substring(tmp * 4, 4));
-					Wrec[i]=iTnk;
-					FSb.Seek((iTnk - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
+					lRec = int.Parse(wBuf.Substring(tmp * 4, 4));
+					Wrec[i]=lRec;
+					FSb.Seek((lRec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
 					if (FSb.Read(fRec, 0, com.MyLib.WashLen + 2) != 0 )
 					{
 						Wash[i] = System.Text.Encoding.UTF8.GetString(fRec, 5, 24);
 						Tanka[i] = int.Parse(System.Text.Encoding.UTF8.GetString(fRec, 35, 7));
-						int x = TankaGet(Cl_P,iTnk);
-						if (x != 0)
+						int tanka = TankaGet(Cl_P,lRec);
+						if (tanka != 0)
 						{
-							Tanka[i]=x;
+							Tanka[i]=tanka;
 						}
 					}
 				}
