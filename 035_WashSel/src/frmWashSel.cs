@@ -144,7 +144,7 @@ namespace WashSel
 
 
 			int wCount;
-			int a=0;
+			int lRec=0;
 
 			// The streams open before the try, so a missing file throws out of this method rather
 			// than reaching the empty catch.
@@ -163,8 +163,8 @@ namespace WashSel
 					string sWrec = System.Text.Encoding.UTF8.GetString(fRec, i * 4 + 4, 4);
 					if (!(sWrec.Equals("0000")) && (!sWrec.Trim().Equals("" )))
 					{
-						a = int.Parse(sWrec);
-						FSw.Seek((a - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
+						lRec = int.Parse(sWrec);
+						FSw.Seek((lRec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
 						if (FSw.Read(fWash, 0, com.MyLib.WashLen + 2) != 0)
 						{
 							// A cell is chosen by how many valid entries came before this one,
@@ -173,10 +173,10 @@ namespace WashSel
 							wCount = Kensu2 - (Page - 1) * Tate2;
 							if (wCount >= 0 && wCount < Tate2)
 							{
-								Wrec[wCount] = a;
+								Wrec[wCount] = lRec;
 								Wash[wCount] = System.Text.Encoding.UTF8.GetString(fWash, 5, 24);
 								Tanka[wCount] = int.Parse(System.Text.Encoding.UTF8.GetString(fWash, 35, 7));
-								int tanka = TankaGet(Cl_P,a);
+								int tanka = TankaGet(Cl_P,lRec);
 								if (tanka != 0)
 								{
 									Tanka[wCount]=tanka;
