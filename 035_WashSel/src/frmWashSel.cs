@@ -895,7 +895,7 @@ namespace WashSel
 			g.Clear(Color.White);
 			Font fnt = new Font("Tahoma", iFont, FontStyle.Bold);
 
-			int Black;
+			int mojisu;
 			int tate = 0;
 			string StrBuf,sPrint1,sPrint2;
 
@@ -920,9 +920,9 @@ namespace WashSel
 					col = Color.FromArgb(0,0, 0);
 
 					StrBuf = Bunrui[tate];
-					Black = StrBuf.Length;
+					mojisu = StrBuf.Length;
 					// Names longer than four characters continue on a second line at mid-cell.
-					if (Black > 4 )
+					if (mojisu > 4 )
 					{
 						sPrint1 = StrBuf.Substring(0,4);
 						sPrint2 = StrBuf.Substring(4);
@@ -953,7 +953,7 @@ namespace WashSel
 			StringFormat sf = new StringFormat();
 			sf.Alignment = StringAlignment.Far;
 			string StrBuf , sPrint1; 
-			int Black;
+			int mojisu;
 
 			int tate = 0;
 			for (int i = 0; i < Tate2; i++ )
@@ -977,8 +977,8 @@ namespace WashSel
 					col = Color.FromArgb(0,0, 0);
 
 					StrBuf = Wash[tate];
-					Black = StrBuf.Length;
-					if (Black > 8 )
+					mojisu = StrBuf.Length;
+					if (mojisu > 8 )
 					{
 						sPrint1 = StrBuf.Substring(0,8);
 					}
