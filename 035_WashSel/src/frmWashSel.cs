@@ -537,15 +537,15 @@ namespace WashSel
 			int iTanka = 0;
 			int lRec,wlb,whb;
 
-			System.IO.FileStream Tanka = new System.IO.FileStream(Path + "/tanka.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+			System.IO.FileStream FSt = new System.IO.FileStream(Path + "/tanka.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 			try 
 			{
 				// tanka.txt holds 1000 two-byte entries per customer, and both numbers are
 				// 1-based. Customer 3, item 15 starts at ((3-1)*1000 + 14) * 2 = 4028.
 				lRec = (iKBan - 1) * 1000 + (iSBan - 1 );
-				Tanka.Seek(lRec * 2 , System.IO.SeekOrigin.Begin);
-				wlb=Tanka.ReadByte();
-				whb=Tanka.ReadByte();
+				FSt.Seek(lRec * 2 , System.IO.SeekOrigin.Begin);
+				wlb=FSt.ReadByte();
+				whb=FSt.ReadByte();
 				if(wlb<0)wlb=0;
 				if(whb<0)whb=0;
 				// The low byte comes first, so bytes 0xE8, 0x03 give 3*256 + 232 = 1000, and a
@@ -554,7 +554,7 @@ namespace WashSel
 				iTanka = whb*256+wlb;
 			}
 			catch{}
-			finally {Tanka.Close();}
+			finally {FSt.Close();}
 			return iTanka;
 		}
 		/// <summary>
