@@ -857,7 +857,7 @@ namespace Setting
 			
 			// ボタン表示
 			for (i = 0; i < 18;i++){
-				iY = ((int)(i / 3));
+				iY = i / 3;
 				iX = i - iY * 3;
 				
 				// 項目名
@@ -1163,8 +1163,8 @@ namespace Setting
 			windowHeight	= plSet.Height;
 			// Cell size is the panel divided into 3 columns and 6 rows. For example, 117×188 gives
 			// 39×31.
-			this.iWidth  = (int)(windowWidth / 3);
-			this.iHeight = (int)(windowHeight / 6);
+			this.iWidth  = windowWidth / 3;
+			this.iHeight = windowHeight / 6;
 			// ボタン
 			buttonIroGara.Height = iHeight - 2;
 			buttonIroGara.Top    = 1;
