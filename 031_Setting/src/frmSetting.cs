@@ -779,7 +779,7 @@ namespace Setting
 		{
 			string StrBuff;
 			int SetSuu	= 0;
-			int TagSuu	= 0;
+			int Kingaku	= 0;
 			int SurSu	= 0;
 			Color cBrush = new Color();
 
@@ -826,9 +826,9 @@ namespace Setting
 			if (SurSu != 0){
 				gTop.DrawString(SurSu.ToString("##,###")		,f1, new SolidBrush(cBrush),iWidth*4            ,my+(iHeight/2) ,sFormat)	;
 			}
-			TagSuu = int.Parse(Dtal1.KINGAKU);
-			if (TagSuu != 0){
-				gTop.DrawString(TagSuu.ToString("#,###,###") + "円",f1, new SolidBrush(cBrush),iWidth*6            ,my+(iHeight/2) ,sFormat)	;
+			Kingaku = int.Parse(Dtal1.KINGAKU);
+			if (Kingaku != 0){
+				gTop.DrawString(Kingaku.ToString("#,###,###") + "円",f1, new SolidBrush(cBrush),iWidth*6            ,my+(iHeight/2) ,sFormat)	;
 			}
 		}
 	//--------------------------------------------------------------------
