@@ -28,7 +28,7 @@ namespace BunruiSel
 		int windowHeight;
         	
 		public int SBan;		//選択されたishou番号
-		string Path;			//Kyuusyoku.iniへのパス
+		string Path;			//データのパス
 		int Ryoritu;			//料率
 		int iWidth1;			//分類の横幅
 		int iHeight1;			//分類の高さ
@@ -96,14 +96,14 @@ namespace BunruiSel
 			//  IniLib クラスのインスタンスを作成
 			com.IniLib ini = new com.IniLib();
 
-			//Kyuusyoku.iniへのパスを作成
+			//データのパスを取得
 			Path = ini.GetPath();
 
-			//Kyuusyoku.iniを読む
+			//stand.txtを読む
 			ini.NowStandRead(Path);
 			StandNo = ini.StandNo ;
 
-			//Environment.iniを読む
+			//env.iniを読む
 			ini.EnvRead(Path);
 			Ryoritu = ini.Ryoritu;
 			
