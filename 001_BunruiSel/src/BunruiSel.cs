@@ -50,7 +50,7 @@ namespace BunruiSel
 		int Page2 = 1;			//メニューの頁数
 		int Sel1 = -1;			//分類の選択番号
 		int Sel2 = -1;			//メニューの選択番号
-		int StandNo;			//店舗番号
+		int StandNo;			//定番番号
 		int[] Wrec;	//メニューのレコード番号
 		string[] Bunrui; //分類
 		string[] Wash;   //メニュー
