@@ -453,7 +453,7 @@ namespace BunruiSel
 		}
 		
 /*****
-メニューがクリック・・・MouseDowm→指定されたメニューの「食証番号　Wrec[num]　の確定
+メニューがクリック・・・MouseDown→指定されたメニューを反転表示（Wrec[num] の確定は MouseUp）
 *****/		
 		private void plWash_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
