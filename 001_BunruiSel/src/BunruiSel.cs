@@ -234,10 +234,10 @@ namespace BunruiSel
 					if (num >= Kensu2){
 						break;
 					}
-					int a1 = int.Parse(bunrui.Substring(num * 4, 4));
-					Wrec[i] = a1;
+					int lRec = int.Parse(bunrui.Substring(num * 4, 4));
+					Wrec[i] = lRec;
 					// Item record numbers start at 1, so record 3 begins at byte 2 * len2.
-					fs2.Seek((a1-1) * len2,SeekOrigin.Begin);
+					fs2.Seek((lRec-1) * len2,SeekOrigin.Begin);
 					if (fs2.Read(b, 0, len2) != 0){
 						Wash[i] = Encoding.UTF8.GetString(b, 5, 24);  //Wnameをwashへ転送
 						Tanka[i] = int.Parse(Encoding.UTF8.GetString(b, 35, 7));     //Wnwをtankaへ転送
