@@ -42,7 +42,7 @@ namespace GaikoMain.Tests
             Modal.Call(f, handler, null, new MouseEventArgs(MouseButtons.Left, 1, 20, y, 0));
         }
 
-        // 035 WashSel / 031 Setting: the item list on the customer's slip.
+        // WashSel / Setting: the item list on the customer's slip.
         WashSel.frmWashSel WashSel()
         {
             // 衣類 holds all seven items: six on its first page, ネクタイ on the second.
@@ -129,7 +129,7 @@ namespace GaikoMain.Tests
             // slot in it, so no customer price.
             foreach (var kban in new[] { "0001", "0002" })
             {
-                // As a tap on item 1 sets up 031 Setting (WashGet, then SetingSub).
+                // As a tap on item 1 sets up Setting (WashGet, then SetingSub).
                 f.WashGet(1);
                 var line = Modal.Get<com.Dtal>(f, "Dtal2");
                 line.KBAN = kban;
