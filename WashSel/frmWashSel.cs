@@ -144,7 +144,7 @@ namespace WashSel
 
 
 			int wCount;
-			int a=0;
+			int lRec=0;
 
 			// The streams open before the try, so a missing file throws out of this method rather
 			// than reaching the empty catch.
@@ -163,8 +163,8 @@ namespace WashSel
 					string sWrec = System.Text.Encoding.UTF8.GetString(fRec, i * 4 + 4, 4);
 					if (!(sWrec.Equals("0000")) && (!sWrec.Trim().Equals("" )))
 					{
-						a = int.Parse(sWrec);
-						FSw.Seek((a - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
+						lRec = int.Parse(sWrec);
+						FSw.Seek((lRec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
 						if (FSw.Read(fWash, 0, com.MyLib.WashLen + 2) != 0)
 						{
 							// A cell is chosen by how many valid entries came before this one,
@@ -173,10 +173,10 @@ namespace WashSel
 							wCount = Kensu2 - (Page - 1) * Tate2;
 							if (wCount >= 0 && wCount < Tate2)
 							{
-								Wrec[wCount] = a;
+								Wrec[wCount] = lRec;
 								Wash[wCount] = System.Text.Encoding.UTF8.GetString(fWash, 5, 24);
 								Tanka[wCount] = int.Parse(System.Text.Encoding.UTF8.GetString(fWash, 35, 7));
-								int tanka = TankaGet(Cl_P,a);
+								int tanka = TankaGet(Cl_P,lRec);
 								if (tanka != 0)
 								{
 									Tanka[wCount]=tanka;
@@ -417,24 +417,24 @@ namespace WashSel
 			FSb = new System.IO.FileStream(Path + "/wash.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 			try 
 			{
-				int iTnk;
+				int lRec;
 				for (i = 0; i < Disp_Max2; i++)
 				{
 					// tmp is the entry index across pages, so page 2 with six per page covers
 					// entries 6 to 11.
 					tmp = (Page - 1) * Disp_Max2 + i;
 					if (tmp >= Kensu2) break;
-					iTnk = int.Parse(wBuf.Substring(tmp * 4, 4));
-					Wrec[i]=iTnk;
-					FSb.Seek((iTnk - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
+					lRec = int.Parse(wBuf.Substring(tmp * 4, 4));
+					Wrec[i]=lRec;
+					FSb.Seek((lRec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
 					if (FSb.Read(fRec, 0, com.MyLib.WashLen + 2) != 0 )
 					{
 						Wash[i] = System.Text.Encoding.UTF8.GetString(fRec, 5, 24);
 						Tanka[i] = int.Parse(System.Text.Encoding.UTF8.GetString(fRec, 35, 7));
-						int x = TankaGet(Cl_P,iTnk);
-						if (x != 0)
+						int tanka = TankaGet(Cl_P,lRec);
+						if (tanka != 0)
 						{
-							Tanka[i]=x;
+							Tanka[i]=tanka;
 						}
 					}
 				}
@@ -537,15 +537,15 @@ namespace WashSel
 			int iTanka = 0;
 			int lRec,wlb,whb;
 
-			System.IO.FileStream Tanka = new System.IO.FileStream(Path + "/tanka.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+			System.IO.FileStream FSt = new System.IO.FileStream(Path + "/tanka.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 			try 
 			{
 				// tanka.txt holds 1000 two-byte entries per customer, and both numbers are
 				// 1-based. Customer 3, item 15 starts at ((3-1)*1000 + 14) * 2 = 4028.
 				lRec = (iKBan - 1) * 1000 + (iSBan - 1 );
-				Tanka.Seek(lRec * 2 , System.IO.SeekOrigin.Begin);
-				wlb=Tanka.ReadByte();
-				whb=Tanka.ReadByte();
+				FSt.Seek(lRec * 2 , System.IO.SeekOrigin.Begin);
+				wlb=FSt.ReadByte();
+				whb=FSt.ReadByte();
 				if(wlb<0)wlb=0;
 				if(whb<0)whb=0;
 				// The low byte comes first, so bytes 0xE8, 0x03 give 3*256 + 232 = 1000, and a
@@ -554,7 +554,7 @@ namespace WashSel
 				iTanka = whb*256+wlb;
 			}
 			catch{}
-			finally {Tanka.Close();}
+			finally {FSt.Close();}
 			return iTanka;
 		}
 		/// <summary>
@@ -895,7 +895,7 @@ namespace WashSel
 			g.Clear(Color.White);
 			Font fnt = new Font("Tahoma", iFont, FontStyle.Bold);
 
-			int Black;
+			int mojisu;
 			int tate = 0;
 			string StrBuf,sPrint1,sPrint2;
 
@@ -920,9 +920,9 @@ namespace WashSel
 					col = Color.FromArgb(0,0, 0);
 
 					StrBuf = Bunrui[tate];
-					Black = StrBuf.Length;
+					mojisu = StrBuf.Length;
 					// Names longer than four characters continue on a second line at mid-cell.
-					if (Black > 4 )
+					if (mojisu > 4 )
 					{
 						sPrint1 = StrBuf.Substring(0,4);
 						sPrint2 = StrBuf.Substring(4);
@@ -934,7 +934,7 @@ namespace WashSel
 					}
 
 					g.DrawString(sPrint1, fnt, new SolidBrush(col), mx + iWidth1 * j, my + i * iHeight1);
-					g.DrawString(sPrint2, fnt, new SolidBrush(col), mx + iWidth1 * j, my + i * iHeight1 + iHeight1 / (int)2);
+					g.DrawString(sPrint2, fnt, new SolidBrush(col), mx + iWidth1 * j, my + i * iHeight1 + iHeight1 / 2);
 
 					col = Color.FromArgb(0,0, 0);
 					g.DrawRectangle(new Pen(col), iWidth1 * j, i * iHeight1, iWidth1, iHeight1);
@@ -953,7 +953,7 @@ namespace WashSel
 			StringFormat sf = new StringFormat();
 			sf.Alignment = StringAlignment.Far;
 			string StrBuf , sPrint1; 
-			int Black;
+			int mojisu;
 
 			int tate = 0;
 			for (int i = 0; i < Tate2; i++ )
@@ -977,8 +977,8 @@ namespace WashSel
 					col = Color.FromArgb(0,0, 0);
 
 					StrBuf = Wash[tate];
-					Black = StrBuf.Length;
-					if (Black > 8 )
+					mojisu = StrBuf.Length;
+					if (mojisu > 8 )
 					{
 						sPrint1 = StrBuf.Substring(0,8);
 					}
@@ -1261,7 +1261,7 @@ namespace WashSel
 					
 					int Tnk,Wari,i,j,iSur;
 					string keta;
-					int recno;
+					int tanka;
 					if (Dtal2.BUNRUI.Equals("6") && Dtal2.BUNSEKI.Equals("85"))		// 割引
 					{
 						// For percentage items, the price WashGet read is the rate itself, so a
@@ -1365,12 +1365,12 @@ namespace WashSel
 					{
 						// For ordinary items, a customer-specific price replaces the list price,
 						// and TKBN "5" marks the line as carrying it.
-						recno = TankaGet(Cl_P,Wrec[ichi]);
-						if (recno > 0 && recno != int.Parse( Dtal2.TANKA.Trim()) )
+						tanka = TankaGet(Cl_P,Wrec[ichi]);
+						if (tanka > 0 && tanka != int.Parse( Dtal2.TANKA.Trim()) )
 						{
 							keta = "0000000" ;
-							Dtal2.TANKA = recno.ToString(keta); 
-							Dtal2.KINGAKU = recno.ToString(keta);
+							Dtal2.TANKA = tanka.ToString(keta); 
+							Dtal2.KINGAKU = tanka.ToString(keta);
 							Dtal2.TKBN = "5";
 						}
 					}
@@ -1485,9 +1485,8 @@ namespace WashSel
 		private void frmWashSel_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			int i;
-			string wbufs;
-			int wtnkam,wWari,j,jSu,iBan;
-			int recno;
+			int j,jSu;
+			int tanka;
 
 			if (e.KeyCode == Keys.Up)
 			{
@@ -1618,7 +1617,6 @@ namespace WashSel
 								// holding the rate or the fixed amount.
 								if (Dtal2.BUNRUI.Equals("6") && Dtal2.BUNSEKI.Equals("85"))			// 割引
 								{
-									Tanpin = Tanpin;
 									if (dmax - 1 >= 0)
 									{
 										jSu = 0;
@@ -1649,7 +1647,6 @@ namespace WashSel
 								}
 								else if (Dtal2.BUNRUI.Equals("6") && Dtal2.BUNSEKI.Equals("86"))	// 割増
 								{
-									Tanpin = Tanpin;
 									if (dmax - 1 >= 0)
 									{
 										jSu = 0;
@@ -1680,7 +1677,6 @@ namespace WashSel
 								}
 								else if (Dtal2.BUNRUI.Equals("5") && Dtal2.BUNSEKI.Equals("83"))	// 割引
 								{
-									Tanpin = Tanpin;
 									if (dmax - 1 >= 0)
 									{
 										Wari = Tanpin * -1;
@@ -1691,7 +1687,6 @@ namespace WashSel
 								}
 								else if (Dtal2.BUNRUI.Equals("5") && Dtal2.BUNSEKI.Equals("84"))	// 割増
 								{
-									Tanpin = Tanpin;
 									if (dmax - 1 >= 0)
 									{
 										Wari = Tanpin ;
@@ -1702,12 +1697,12 @@ namespace WashSel
 								}
 								else
 								{
-									recno = TankaGet(Cl_P,Wrec[i]);
-									if (recno > 0 && recno != int.Parse( Dtal2.TANKA.Trim()) )
+									tanka = TankaGet(Cl_P,Wrec[i]);
+									if (tanka > 0 && tanka != int.Parse( Dtal2.TANKA.Trim()) )
 									{
 										keta = "0000000" ;
-										Dtal2.TANKA = recno.ToString(keta); 
-										Dtal2.KINGAKU = recno.ToString(keta);
+										Dtal2.TANKA = tanka.ToString(keta); 
+										Dtal2.KINGAKU = tanka.ToString(keta);
 										Dtal2.TKBN = "5";
 									}
 								}

@@ -779,7 +779,7 @@ namespace Setting
 		{
 			string StrBuff;
 			int SetSuu	= 0;
-			int TagSuu	= 0;
+			int Kingaku	= 0;
 			int SurSu	= 0;
 			Color cBrush = new Color();
 
@@ -826,9 +826,9 @@ namespace Setting
 			if (SurSu != 0){
 				gTop.DrawString(SurSu.ToString("##,###")		,f1, new SolidBrush(cBrush),iWidth*4            ,my+(iHeight/2) ,sFormat)	;
 			}
-			TagSuu = int.Parse(Dtal1.KINGAKU);
-			if (TagSuu != 0){
-				gTop.DrawString(TagSuu.ToString("#,###,###") + "円",f1, new SolidBrush(cBrush),iWidth*6            ,my+(iHeight/2) ,sFormat)	;
+			Kingaku = int.Parse(Dtal1.KINGAKU);
+			if (Kingaku != 0){
+				gTop.DrawString(Kingaku.ToString("#,###,###") + "円",f1, new SolidBrush(cBrush),iWidth*6            ,my+(iHeight/2) ,sFormat)	;
 			}
 		}
 	//--------------------------------------------------------------------
@@ -857,7 +857,7 @@ namespace Setting
 			
 			// ボタン表示
 			for (i = 0; i < 18;i++){
-				iY = ((int)(i / 3));
+				iY = i / 3;
 				iX = i - iY * 3;
 				
 				// 項目名
@@ -1163,8 +1163,8 @@ namespace Setting
 			windowHeight	= plSet.Height;
 			// Cell size is the panel divided into 3 columns and 6 rows. For example, 117×188 gives
 			// 39×31.
-			this.iWidth  = (int)(windowWidth / 3);
-			this.iHeight = (int)(windowHeight / 6);
+			this.iWidth  = windowWidth / 3;
+			this.iHeight = windowHeight / 6;
 			// ボタン
 			buttonIroGara.Height = iHeight - 2;
 			buttonIroGara.Top    = 1;

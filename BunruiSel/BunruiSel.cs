@@ -28,7 +28,7 @@ namespace BunruiSel
 		int windowHeight;
         	
 		public int SBan;		//選択されたishou番号
-		string Path;			//Kyuusyoku.iniへのパス
+		string Path;			//データのパス
 		int Ryoritu;			//料率
 		int iWidth1;			//分類の横幅
 		int iHeight1;			//分類の高さ
@@ -50,7 +50,7 @@ namespace BunruiSel
 		int Page2 = 1;			//メニューの頁数
 		int Sel1 = -1;			//分類の選択番号
 		int Sel2 = -1;			//メニューの選択番号
-		int StandNo;			//店舗番号
+		int StandNo;			//定番番号
 		int[] Wrec;	//メニューのレコード番号
 		string[] Bunrui; //分類
 		string[] Wash;   //メニュー
@@ -96,14 +96,14 @@ namespace BunruiSel
 			//  IniLib クラスのインスタンスを作成
 			com.IniLib ini = new com.IniLib();
 
-			//Kyuusyoku.iniへのパスを作成
+			//データのパスを取得
 			Path = ini.GetPath();
 
-			//Kyuusyoku.iniを読む
+			//stand.txtを読む
 			ini.NowStandRead(Path);
 			StandNo = ini.StandNo ;
 
-			//Environment.iniを読む
+			//env.iniを読む
 			ini.EnvRead(Path);
 			Ryoritu = ini.Ryoritu;
 			
@@ -234,10 +234,10 @@ namespace BunruiSel
 					if (num >= Kensu2){
 						break;
 					}
-					int a1 = int.Parse(bunrui.Substring(num * 4, 4));
-					Wrec[i] = a1;
+					int lRec = int.Parse(bunrui.Substring(num * 4, 4));
+					Wrec[i] = lRec;
 					// Item record numbers start at 1, so record 3 begins at byte 2 * len2.
-					fs2.Seek((a1-1) * len2,SeekOrigin.Begin);
+					fs2.Seek((lRec-1) * len2,SeekOrigin.Begin);
 					if (fs2.Read(b, 0, len2) != 0){
 						Wash[i] = Encoding.UTF8.GetString(b, 5, 24);  //Wnameをwashへ転送
 						Tanka[i] = int.Parse(Encoding.UTF8.GetString(b, 35, 7));     //Wnwをtankaへ転送
@@ -453,7 +453,7 @@ namespace BunruiSel
 		}
 		
 /*****
-メニューがクリック・・・MouseDowm→指定されたメニューの「食証番号　Wrec[num]　の確定
+メニューがクリック・・・MouseDown→指定されたメニューを反転表示（Wrec[num] の確定は MouseUp）
 *****/		
 		private void plWash_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
