@@ -242,8 +242,7 @@ namespace NyukinList
 			if(fs.Exists){
 				// Each record is HeadLen bytes plus 2 trailing bytes; integer division drops a
 				// partial record at the end.
-				int    ret = (int)((fs.Length)/(MyLib.HeadLen + 2));
-				return ret;
+				return (int)((fs.Length)/(MyLib.HeadLen + 2));
 			}
 			return 0;
 		}
