@@ -320,7 +320,7 @@ namespace NyukinList
 		
 		public void TempMake()
 		{
-			int itemp;
+			int subtotal;
 			FileInfo fs = new FileInfo(Path + "/head.txt");
 			// With no head.txt, temp.txt is removed so that TempCount returns 0 and the list is
 			// empty.
@@ -332,7 +332,7 @@ namespace NyukinList
 
 			try{
 				byte[] buf = new byte[MyLib.HeadLen + 2];
-				int 	kbn;
+				int 	gentaka;
 				string uji;
 
 				FileStream hfs = new FileStream(Path + "/head.txt", FileMode.Open, FileAccess.Read, FileShare.Read);
@@ -347,9 +347,9 @@ namespace NyukinList
 					// Records whose UKEJI is "******" are left out, and so are records whose
 					// NYUKIN (offset 65) is zero.
 					if(uji.Equals("******")==false){
-						itemp = int.Parse(Encoding.UTF8.GetString(buf, 29, 7));
-						kbn= int.Parse(Encoding.UTF8.GetString(buf, 65, 7));
-						if(kbn != 0){
+						subtotal = int.Parse(Encoding.UTF8.GetString(buf, 29, 7));
+						gentaka= int.Parse(Encoding.UTF8.GetString(buf, 65, 7));
+						if(gentaka != 0){
 							tfs.Write(buf, 0,MyLib.HeadLen + 2);								
 						}
 					}
@@ -660,7 +660,7 @@ namespace NyukinList
 			sf.Alignment = StringAlignment.Far;
 
 			int denno;
-			int gokei;
+			int subtotal;
 			int gentaka;
 			String tmp;
 
@@ -685,9 +685,9 @@ namespace NyukinList
 						g.DrawString("No." + denno.ToString("#######") , font1, new SolidBrush(Color.Black),iWidth*2 , (my + i * iHeight + iHeight/2 ));
 					}
 
-					gokei = int.Parse(Head1[i].KINGAKU);
+					subtotal = int.Parse(Head1[i].KINGAKU);
 					gentaka = int.Parse(Head1[i].NYUKIN);
-					if(gokei == 0 && gentaka != 0 ){
+					if(subtotal == 0 && gentaka != 0 ){
 						g.DrawString("入　" , font1, new SolidBrush(Color.Black),iWidth*4, (my + i * iHeight + iHeight/2 ));
 						// Amounts are right-aligned at the right edge of the grid, iWidth*Yoko.
 						g.DrawString(gentaka.ToString("#,###,###") , font1, new SolidBrush(Color.Black),iWidth*Yoko, (my + i * iHeight + iHeight/2 ),sf);
