@@ -164,7 +164,7 @@ namespace Nippo
 			// Any read or parse error ends the scan with a message box. Sums already added stay,
 			// and GOKEI and MISYU keep their earlier values.
 			try{
-				int			i,nyukin;
+				int			kingaku,nyukin;
 				byte[]		W_Data = new byte[com.MyLib.HeadLen+2];
 				string		W_Stop;
 
@@ -182,12 +182,12 @@ namespace Nippo
 						this.WARIBIKI	+= int.Parse(System.Text.Encoding.UTF8.GetString(W_Data,44,7));
 						this.NEBIKI		+= int.Parse(System.Text.Encoding.UTF8.GetString(W_Data,51,7));
 						this.AZUKARI	+= int.Parse(System.Text.Encoding.UTF8.GetString(W_Data,58,7));
-						i	= int.Parse(System.Text.Encoding.UTF8.GetString(W_Data,29,7));
+						kingaku	= int.Parse(System.Text.Encoding.UTF8.GetString(W_Data,29,7));
 						nyukin	= int.Parse(System.Text.Encoding.UTF8.GetString(W_Data,65,7));
 						// A slip whose amount field is zero but whose payment field is not counts
 						// as a payment-only slip. Every other slip counts as a deposit slip, and
 						// its payment goes to GENKIN instead of NYUKIN.
-						if(i == 0 && nyukin != 0){
+						if(kingaku == 0 && nyukin != 0){
 							this.NYUKIN		+= int.Parse(System.Text.Encoding.UTF8.GetString(W_Data,65,7));
 							this.NyukinSu	+= 1;
 						}else{
