@@ -267,15 +267,13 @@ namespace BunsekiList
         public int TempCount()
         {
             System.IO.FileInfo Fp;
-            int		fund;
 
             Fp = new System.IO.FileInfo(Path + "/temp.txt");
             if (Fp.Exists)
             {
                 // The record count is the file length divided by the fixed 18-byte record written
                 // by TempMake. For example, 270 bytes gives 15 categories.
-                fund = (int)(Fp.Length / 18);
-                return fund;
+                return (int)(Fp.Length / 18);
             }
             return 0;
         }
