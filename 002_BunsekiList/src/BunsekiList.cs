@@ -340,7 +340,7 @@ namespace BunsekiList
         /// </summary>
         public void DtalSum()
         {
-            String bcod;
+            String ukeji;
 
             // Index 0 is never set or written out, because a category code of 0 is never stored.
             for (int i = 1; i < 100; i++)					// 変数初期化
@@ -369,9 +369,9 @@ namespace BunsekiList
                         // The two-character category code at offset 36 is used directly as the
                         // index into the 100-element arrays. Code 0 is never added to the totals.
                         nnumC = int.Parse(System.Text.Encoding.UTF8.GetString(buff, 36, 2));
-                        bcod = System.Text.Encoding.UTF8.GetString(buff, 17, 6);
-                        // Records whose product code field is all asterisks are never totalled.
-                        if (bcod.Equals("******"))
+                        ukeji = System.Text.Encoding.UTF8.GetString(buff, 17, 6);
+                        // Deleted lines, whose UKEJI time is all asterisks, are never totalled.
+                        if (ukeji.Equals("******"))
                         {
                             // 何もしない
                         }
