@@ -291,7 +291,7 @@ namespace BunsekiList
             byte[] buffc = new byte[18];
             int ibunrui;							// ファイル読み込んだ変数
             string sbunrui;							// ファイル読み込んだ変数
-            int dtal = 0;
+            int rec = 0;
             try
             {
 
@@ -304,9 +304,9 @@ namespace BunsekiList
                 // DtalInit cleared them.
                 while (tempfile.Read(buffc, 0, 18) != 0)
                 {
-                    dispBunseki[dtal] = System.Text.Encoding.UTF8.GetString(buffc, 0, 2);
-                    dispSuryo[dtal] = Int32.Parse(System.Text.Encoding.UTF8.GetString(buffc, 2, 6));
-                    dispKingaku[dtal] = Int32.Parse(System.Text.Encoding.UTF8.GetString(buffc, 8, 8));
+                    dispBunseki[rec] = System.Text.Encoding.UTF8.GetString(buffc, 0, 2);
+                    dispSuryo[rec] = Int32.Parse(System.Text.Encoding.UTF8.GetString(buffc, 2, 6));
+                    dispKingaku[rec] = Int32.Parse(System.Text.Encoding.UTF8.GetString(buffc, 8, 8));
                     ibunrui = int.Parse(System.Text.Encoding.UTF8.GetString(buffc, 0, 2));
                     if (ibunrui > 0)
                     {
@@ -317,11 +317,11 @@ namespace BunsekiList
                         if (tbunrui.Read(buffb, 0, com.MyLib.BunruiLen + 2) != 0)
                         {
                             sbunrui = System.Text.Encoding.UTF8.GetString(buffb, 2, 24).Trim();
-                            dispName[dtal] = sbunrui;
+                            dispName[rec] = sbunrui;
                         }
                     }
-                    dtal++;
-                    if (dtal >= Tate)
+                    rec++;
+                    if (rec >= Tate)
                     {
                         break;
                     }
@@ -732,7 +732,7 @@ namespace BunsekiList
         private void plFill_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             string		name;
-            int			i, dtal;
+            int			i, ibunrui;
             int			kingaku;
             int			suryo;
 
@@ -752,10 +752,10 @@ namespace BunsekiList
                         new SolidBrush(Color.White),
                         0, i * iHeight, iWidth * Yoko, iHeight);
                     // 勘定名
-                    dtal = int.Parse(dispBunseki[i].Trim());
+                    ibunrui = int.Parse(dispBunseki[i].Trim());
                     // Code "00", as set by DtalInit, means an empty row, so no bracketed code is
                     // drawn.
-                    if (dtal != 0)
+                    if (ibunrui != 0)
                     {
                         g.DrawString("[" + dispBunseki[i] + "]", font,new SolidBrush(Color.Black),
                             mx, my + i * iHeight);
