@@ -267,15 +267,13 @@ namespace BunsekiList
         public int TempCount()
         {
             System.IO.FileInfo Fp;
-            int		fund;
 
             Fp = new System.IO.FileInfo(Path + "/temp.txt");
             if (Fp.Exists)
             {
                 // The record count is the file length divided by the fixed 18-byte record written
                 // by TempMake. For example, 270 bytes gives 15 categories.
-                fund = (int)(Fp.Length / 18);
-                return fund;
+                return (int)(Fp.Length / 18);
             }
             return 0;
         }
@@ -293,7 +291,7 @@ namespace BunsekiList
             byte[] buffc = new byte[18];
             int ibunrui;							// ファイル読み込んだ変数
             string sbunrui;							// ファイル読み込んだ変数
-            int dtal = 0;
+            int rec = 0;
             try
             {
 
@@ -306,9 +304,9 @@ namespace BunsekiList
                 // DtalInit cleared them.
                 while (tempfile.Read(buffc, 0, 18) != 0)
                 {
-                    dispBunseki[dtal] = System.Text.Encoding.UTF8.GetString(buffc, 0, 2);
-                    dispSuryo[dtal] = Int32.Parse(System.Text.Encoding.UTF8.GetString(buffc, 2, 6));
-                    dispKingaku[dtal] = Int32.Parse(System.Text.Encoding.UTF8.GetString(buffc, 8, 8));
+                    dispBunseki[rec] = System.Text.Encoding.UTF8.GetString(buffc, 0, 2);
+                    dispSuryo[rec] = Int32.Parse(System.Text.Encoding.UTF8.GetString(buffc, 2, 6));
+                    dispKingaku[rec] = Int32.Parse(System.Text.Encoding.UTF8.GetString(buffc, 8, 8));
                     ibunrui = int.Parse(System.Text.Encoding.UTF8.GetString(buffc, 0, 2));
                     if (ibunrui > 0)
                     {
@@ -319,11 +317,11 @@ namespace BunsekiList
                         if (tbunrui.Read(buffb, 0, com.MyLib.BunruiLen + 2) != 0)
                         {
                             sbunrui = System.Text.Encoding.UTF8.GetString(buffb, 2, 24).Trim();
-                            dispName[dtal] = sbunrui;
+                            dispName[rec] = sbunrui;
                         }
                     }
-                    dtal++;
-                    if (dtal >= Tate)
+                    rec++;
+                    if (rec >= Tate)
                     {
                         break;
                     }
@@ -342,7 +340,7 @@ namespace BunsekiList
         /// </summary>
         public void DtalSum()
         {
-            String bcod;
+            String ukeji;
 
             // Index 0 is never set or written out, because a category code of 0 is never stored.
             for (int i = 1; i < 100; i++)					// 変数初期化
@@ -371,9 +369,9 @@ namespace BunsekiList
                         // The two-character category code at offset 36 is used directly as the
                         // index into the 100-element arrays. Code 0 is never added to the totals.
                         nnumC = int.Parse(System.Text.Encoding.UTF8.GetString(buff, 36, 2));
-                        bcod = System.Text.Encoding.UTF8.GetString(buff, 17, 6);
-                        // Records whose product code field is all asterisks are never totalled.
-                        if (bcod.Equals("******"))
+                        ukeji = System.Text.Encoding.UTF8.GetString(buff, 17, 6);
+                        // Deleted lines, whose UKEJI time is all asterisks, are never totalled.
+                        if (ukeji.Equals("******"))
                         {
                             // 何もしない
                         }
@@ -734,7 +732,7 @@ namespace BunsekiList
         private void plFill_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             string		name;
-            int			i, dtal;
+            int			i, ibunrui;
             int			kingaku;
             int			suryo;
 
@@ -754,10 +752,10 @@ namespace BunsekiList
                         new SolidBrush(Color.White),
                         0, i * iHeight, iWidth * Yoko, iHeight);
                     // 勘定名
-                    dtal = int.Parse(dispBunseki[i].Trim());
+                    ibunrui = int.Parse(dispBunseki[i].Trim());
                     // Code "00", as set by DtalInit, means an empty row, so no bracketed code is
                     // drawn.
-                    if (dtal != 0)
+                    if (ibunrui != 0)
                     {
                         g.DrawString("[" + dispBunseki[i] + "]", font,new SolidBrush(Color.Black),
                             mx, my + i * iHeight);
