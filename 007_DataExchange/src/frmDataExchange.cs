@@ -69,17 +69,17 @@ namespace DataExchange
         ///-----------------------------------------------------------------
         public void init()
         {
-            IniLib _cls = new IniLib();
+            IniLib ini = new IniLib();
 
             // The data folder is read first because the exchange host and the exchange folder are
             // both looked up relative to it.
-            DataPath         = _cls.GetPath();
-            _cls.GetExchHost(DataPath);
-            ExchIP = _cls.ExchIP;
-            ExchPort = _cls.ExchPort;
-            ExchPath = _cls.GetExchPath(DataPath);
+            DataPath         = ini.GetPath();
+            ini.GetExchHost(DataPath);
+            ExchIP = ini.ExchIP;
+            ExchPort = ini.ExchPort;
+            ExchPath = ini.GetExchPath(DataPath);
 
-            _cls = null;
+            ini = null;
         }
 
         ///-----------------------------------------------------------------
