@@ -1,5 +1,5 @@
 // Stand-in for the shop's exchange server, which cannot be had: the other end of データ交換
-// (007_DataExchange). Usage: mono ExchServer.exe <port> <store folder> <exchange folder> <seed folder>
+// (DataExchange). Usage: mono ExchServer.exe <port> <store folder> <exchange folder> <seed folder>
 // It listens on 127.0.0.1:<port>. The store folder holds the masters it hands out (client.txt and
 // the others in Masters) and its own sales files head.txt and dtal.txt; when empty it is seeded
 // with whatever masters the seed folder has. The handheld copies its files into <exchange>/Up and
