@@ -830,10 +830,8 @@ namespace DenMtn
 
 		private void plFill_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			int Point;
 			int iPoint;
-			Point = e.Y;
-			iPoint = Point / iHeight;
+			iPoint = e.Y / iHeight;
 			if (iPoint < Tate && (iPoint + (Now_Page-1) * Tate) < Head_Max) {
 				Sel_P = iPoint + (Now_Page-1) * Tate;
 				if ((Sel_P == Old_P) || (Head1[iPoint].UKEJI.Equals("******"))) {
