@@ -816,9 +816,9 @@ namespace IdxMake
                 label2.Text = "しばらくお待ちください。";
                 label1.Refresh();
                 label2.Refresh();
-                com.FileLib fs = new com.FileLib();
-                ClientSu = fs.ClientCount(Path);
-                fs = null;
+                com.FileLib fl = new com.FileLib();
+                ClientSu = fl.ClientCount(Path);
+                fl = null;
                 // With no records nothing is rebuilt. The form stays open and the buttons are
                 // enabled again.
                 if (ClientSu > 0)
