@@ -718,7 +718,7 @@ namespace IdxMake
 			// Sized from KeyCount here, so TikuKeyMake must have run first.
 			int[] ret = new int[KeyCount];
 			int RecPoint;
-			bool ketFlg;
+			bool keyFlg;
 			byte [] client = new byte[com.MyLib.ClientLen+2];
 			byte [] wc = new byte [4];
 
@@ -747,19 +747,19 @@ namespace IdxMake
                     {
                         n = int.Parse(sCode.Trim());
                     }
-                    ketFlg = false;
+                    keyFlg = false;
                     for (int i=0;i<KeyCount;i++)
                     {
                         if (Tiku[i] == n)
                         {
-                            ketFlg = true;
+                            keyFlg = true;
                             // From here on n is the slot index, not the district code.
                             n = i;
                             break;
                         }
                     }
                     
-					if(ketFlg)							// key 値発見
+					if(keyFlg)							// key 値発見
 					{
                         // Header is KeyCount pairs of 8 bytes plus CRLF. Example: KeyCount=3,
                         // Kensu[0]=5, n=1, ret[1]=0 gives 26 + (5*4+2) = 48.
