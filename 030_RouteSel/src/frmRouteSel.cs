@@ -356,8 +356,7 @@ namespace RouteSel
 					vg.DrawString("☆",Font,new SolidBrush(Color.Black),i*(iWidth*3)+iWidth/2,j*iHeight);
 				}
 
-				string s=Route1[k].NAME;
-				vg.DrawString(s,Font,new SolidBrush(Color.Black),i*(iWidth*3)+iWidth,j*iHeight);			//名称
+				vg.DrawString(Route1[k].NAME,Font,new SolidBrush(Color.Black),i*(iWidth*3)+iWidth,j*iHeight);			//名称
 			
 				vg.DrawRectangle(new Pen(Color.Black),i*(iWidth*3),j*iHeight,iWidth*3,iHeight);				//枠線
 			}
@@ -425,11 +424,9 @@ namespace RouteSel
 		private void plFill_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			int i,j;
-			int KeyX = e.X;
-			int KeyY = e.Y;
 	
-			j = KeyY/iHeight;
-			i = KeyX/(iWidth*3);
+			j = e.Y/iHeight;
+			i = e.X/(iWidth*3);
 
 			// Clicks in the leftover strip right of the two columns give k of 16 or more and are
 			// ignored.
