@@ -207,7 +207,7 @@ namespace GaikoMain.Tests
             Assert.DoesNotContain("\n\0", Printed(), StringComparison.Ordinal);
         }
 
-        // 009 DenMtn: 伝票削除.
+        // DenMtn: 伝票削除.
         [Fact]
         public void DenMtnDeletesOnlyFromThePageShown()
         {
