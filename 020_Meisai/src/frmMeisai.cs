@@ -537,8 +537,8 @@ namespace Meisai
             int count;
 
             // -- プリンタ初期化クラス量組み込み --//
-            com.EscP papa = new com.EscP();
-            papa.Path = Path;
+            com.EscP escp = new com.EscP();
+            escp.Path = Path;
 
             string iro, gara;
 
@@ -561,37 +561,37 @@ namespace Meisai
 
                 // Printer setup must come before any text. The title is printed at the enlarged
                 // size, which is switched off again before the line feed.
-                papa.EscpMode(fw_prn);
-                papa.EscpInitial(fw_prn);
-                papa.EscpAnkPitch(fw_prn, 0);
-                papa.EscpKanjiPitch(fw_prn, 0, 0);
-                papa.EscpKanjiMode(fw_prn);
+                escp.EscpMode(fw_prn);
+                escp.EscpInitial(fw_prn);
+                escp.EscpAnkPitch(fw_prn, 0);
+                escp.EscpKanjiPitch(fw_prn, 0, 0);
+                escp.EscpKanjiMode(fw_prn);
 
-                papa.Escp4TimesSet(fw_prn, 1);
+                escp.Escp4TimesSet(fw_prn, 1);
                 len = ss.Length;
                 ss.Remove(0, len);
                 ss.Append("　預り明細表");
-                papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                papa.Escp4TimesSet(fw_prn, 0);
-                papa.EscpKanjiOff(fw_prn);
+                escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                escp.Escp4TimesSet(fw_prn, 0);
+                escp.EscpKanjiOff(fw_prn);
                 fw_prn.Write((byte)10);
 
-                papa.EscpFont(fw_prn, 0);
-                papa.EscpKanjiMode(fw_prn);
+                escp.EscpFont(fw_prn, 0);
+                escp.EscpKanjiMode(fw_prn);
                 len = ss.Length;
                 ss.Remove(0, len);
                 // Today is read as 4 characters of year, 2 of month and 2 of day, so it must be at
                 // least 8 characters long.
                 ss.Append(Today.Substring(0, 4) + "年" + Today.Substring(4, 2) + "月" + Today.Substring(6, 2) + "日");
                 ss.Append("  担当：" + TantoName.Trim());
-                papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                papa.EscpKanjiOff(fw_prn);
+                escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                escp.EscpKanjiOff(fw_prn);
                 fw_prn.Write((byte)10);
 
                 len = ss.Length;
                 ss.Remove(0, len);
                 ss.Append("--------------------------------");
-                papa.UTF8ToSJIS(fw_prn, ss.ToString());
+                escp.UTF8ToSJIS(fw_prn, ss.ToString());
                 fw_prn.Write((byte)10);
                 
                 fs_temp.Seek(0, System.IO.SeekOrigin.Begin);
@@ -702,7 +702,7 @@ namespace Meisai
                         // 累計金額計算
                         if (sakiden != -1)
                         {
-                            papa.EscpHoriPos(fw_prn);
+                            escp.EscpHoriPos(fw_prn);
                             fw_prn.Write((byte)2);
                             fw_prn.Write((byte)0);
                             len = ss.Length;
@@ -730,15 +730,15 @@ namespace Meisai
                             intext = intext.Substring(len + 1);
                             ss.Append("  計     " + intext);
                             fw_prn.Write((byte)9); // 水平タブ
-                            papa.EscpKanjiMode(fw_prn);
-                            papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                            papa.EscpKanjiOff(fw_prn);
+                            escp.EscpKanjiMode(fw_prn);
+                            escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                            escp.EscpKanjiOff(fw_prn);
                             fw_prn.Write((byte)10);
                         }
 
                         //顧客名
 
-                        papa.EscpHoriPos(fw_prn);
+                        escp.EscpHoriPos(fw_prn);
                         fw_prn.Write((byte)21);
                         fw_prn.Write((byte)0);
                         len = ss.Length;
@@ -746,9 +746,9 @@ namespace Meisai
                         ss.Append("(" + KCODE[0].Trim() + ")");
                         ss.Append(Dtal1[0].KNAME.Trim());
 
-                        papa.EscpKanjiMode(fw_prn);
-                        papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                        papa.EscpKanjiOff(fw_prn);
+                        escp.EscpKanjiMode(fw_prn);
+                        escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                        escp.EscpKanjiOff(fw_prn);
 
                         //-- 文字数カウント --//
                         enc = System.Text.Encoding.GetEncoding("Shift_JIS");
@@ -774,7 +774,7 @@ namespace Meisai
                             ss.Append("  ");
                         }
                         fw_prn.Write((byte)9); // 水平タブ
-                        papa.UTF8ToSJIS(fw_prn, ss.ToString());
+                        escp.UTF8ToSJIS(fw_prn, ss.ToString());
                         fw_prn.Write((byte)10);
                         // Remember this slip and reset its running total. The time is captured
                         // from the slip's first line only.
@@ -804,7 +804,7 @@ namespace Meisai
                             ss.Append("     ");
                         }
                     }
-                    papa.UTF8ToSJIS(fw_prn, ss.ToString());
+                    escp.UTF8ToSJIS(fw_prn, ss.ToString());
 
                     //明細名
                     len = ss.Length;
@@ -899,10 +899,10 @@ namespace Meisai
                             ss.Append("  再洗");
                         }
                     }
-                    papa.EscpKanjiMode(fw_prn);
+                    escp.EscpKanjiMode(fw_prn);
 
-                    papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                    papa.EscpKanjiOff(fw_prn);
+                    escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                    escp.EscpKanjiOff(fw_prn);
                     fw_prn.Write((byte)10);
 
                     //伝票合計
@@ -916,7 +916,7 @@ namespace Meisai
                 if (sakiden != -1)
                 {
                     // 累計
-                    papa.EscpHoriPos(fw_prn);
+                    escp.EscpHoriPos(fw_prn);
                     fw_prn.Write((byte)2);
                     fw_prn.Write((byte)0);
                     len = ss.Length;
@@ -936,20 +936,20 @@ namespace Meisai
                     intext = intext.Substring(len + 1);
                     ss.Append("  計     " + intext);
                     fw_prn.Write((byte)9); // 水平タブ
-                    papa.EscpKanjiMode(fw_prn);
-                    papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                    papa.EscpKanjiOff(fw_prn);
+                    escp.EscpKanjiMode(fw_prn);
+                    escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                    escp.EscpKanjiOff(fw_prn);
                     fw_prn.Write((byte)10);
                 }
 
                 len = ss.Length;
                 ss.Remove(0, len);
                 ss.Append("--------------------------------");
-                papa.UTF8ToSJIS(fw_prn, ss.ToString());
+                escp.UTF8ToSJIS(fw_prn, ss.ToString());
                 fw_prn.Write((byte)10);
 
                 // 合計金額
-                papa.EscpHoriPos(fw_prn);
+                escp.EscpHoriPos(fw_prn);
                 fw_prn.Write((byte)16);
                 fw_prn.Write((byte)0);
                 len = ss.Length;
@@ -959,9 +959,9 @@ namespace Meisai
                 intext = intext.Substring(len + 1);
                 ss.Append("合計     " + intext);
                 fw_prn.Write((byte)9); // 水平タブ
-                papa.EscpKanjiMode(fw_prn);
-                papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                papa.EscpKanjiOff(fw_prn);
+                escp.EscpKanjiMode(fw_prn);
+                escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                escp.EscpKanjiOff(fw_prn);
                 fw_prn.Write((byte)10);
                 fw_prn.Write((byte)10);
 
@@ -1019,7 +1019,7 @@ namespace Meisai
                 return;
             }
             // 領域解放（念のため）
-            papa = null;
+            escp = null;
         }
 
         /// <summary>
@@ -1042,8 +1042,8 @@ namespace Meisai
             com.FileLib fb = new com.FileLib();
 
             // -- プリンタ初期化クラス量組み込み --//
-            com.EscP papa = new com.EscP();
-            papa.Path = Path;
+            com.EscP escp = new com.EscP();
+            escp.Path = Path;
 
             int ri; // 利用倍率
             string iro, gara;
@@ -1063,35 +1063,35 @@ namespace Meisai
                 System.Text.StringBuilder ss = new System.Text.StringBuilder(72);
                 fw_prn = new System.IO.BinaryWriter(System.IO.File.Create(Path + "/print.txt"), System.Text.Encoding.ASCII);
 
-                papa.EscpMode(fw_prn);
-                papa.EscpInitial(fw_prn);
-                papa.EscpAnkPitch(fw_prn, 0);
-                papa.EscpKanjiPitch(fw_prn, 0, 0);
-                papa.EscpKanjiMode(fw_prn);
+                escp.EscpMode(fw_prn);
+                escp.EscpInitial(fw_prn);
+                escp.EscpAnkPitch(fw_prn, 0);
+                escp.EscpKanjiPitch(fw_prn, 0, 0);
+                escp.EscpKanjiMode(fw_prn);
 
-                papa.Escp4TimesSet(fw_prn, 1);
+                escp.Escp4TimesSet(fw_prn, 1);
                 len = ss.Length;
                 ss.Remove(0, len);
                 ss.Append("　預り明細表");
-                papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                papa.Escp4TimesSet(fw_prn, 0);
-                papa.EscpKanjiOff(fw_prn);
+                escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                escp.Escp4TimesSet(fw_prn, 0);
+                escp.EscpKanjiOff(fw_prn);
                 fw_prn.Write((byte)10);
 
-                papa.EscpFont(fw_prn, 0);
-                papa.EscpKanjiMode(fw_prn);
+                escp.EscpFont(fw_prn, 0);
+                escp.EscpKanjiMode(fw_prn);
                 len = ss.Length;
                 ss.Remove(0, len);
                 ss.Append(Today.Substring(0, 4) + "年" + Today.Substring(4, 2) + "月" + Today.Substring(6, 2) + "日");
                 ss.Append("  担当：" + TantoName.Trim());
-                papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                papa.EscpKanjiOff(fw_prn);
+                escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                escp.EscpKanjiOff(fw_prn);
                 fw_prn.Write((byte)10);
 
                 len = ss.Length;
                 ss.Remove(0, len);
                 ss.Append("--------------------------------");
-                papa.UTF8ToSJIS(fw_prn, ss.ToString());
+                escp.UTF8ToSJIS(fw_prn, ss.ToString());
                 fw_prn.Write((byte)10);
 
                 fs_temp.Seek(0, System.IO.SeekOrigin.Begin);
@@ -1186,7 +1186,7 @@ namespace Meisai
                         }
                     }
 
-                    papa.EscpFont(fw_prn, 0);
+                    escp.EscpFont(fw_prn, 0);
 
                     // 伝票発行
                     denno = int.Parse(Dtal1[0].DENNO.Trim());
@@ -1195,7 +1195,7 @@ namespace Meisai
                         // 累計金額計算
                         if (sakiden != -1)
                         {
-                            papa.EscpHoriPos(fw_prn);
+                            escp.EscpHoriPos(fw_prn);
                             fw_prn.Write(2);
                             fw_prn.Write((byte)0);
                             len = ss.Length;
@@ -1215,15 +1215,15 @@ namespace Meisai
                             intext = intext.Substring(len + 1);
                             ss.Append("  計     " + intext);
                             fw_prn.Write((byte)9); // 水平タブ
-                            papa.EscpKanjiMode(fw_prn);
-                            papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                            papa.EscpKanjiOff(fw_prn);
+                            escp.EscpKanjiMode(fw_prn);
+                            escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                            escp.EscpKanjiOff(fw_prn);
                             fw_prn.Write((byte)10);
                         }
 
                         //顧客名
 
-                        papa.EscpHoriPos(fw_prn);
+                        escp.EscpHoriPos(fw_prn);
                         fw_prn.Write(21);
                         fw_prn.Write((byte)0);
                         len = ss.Length;
@@ -1231,9 +1231,9 @@ namespace Meisai
                         ss.Append("(" + KCODE[0].Trim() + ")");
                         ss.Append(Dtal1[0].KNAME.Trim());
 
-                        papa.EscpKanjiMode(fw_prn);
-                        papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                        papa.EscpKanjiOff(fw_prn);
+                        escp.EscpKanjiMode(fw_prn);
+                        escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                        escp.EscpKanjiOff(fw_prn);
 
                         //-- 文字数カウント --//
                         System.Text.Encoding enc = System.Text.Encoding.GetEncoding("Shift_JIS");
@@ -1256,7 +1256,7 @@ namespace Meisai
                             ss.Append("  ");
                         }
                         fw_prn.Write((byte)9); // 水平タブ
-                        papa.UTF8ToSJIS(fw_prn, ss.ToString());
+                        escp.UTF8ToSJIS(fw_prn, ss.ToString());
                         fw_prn.Write((byte)10);
                         sakiden = denno;
                         rui = 0;
@@ -1266,7 +1266,7 @@ namespace Meisai
                     }
 
 
-                    papa.EscpHoriPos(fw_prn);
+                    escp.EscpHoriPos(fw_prn);
                     fw_prn.Write(6);
                     fw_prn.Write((byte)11);
                     fw_prn.Write((byte)0);
@@ -1287,7 +1287,7 @@ namespace Meisai
                             ss.Append("     ");
                         }
                     }
-                    papa.UTF8ToSJIS(fw_prn, ss.ToString());
+                    escp.UTF8ToSJIS(fw_prn, ss.ToString());
 
                     //明細名
                     len = ss.Length;
@@ -1295,12 +1295,12 @@ namespace Meisai
                     intext = Dtal1[0].SNAME.Trim() + "　　　　　　　";
                     ss.Append(intext.Substring(0, 7));
                     fw_prn.Write((byte)9); // 水平タブ
-                    papa.EscpKanjiMode(fw_prn);
-                    papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                    papa.EscpKanjiOff(fw_prn);
+                    escp.EscpKanjiMode(fw_prn);
+                    escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                    escp.EscpKanjiOff(fw_prn);
 
                     // 数量
-                    papa.EscpFont(fw_prn, 1);
+                    escp.EscpFont(fw_prn, 1);
                     len = ss.Length;
                     ss.Remove(0, len);
 
@@ -1357,20 +1357,20 @@ namespace Meisai
                         }
                     }
                     fw_prn.Write((byte)9); // 水平タブ
-                    papa.EscpKanjiMode(fw_prn);
-                    papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                    papa.EscpKanjiOff(fw_prn);
+                    escp.EscpKanjiMode(fw_prn);
+                    escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                    escp.EscpKanjiOff(fw_prn);
                     fw_prn.Write((byte)10);
 
                     //伝票合計
                     rui += kin;
                     all += kin;
                 }
-                papa.EscpFont(fw_prn, 0);
+                escp.EscpFont(fw_prn, 0);
                 if (sakiden != -1)
                 {
                     // 累計
-                    papa.EscpHoriPos(fw_prn);
+                    escp.EscpHoriPos(fw_prn);
                     fw_prn.Write(2);
                     fw_prn.Write((byte)0);
                     len = ss.Length;
@@ -1390,20 +1390,20 @@ namespace Meisai
                     intext = intext.Substring(len + 1);
                     ss.Append("  計     " + intext);
                     fw_prn.Write((byte)9); // 水平タブ
-                    papa.EscpKanjiMode(fw_prn);
-                    papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                    papa.EscpKanjiOff(fw_prn);
+                    escp.EscpKanjiMode(fw_prn);
+                    escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                    escp.EscpKanjiOff(fw_prn);
                     fw_prn.Write((byte)10);
                 }
 
                 len = ss.Length;
                 ss.Remove(0, len);
                 ss.Append("--------------------------------");
-                papa.UTF8ToSJIS(fw_prn, ss.ToString());
+                escp.UTF8ToSJIS(fw_prn, ss.ToString());
                 fw_prn.Write((byte)10);
 
                 // 合計金額
-                papa.EscpHoriPos(fw_prn);
+                escp.EscpHoriPos(fw_prn);
                 fw_prn.Write(16);
                 fw_prn.Write((byte)0);
                 len = ss.Length;
@@ -1413,9 +1413,9 @@ namespace Meisai
                 intext = intext.Substring(len + 1);
                 ss.Append("合計     " + intext);
                 fw_prn.Write((byte)9); // 水平タブ
-                papa.EscpKanjiMode(fw_prn);
-                papa.UTF8ToSJIS(fw_prn, ss.ToString());
-                papa.EscpKanjiOff(fw_prn);
+                escp.EscpKanjiMode(fw_prn);
+                escp.UTF8ToSJIS(fw_prn, ss.ToString());
+                escp.EscpKanjiOff(fw_prn);
                 fw_prn.Write((byte)10);
                 fw_prn.Write((byte)10);
 
@@ -1470,7 +1470,7 @@ namespace Meisai
                 return;
             }
             // 領域解放（念のため）
-            papa = null;
+            escp = null;
         }
 
         #region 終了 平成17年6月15日
