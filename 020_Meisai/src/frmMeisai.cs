@@ -1740,9 +1740,9 @@ namespace Meisai
             {
                 // Reprints the tapped row's slip by its DENNO, then repaints the list.
                 i = int.Parse(Dtal1[vy].DENNO);
-                RePrint.Denpyo ss = new RePrint.Denpyo();
-                ss.DenpyoPrint(i, true);
-                ss = null;
+                RePrint.Denpyo denpyo = new RePrint.Denpyo();
+                denpyo.DenpyoPrint(i, true);
+                denpyo = null;
                 plFill.Refresh();
             }
         }
