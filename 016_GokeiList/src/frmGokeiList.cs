@@ -573,7 +573,7 @@ namespace GokeiList
                     } else {
                         fColor = Color.FromArgb(255, 255, 255);
                     }
-                    g.FillRectangle(new SolidBrush(fColor), 0, i * iHeight, iWidth * 6, iHeight);
+                    g.FillRectangle(new SolidBrush(fColor), 0, i * iHeight, iWidth * Yoko, iHeight);
 
                     nebiki = int.Parse(Head1[i].NEBIKI.Trim());
                     waribiki = int.Parse(Head1[i].WARIBIKI.Trim());
