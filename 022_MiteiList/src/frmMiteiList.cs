@@ -339,7 +339,7 @@ namespace MiteiList
 			// -1 makes the first record always print a customer header line.
 			int Dent_All = -1;
 			int su = 0;
-			string IroCode, GaraCode;
+			string IroName, GaraName;
 			com.FileLib f = new com.FileLib();
 			com.EscP p = new com.EscP();
 			p.Path = Path;
@@ -459,15 +459,15 @@ namespace MiteiList
 						if (WRead.Read(e, 0, com.MyLib.WashLen + 2) != 0)
 						{
 							buf = System.Text.Encoding.UTF8.GetString(e, 5, 24).Trim();
-							IroCode = f.IroGet(Path, int.Parse(Dtal1[0].IRO));
-							GaraCode = f.GaraGet(Path, int.Parse(Dtal1[0].GARA));
-							if (!IroCode.Trim().Equals(""))
+							IroName = f.IroGet(Path, int.Parse(Dtal1[0].IRO));
+							GaraName = f.GaraGet(Path, int.Parse(Dtal1[0].GARA));
+							if (!IroName.Trim().Equals(""))
 							{
-								buf = buf + "・" + IroCode;
+								buf = buf + "・" + IroName;
 							}
-							if (!GaraCode.Trim().Equals(""))
+							if (!GaraName.Trim().Equals(""))
 							{
-								buf = buf + "・" + GaraCode;
+								buf = buf + "・" + GaraName;
 							}
 							Dtal1[0].SNAME = buf;
 						}
