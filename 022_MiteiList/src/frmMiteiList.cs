@@ -280,13 +280,13 @@ namespace MiteiList
 			System.IO.FileInfo Myfile = new System.IO.FileInfo(Path + "/dtal.txt");
 			if (Myfile.Exists)
 			{
-				System.IO.FileStream WRead = null, RRead = null;
+				System.IO.FileStream TempWrite = null, RRead = null;
 				try
 				{
 					byte[] dat = new byte[com.MyLib.DtalLen + 2];
 					string buf;
 					// FileMode.Create empties temp.txt on every rebuild.
-					WRead = new System.IO.FileStream(Path + "/temp.txt", System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
+					TempWrite = new System.IO.FileStream(Path + "/temp.txt", System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.None);
 					RRead = new System.IO.FileStream(Path + "/dtal.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 					RRead.Seek(0, System.IO.SeekOrigin.Begin);
 					while (RRead.Read(dat, 0, com.MyLib.DtalLen + 2) !=0)
@@ -299,7 +299,7 @@ namespace MiteiList
 							buf = System.Text.Encoding.UTF8.GetString(dat, KeyPos, 1);
 							if (buf.Equals(KeyVal))
 							{
-								WRead.Write(dat, 0, com.MyLib.DtalLen + 2);
+								TempWrite.Write(dat, 0, com.MyLib.DtalLen + 2);
 							}
 						}
 						// Today is set from every record read, skipped ones too, so it ends up as
@@ -307,12 +307,12 @@ namespace MiteiList
 						// stays.
 						Today = System.Text.Encoding.UTF8.GetString(dat, 9, 8);
 					}
-					WRead.Close();
+					TempWrite.Close();
 					RRead.Close();
 				}
 				catch (System.Exception ex)
 				{
-					if (WRead != null) WRead.Close();
+					if (TempWrite != null) TempWrite.Close();
 					if (RRead != null) RRead.Close();
 					System.Windows.Forms.MessageBox.Show(ex.Message, "エラー[TempMake]");
 				}
