@@ -401,7 +401,8 @@ namespace Fuzai
 			if (ret == DialogResult.OK)
 			{
 				// The visit date is recorded and the selection saved before printing. An error in
-				// either only shows a message and printing still goes ahead.
+				// the first only shows a message, one in the second is ignored, and printing still
+				// goes ahead.
 				ClientUpdate();
 				FuzaiNoWrite(Sel_P + 1);
 				PrintJob2(Sel_P + 1);
