@@ -257,7 +257,7 @@ namespace GaikoMain.Tests
             }
         }
 
-        // 032 StandMtn: the standard list of one stand.
+        // StandMtn: the standard list of one stand.
         [Fact]
         public void StandMtnTapOnSelectionShowsTheNextEntryAndDeletesIt()
         {
@@ -275,7 +275,7 @@ namespace GaikoMain.Tests
             Assert.Equal("0001\r\n0003\r\n", Read("stand1.txt"));
         }
 
-        // 002 BunsekiList, 016 GokeiList, 020 Meisai, 026 NyukinList, 022 MiteiList: 印刷 from the list.
+        // BunsekiList, GokeiList, Meisai, NyukinList, MiteiList: 印刷 from the list.
         static void PrintKeepsFirstRow(Form f, Func<Form, string> firstRow, string want)
         {
             Assert.Equal(want, firstRow(f));
