@@ -679,7 +679,7 @@ namespace WashSel
 		/// Edits the last order line (index dmax - 1) in the detail dialog, so dmax must be at
 		/// least 1. On "ok" the edits are copied back and TagSt is recomputed from TagNo.
 		/// </summary>
-		public void SetingSub()
+		public void SettingSub()
 		{
 			frmSetting Set = new frmSetting();
 
@@ -1421,7 +1421,7 @@ namespace WashSel
 					}
 			
 					// Opens the detail dialog on the line just added, which is now the last one.
-					SetingSub();
+					SettingSub();
 				}
 			}
 		}
@@ -1478,7 +1478,7 @@ namespace WashSel
 			// leave it empty, and the tap then does nothing, as with no line at all.
 			if (dmax > 0 && Dtal2.SBAN != null)
 			{
-				SetingSub();
+				SettingSub();
 			}
 		}
 
@@ -1746,7 +1746,7 @@ namespace WashSel
 									TagSt = TagSt - 9999;
 								}
 			
-								SetingSub();
+								SettingSub();
 							}
 						}
 						break;

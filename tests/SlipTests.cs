@@ -129,7 +129,7 @@ namespace GaikoMain.Tests
             // slot in it, so no customer price.
             foreach (var kban in new[] { "0001", "0002" })
             {
-                // As a tap on item 1 sets up Setting (WashGet, then SetingSub).
+                // As a tap on item 1 sets up Setting (WashGet, then SettingSub).
                 f.WashGet(1);
                 var line = Modal.Get<com.Dtal>(f, "Dtal2");
                 line.KBAN = kban;
