@@ -1238,7 +1238,6 @@ namespace WashSel
 		{
 			int x,y,tate,yoko,ichi;
 
-			int Tot=0;
 			x = e.X;
 			y = e.Y; 
 
@@ -1265,8 +1264,7 @@ namespace WashSel
 					if (Dtal2.BUNRUI.Equals("6") && Dtal2.BUNSEKI.Equals("85"))		// 割引
 					{
 						// For percentage items, the price WashGet read is the rate itself, so a
-						// Tot of 10 means 10%.
-						Tot = Tanpin;
+						// Tanpin of 10 means 10%.
 						// With no earlier line, the amounts stay as WashGet read them.
 						if (dmax - 1 >= 0)
 						{
@@ -1286,12 +1284,12 @@ namespace WashSel
 							}
 							// Integer division truncates before the sign flip. A KINGAKU of 1505
 							// at 10% gives 150, then -150, before rounding.
-							Tnk = Wari * Tot / 100 * -1;
+							Tnk = Wari * Tanpin / 100 * -1;
 							Tnk = RyorituCalc(Tnk);
 							// A negative value needs one of the seven characters for its sign. So
 							// -150 becomes "-000150" and 150 becomes "0000150".
 							keta = Tnk < 0 ? "000000" : "0000000";
-							Dtal2.SNAME = Dtal2.SNAME.Trim() + " "+ Tot + "%";
+							Dtal2.SNAME = Dtal2.SNAME.Trim() + " "+ Tanpin + "%";
 							if (iSur == 0)
 							{
 								Dtal2.TANKA = Tnk.ToString(keta); 
@@ -1308,7 +1306,6 @@ namespace WashSel
 					}
 					else if (Dtal2.BUNRUI.Equals("6") && Dtal2.BUNSEKI.Equals("86"))		// 割増
 					{
-						Tot = Tanpin;
 						if (dmax - 1 >= 0)
 						{
 							iSur = 0;
@@ -1322,10 +1319,10 @@ namespace WashSel
 									break;
 								}
 							}
-							Tnk = Wari * Tot / 100 ;
+							Tnk = Wari * Tanpin / 100 ;
 							Tnk = RyorituCalc(Tnk);
 							keta = Tnk < 0 ? "000000" : "0000000";
-							Dtal2.SNAME = Dtal2.SNAME.Trim() + " "+ Tot + "%";
+							Dtal2.SNAME = Dtal2.SNAME.Trim() + " "+ Tanpin + "%";
 							if (iSur == 0)
 							{
 								Dtal2.TANKA = Tnk.ToString(keta); 
@@ -1339,12 +1336,11 @@ namespace WashSel
 					}
 					else if (Dtal2.BUNRUI.Equals("5") && Dtal2.BUNSEKI.Equals("83"))		// 割引
 					{
-						Tot = Tanpin;
 						if (dmax - 1 >= 0)
 						{
 							// Fixed discounts carry the item's own price as a negative amount, and
 							// no rounding applies.
-							Wari = Tot * -1;
+							Wari = Tanpin * -1;
 							keta = Wari < 0 ? "000000" : "0000000";
 							Dtal2.TANKA = Wari.ToString(keta); 
 							Dtal2.KINGAKU = Wari.ToString(keta);
@@ -1352,10 +1348,9 @@ namespace WashSel
 					}
 					else if (Dtal2.BUNRUI.Equals("5") && Dtal2.BUNSEKI.Equals("84"))	// 割増
 					{
-						Tot = Tanpin;
 						if (dmax - 1 >= 0)
 						{
-							Wari = Tot;
+							Wari = Tanpin;
 							keta = Wari < 0 ? "000000" : "0000000";
 							Dtal2.TANKA = Wari.ToString(keta); 
 							Dtal2.KINGAKU = Wari.ToString(keta);
