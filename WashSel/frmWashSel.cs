@@ -350,8 +350,7 @@ namespace WashSel
 				{
 					if (i >= Disp_Max1) break;
 
-					String sRec = System.Text.Encoding.UTF8.GetString(fRec, 2, 24);
-					Bunrui[i] = sRec;
+					Bunrui[i] = System.Text.Encoding.UTF8.GetString(fRec, 2, 24);
 					i++;
 				}
 
@@ -587,8 +586,7 @@ namespace WashSel
 					string wStr = System.Text.Encoding.UTF8.GetString(fRec, 5, 24);
 					if (wStr.IndexOf(Moji) != -1)
 					{
-						string wrec=System.Text.Encoding.UTF8.GetString(fRec, 0, 4);
-						wft.Write(wrec + "\r\n");
+						wft.Write(System.Text.Encoding.UTF8.GetString(fRec, 0, 4) + "\r\n");
 					}
 				}
 			}
