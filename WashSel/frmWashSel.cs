@@ -413,7 +413,7 @@ namespace WashSel
 			{
 				return;
 			}
-			FSb = new System.IO.FileStream(Path + "/wash.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+			System.IO.FileStream FSw = new System.IO.FileStream(Path + "/wash.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 			try 
 			{
 				int lRec;
@@ -425,8 +425,8 @@ namespace WashSel
 					if (tmp >= Kensu2) break;
 					lRec = int.Parse(wBuf.Substring(tmp * 4, 4));
 					Wrec[i]=lRec;
-					FSb.Seek((lRec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
-					if (FSb.Read(fRec, 0, com.MyLib.WashLen + 2) != 0 )
+					FSw.Seek((lRec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
+					if (FSw.Read(fRec, 0, com.MyLib.WashLen + 2) != 0 )
 					{
 						Wash[i] = System.Text.Encoding.UTF8.GetString(fRec, 5, 24);
 						Tanka[i] = int.Parse(System.Text.Encoding.UTF8.GetString(fRec, 35, 7));
@@ -444,7 +444,7 @@ namespace WashSel
 			}
 			finally 
 			{
-				FSb.Close();
+				FSw.Close();
 			}
 
 		}
