@@ -422,7 +422,7 @@ namespace Setting
 	//--------------------------------------------------------------------
 		public int ClientGet(int iKBan)
 		{
-			int iRetMen = 0;
+			int iRet = 0;
 			try {
 				byte[] bBuff = new byte[MyLib.ClientLen + 2];
 				FileStream fs = new FileStream( this.Path + "/client.txt",FileMode.Open,FileAccess.Read ,FileShare.Read);
@@ -433,12 +433,12 @@ namespace Setting
 				if (fs.Read(bBuff, 0, MyLib.ClientLen + 2) != 0){
 					// Four characters at offset 283 give another client number. Any read or parse
 					// failure returns 0, meaning the client's own number is used.
-					iRetMen = int.Parse(System.Text.Encoding.UTF8.GetString(bBuff ,283 , 4));
+					iRet = int.Parse(System.Text.Encoding.UTF8.GetString(bBuff ,283 , 4));
 				}
 				fs.Close();
 			}
 			catch{}
-			return iRetMen;
+			return iRet;
 		}
 	//--------------------------------------------------------------------
 		public void WashGet(int No){
@@ -475,9 +475,9 @@ namespace Setting
 	//--------------------------------------------------------------------
 		public int TankaGet(int iKBan ,int iSBan)
 		{
-			int iRetMen = 0;
+			int iRet = 0;
 			if( iKBan == 0 || iSBan == 0 ){
-				return iRetMen;
+				return iRet;
 			}
 			try {
 				int iSek,iBuff1,iBuff2 ;
@@ -497,11 +497,11 @@ namespace Setting
 				}
 				// The slot is read unsigned, so a stored price runs from 0 to 65535. A missing
 				// file, a slot past its end, zero keys or any exception give 0.
-				iRetMen = iBuff2 * 256 + iBuff1;
+				iRet = iBuff2 * 256 + iBuff1;
 				fs.Close();
 			}
 			catch{}
-			return iRetMen;
+			return iRet;
 		}
 		public void xTankaSet(int iKBan ,int iSBan ,int iTanka)
 		{
