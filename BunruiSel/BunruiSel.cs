@@ -201,7 +201,7 @@ namespace BunruiSel
 				// stored in the list below.
 				fs.Seek(bu_p * len,SeekOrigin.Begin);
 				if (fs.Read(b, 0, len) != 0){
-					bunrui = Encoding.UTF8.GetString(b, 26, 400);	//Wkeiをbunruiへ転送
+					bunrui = Encoding.UTF8.GetString(b, 26, 400);	//品目のレコード番号の並びをbunruiへ転送
 				}
 
 				fs.Close();
@@ -239,8 +239,8 @@ namespace BunruiSel
 					// Item record numbers start at 1, so record 3 begins at byte 2 * len2.
 					fs2.Seek((lRec-1) * len2,SeekOrigin.Begin);
 					if (fs2.Read(b, 0, len2) != 0){
-						Wash[i] = Encoding.UTF8.GetString(b, 5, 24);  //Wnameをwashへ転送
-						Tanka[i] = int.Parse(Encoding.UTF8.GetString(b, 35, 7));     //Wnwをtankaへ転送
+						Wash[i] = Encoding.UTF8.GetString(b, 5, 24);  //HINMEIをwashへ転送
+						Tanka[i] = int.Parse(Encoding.UTF8.GetString(b, 35, 7));     //TANKA1をtankaへ転送
 					}
 				}
 				
