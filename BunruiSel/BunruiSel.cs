@@ -27,7 +27,7 @@ namespace BunruiSel
 		int windowWidth;
 		int windowHeight;
         	
-		public int SBan;		//選択されたishou番号
+		public int SBan;		//選択された品目番号
 		string Path;			//データのパス
 		int Ryoritu;			//料率
 		int iWidth1;			//分類の横幅
