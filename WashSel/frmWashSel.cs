@@ -350,8 +350,7 @@ namespace WashSel
 				{
 					if (i >= Disp_Max1) break;
 
-					String sRec = System.Text.Encoding.UTF8.GetString(fRec, 2, 24);
-					Bunrui[i] = sRec;
+					Bunrui[i] = System.Text.Encoding.UTF8.GetString(fRec, 2, 24);
 					i++;
 				}
 
@@ -414,7 +413,7 @@ namespace WashSel
 			{
 				return;
 			}
-			FSb = new System.IO.FileStream(Path + "/wash.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+			System.IO.FileStream FSw = new System.IO.FileStream(Path + "/wash.txt", System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 			try 
 			{
 				int lRec;
@@ -426,8 +425,8 @@ namespace WashSel
 					if (tmp >= Kensu2) break;
 					lRec = int.Parse(wBuf.Substring(tmp * 4, 4));
 					Wrec[i]=lRec;
-					FSb.Seek((lRec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
-					if (FSb.Read(fRec, 0, com.MyLib.WashLen + 2) != 0 )
+					FSw.Seek((lRec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
+					if (FSw.Read(fRec, 0, com.MyLib.WashLen + 2) != 0 )
 					{
 						Wash[i] = System.Text.Encoding.UTF8.GetString(fRec, 5, 24);
 						Tanka[i] = int.Parse(System.Text.Encoding.UTF8.GetString(fRec, 35, 7));
@@ -445,7 +444,7 @@ namespace WashSel
 			}
 			finally 
 			{
-				FSb.Close();
+				FSw.Close();
 			}
 
 		}
@@ -587,8 +586,7 @@ namespace WashSel
 					string wStr = System.Text.Encoding.UTF8.GetString(fRec, 5, 24);
 					if (wStr.IndexOf(Moji) != -1)
 					{
-						string wrec=System.Text.Encoding.UTF8.GetString(fRec, 0, 4);
-						wft.Write(wrec + "\r\n");
+						wft.Write(System.Text.Encoding.UTF8.GetString(fRec, 0, 4) + "\r\n");
 					}
 				}
 			}
@@ -679,7 +677,7 @@ namespace WashSel
 		/// Edits the last order line (index dmax - 1) in the detail dialog, so dmax must be at
 		/// least 1. On "ok" the edits are copied back and TagSt is recomputed from TagNo.
 		/// </summary>
-		public void SetingSub()
+		public void SettingSub()
 		{
 			frmSetting Set = new frmSetting();
 
@@ -1238,7 +1236,6 @@ namespace WashSel
 		{
 			int x,y,tate,yoko,ichi;
 
-			int Tot=0;
 			x = e.X;
 			y = e.Y; 
 
@@ -1265,8 +1262,7 @@ namespace WashSel
 					if (Dtal2.BUNRUI.Equals("6") && Dtal2.BUNSEKI.Equals("85"))		// 割引
 					{
 						// For percentage items, the price WashGet read is the rate itself, so a
-						// Tot of 10 means 10%.
-						Tot = Tanpin;
+						// Tanpin of 10 means 10%.
 						// With no earlier line, the amounts stay as WashGet read them.
 						if (dmax - 1 >= 0)
 						{
@@ -1286,12 +1282,12 @@ namespace WashSel
 							}
 							// Integer division truncates before the sign flip. A KINGAKU of 1505
 							// at 10% gives 150, then -150, before rounding.
-							Tnk = Wari * Tot / 100 * -1;
+							Tnk = Wari * Tanpin / 100 * -1;
 							Tnk = RyorituCalc(Tnk);
 							// A negative value needs one of the seven characters for its sign. So
 							// -150 becomes "-000150" and 150 becomes "0000150".
 							keta = Tnk < 0 ? "000000" : "0000000";
-							Dtal2.SNAME = Dtal2.SNAME.Trim() + " "+ Tot + "%";
+							Dtal2.SNAME = Dtal2.SNAME.Trim() + " "+ Tanpin + "%";
 							if (iSur == 0)
 							{
 								Dtal2.TANKA = Tnk.ToString(keta); 
@@ -1308,7 +1304,6 @@ namespace WashSel
 					}
 					else if (Dtal2.BUNRUI.Equals("6") && Dtal2.BUNSEKI.Equals("86"))		// 割増
 					{
-						Tot = Tanpin;
 						if (dmax - 1 >= 0)
 						{
 							iSur = 0;
@@ -1322,10 +1317,10 @@ namespace WashSel
 									break;
 								}
 							}
-							Tnk = Wari * Tot / 100 ;
+							Tnk = Wari * Tanpin / 100 ;
 							Tnk = RyorituCalc(Tnk);
 							keta = Tnk < 0 ? "000000" : "0000000";
-							Dtal2.SNAME = Dtal2.SNAME.Trim() + " "+ Tot + "%";
+							Dtal2.SNAME = Dtal2.SNAME.Trim() + " "+ Tanpin + "%";
 							if (iSur == 0)
 							{
 								Dtal2.TANKA = Tnk.ToString(keta); 
@@ -1339,12 +1334,11 @@ namespace WashSel
 					}
 					else if (Dtal2.BUNRUI.Equals("5") && Dtal2.BUNSEKI.Equals("83"))		// 割引
 					{
-						Tot = Tanpin;
 						if (dmax - 1 >= 0)
 						{
 							// Fixed discounts carry the item's own price as a negative amount, and
 							// no rounding applies.
-							Wari = Tot * -1;
+							Wari = Tanpin * -1;
 							keta = Wari < 0 ? "000000" : "0000000";
 							Dtal2.TANKA = Wari.ToString(keta); 
 							Dtal2.KINGAKU = Wari.ToString(keta);
@@ -1352,10 +1346,9 @@ namespace WashSel
 					}
 					else if (Dtal2.BUNRUI.Equals("5") && Dtal2.BUNSEKI.Equals("84"))	// 割増
 					{
-						Tot = Tanpin;
 						if (dmax - 1 >= 0)
 						{
-							Wari = Tot;
+							Wari = Tanpin;
 							keta = Wari < 0 ? "000000" : "0000000";
 							Dtal2.TANKA = Wari.ToString(keta); 
 							Dtal2.KINGAKU = Wari.ToString(keta);
@@ -1421,7 +1414,7 @@ namespace WashSel
 					}
 			
 					// Opens the detail dialog on the line just added, which is now the last one.
-					SetingSub();
+					SettingSub();
 				}
 			}
 		}
@@ -1478,7 +1471,7 @@ namespace WashSel
 			// leave it empty, and the tap then does nothing, as with no line at all.
 			if (dmax > 0 && Dtal2.SBAN != null)
 			{
-				SetingSub();
+				SettingSub();
 			}
 		}
 
@@ -1746,7 +1739,7 @@ namespace WashSel
 									TagSt = TagSt - 9999;
 								}
 			
-								SetingSub();
+								SettingSub();
 							}
 						}
 						break;
