@@ -637,8 +637,7 @@ Turisen=0; //IPHONEでは釣銭操作がないので表示しない（機能せ�
 				{
 					// Fields are read by byte offset: 226 point balance, 234 billed, 242 sales
 					// since closing, 250 payments since closing, 266 and 274 this month's sales
-					// and payments. UTF8 decoding only gives the right fields while every byte
-					// before them is a single-byte character.
+					// and payments.
 					S_Zenkai=int.Parse(System.Text.Encoding.UTF8.GetString(buffer, 234, 8).Trim()); //前回請求額
 					S_Uriage=int.Parse(System.Text.Encoding.UTF8.GetString(buffer, 242, 8).Trim()); //締後売上
 					S_Nyukin=int.Parse(System.Text.Encoding.UTF8.GetString(buffer, 250, 8).Trim()); //締後入金
@@ -1169,8 +1168,8 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 					EscPPrint.EscpKanjiMode(PrintFile);
 					L=sbWork.Length;
 					sbWork.Remove(0, L);//クリア
-					// This right-aligns the amount in 9 characters. For example, 3,700 gives "
-					// 3,700".
+					// This right-aligns the amount in 9 characters. For example, 3,700 gives
+					// "    3,700".
 					Sa2=Sa.ToString("#,###,###").Length;
 					S="          "+Sa.ToString("#,###,###");
 					S=S.Substring(Sa2+1);
@@ -1252,7 +1251,7 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 				EscPPrint.EscpKanjiOff(PrintFile);
 				PrintFile.Write((byte)0x0A);
-				//CR
+				//改行
 				PrintFile.Write((byte)0x0A);
 				PrintFile.Write((byte)0x0A);
 				PrintFile.Write((byte)0x0A);
