@@ -907,8 +907,8 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 			byte[] buff2=new byte[com.MyLib.ClientLen+2];
 			StringBuilder Sb=new StringBuilder("");
 			int l;
-			int i=0;
-			int j=0;
+			int sNyukin=0;
+			int uNyukin=0;
 			try
 			{
 				System.IO.FileStream Client=new System.IO.FileStream(Path+"/client.txt",
@@ -919,32 +919,32 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 				{
 					Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2), System.IO.SeekOrigin.Begin); //請求先ポインタの位置に移動
 					Client.Read(buff1, 0, com.MyLib.ClientLen+2);
-					i=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 250, 8).Trim()); //締後入金
-					j=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 274, 8).Trim()); //今月入金
+					sNyukin=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 250, 8).Trim()); //締後入金
+					uNyukin=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 274, 8).Trim()); //今月入金
 					PointZan=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 226, 8).Trim()); //ポイント残
 					
 					// The stored totals are read again at save time and the slip amount is added
 					// to them, so the values loaded onto the screen are not reused. For example,
 					// 4,000 stored plus a 5,700 slip writes "00009700".
-					i +=int.Parse(Head1.NYUKIN); //締後入金の算出
-					j +=int.Parse(Head1.NYUKIN); //今月入金の算出
+					sNyukin +=int.Parse(Head1.NYUKIN); //締後入金の算出
+					uNyukin +=int.Parse(Head1.NYUKIN); //今月入金の算出
 					// Used points or prepaid balance come off the balance stored in the file, not
 					// off the balance shown on the screen.
 					PointZan -=Point;
 					// Client fields are 8 bytes wide, so this keeps the width at 8 (-5 gives
 					// "-0000005"). A value with more than 8 digits makes a longer string and
 					// writes past the field into the next one.
-					f=i<0 ? "0000000":"00000000";
+					f=sNyukin<0 ? "0000000":"00000000";
 					l=Sb.Length;
 					Sb.Remove(0, l); //クリア
-					Sb.Append(i.ToString(f)); //締後入金
+					Sb.Append(sNyukin.ToString(f)); //締後入金
 					Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2)+250, System.IO.SeekOrigin.Begin); //請求先ポインタの位置が250の位に移動
 					buff2=System.Text.Encoding.UTF8.GetBytes(Sb.ToString());
 					Client.Write(buff2, 0, buff2.Length); //250の位へ8byte書込み
-					f=j<0 ? "0000000":"00000000";
+					f=uNyukin<0 ? "0000000":"00000000";
 					l=Sb.Length;
 					Sb.Remove(0, l); //クリア
-					Sb.Append(j.ToString(f)); //今月入金
+					Sb.Append(uNyukin.ToString(f)); //今月入金
 					Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2)+274, System.IO.SeekOrigin.Begin); //請求先ポインタの位置が274の位に移動
 					buff2=System.Text.Encoding.UTF8.GetBytes(Sb.ToString());
 					Client.Write(buff2, 0, buff2.Length); //274の位へ8byte書込み
@@ -988,8 +988,8 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 			byte[] buff2=new byte[com.MyLib.ClientLen+2];
 			StringBuilder Sb=new StringBuilder("");
 			int l;
-			int i=0;
-			int j=0;
+			int sNyukin=0;
+			int uNyukin=0;
 			try
 			{
 				System.IO.FileStream Client=new System.IO.FileStream(Path+"/client.txt",
@@ -998,25 +998,25 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
                     System.IO.FileShare.Read);
 				Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2), System.IO.SeekOrigin.Begin); //請求先ポインタの位置に移動
 				Client.Read(buff1, 0, com.MyLib.ClientLen+2);
-				i=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 250, 8).Trim()); //締後入金
-				j=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 274, 8).Trim()); //今月入金
+				sNyukin=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 250, 8).Trim()); //締後入金
+				uNyukin=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 274, 8).Trim()); //今月入金
 				PointZan=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 226, 8).Trim()); //ポイント残
 				
-				i +=int.Parse(Head1.NYUKIN); //締後入金の算出
-				j +=int.Parse(Head1.NYUKIN); //今月入金の算出
+				sNyukin +=int.Parse(Head1.NYUKIN); //締後入金の算出
+				uNyukin +=int.Parse(Head1.NYUKIN); //今月入金の算出
 				PointZan -=Point;
-				f=i<0 ? "0000000":"00000000";
+				f=sNyukin<0 ? "0000000":"00000000";
 				l=Sb.Length;
 				Sb.Remove(0, l); //クリア
-				Sb.Append(i.ToString(f)); //締後入金
+				Sb.Append(sNyukin.ToString(f)); //締後入金
 				Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2)+250, System.IO.SeekOrigin.Begin); //請求先ポインタの位置が250の位に移動
 				buff2=System.Text.Encoding.UTF8.GetBytes(Sb.ToString());
 				Client.Write(buff2, 0, buff2.Length); //250の位へ8byte書込み
 
-				f=j<0 ? "0000000":"00000000";
+				f=uNyukin<0 ? "0000000":"00000000";
 				l=Sb.Length;
 				Sb.Remove(0, l); //クリア
-				Sb.Append(j.ToString(f)); //今月入金
+				Sb.Append(uNyukin.ToString(f)); //今月入金
 				Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2)+274, System.IO.SeekOrigin.Begin); //請求先ポインタの位置が274の位に移動
 				buff2=System.Text.Encoding.UTF8.GetBytes(Sb.ToString());
 
