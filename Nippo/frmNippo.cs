@@ -251,7 +251,7 @@ namespace Nippo
 
 		public void PrintJob2()
 		{
-			int			i,j;
+			int			i;
 			string		A_Data;
 			com.EscP ep = new com.EscP();
 			System.Text.StringBuilder buf   = new System.Text.StringBuilder(72);
