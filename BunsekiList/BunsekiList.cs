@@ -54,7 +54,7 @@ namespace BunsekiList
         private String	Path;					// パス
         private String	TantoName;				// 担当者
         private int		Now_Page = 1;			// Page初期値
-        private int		Temp_Max;				// Page数
+        private int		Temp_Max;				// 行数
 
         private String[]	Bunseki;			// 分類
         private int[]		Suryo;				// 数量
@@ -212,7 +212,7 @@ namespace BunsekiList
         /// </summary>
         public void init()
         {
-            com.IniLib	lib = new com.IniLib();		// Initranより
+            com.IniLib	lib = new com.IniLib();		// IniLibより
 
             Path = lib.GetPath();
             lib.NowTantoRead(Path);
@@ -577,8 +577,8 @@ namespace BunsekiList
                         al = i_suryo.ToString("######").Length;
                         sbunrui = "      " + i_suryo.ToString("######");
                         // Right-aligns the quantity in a field that is always 5 characters wide: 6
-                        // spaces plus the digits, minus al + 1. For example, 123 gives "
-                        // 123".Substring(4), which is "  123".
+                        // spaces plus the digits, minus al + 1. For example, 123 gives
+                        // "      123".Substring(4), which is "  123".
                         sbunrui = sbunrui.Substring(al + 1);
                         b.Append(sbunrui + "品");
                     }
