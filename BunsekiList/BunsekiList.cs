@@ -466,7 +466,7 @@ namespace BunsekiList
         /// </summary>
         public void PrintJob2()
         {
-            int al, i;
+            int al;
             string sbunrui;									// 読み込んだ分類名
             int ibunrui;									// 表示用の中変数
             int ibn_code = 0;                               // 分類か
