@@ -468,6 +468,7 @@ namespace BunsekiList
         {
             int al;
             string sbunrui;									// 読み込んだ分類名
+            string padded;
             int ibunrui;									// 表示用の中変数
             int ibn_code = 0;                               // 分類か
             int i_suryo = 0;                                // 数量
@@ -575,12 +576,12 @@ namespace BunsekiList
                     if (i_suryo != 0)
                     {
                         al = i_suryo.ToString("######").Length;
-                        sbunrui = "      " + i_suryo.ToString("######");
+                        padded = "      " + i_suryo.ToString("######");
                         // Right-aligns the quantity in a field that is always 5 characters wide: 6
                         // spaces plus the digits, minus al + 1. For example, 123 gives
                         // "      123".Substring(4), which is "  123".
-                        sbunrui = sbunrui.Substring(al + 1);
-                        b.Append(sbunrui + "品");
+                        padded = padded.Substring(al + 1);
+                        b.Append(padded + "品");
                     }
                     else
                     {
@@ -590,12 +591,12 @@ namespace BunsekiList
                     if (i_kingaku != 0)
                     {
                         al = i_kingaku.ToString("#,###,###").Length;
-                        sbunrui = "         " + i_kingaku.ToString("#,###,###");
+                        padded = "         " + i_kingaku.ToString("#,###,###");
                         // Right-aligns the amount in a field at least 8 characters wide. For example,
                         // "12,345" (al 6) gives 15 characters, and Substring(7) leaves "  12,345"; a
                         // longer amount such as "1,234,567" is kept whole.
-                        sbunrui = sbunrui.Substring(Math.Min(al + 1, 9));
-                        b.Append(sbunrui);
+                        padded = padded.Substring(Math.Min(al + 1, 9));
+                        b.Append(padded);
                     }
                     file.Write((byte)0x09);
                     esp.EscpKanjiMode(file);
