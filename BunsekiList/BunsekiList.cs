@@ -61,7 +61,7 @@ namespace BunsekiList
         private int[]		Kingaku;			// 金額
 
         private String[]	dispBunseki;		// 分類
-        private String[]	dispName;			// 商品名
+        private String[]	dispName;			// 分類名
         private int[]		dispSuryo;			// 数量
         private int[]		dispKingaku;		// 金額
 
