@@ -637,8 +637,7 @@ Turisen=0; //IPHONEでは釣銭操作がないので表示しない（機能せ�
 				{
 					// Fields are read by byte offset: 226 point balance, 234 billed, 242 sales
 					// since closing, 250 payments since closing, 266 and 274 this month's sales
-					// and payments. UTF8 decoding only gives the right fields while every byte
-					// before them is a single-byte character.
+					// and payments.
 					S_Zenkai=int.Parse(System.Text.Encoding.UTF8.GetString(buffer, 234, 8).Trim()); //前回請求額
 					S_Uriage=int.Parse(System.Text.Encoding.UTF8.GetString(buffer, 242, 8).Trim()); //締後売上
 					S_Nyukin=int.Parse(System.Text.Encoding.UTF8.GetString(buffer, 250, 8).Trim()); //締後入金
@@ -908,8 +907,8 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 			byte[] buff2=new byte[com.MyLib.ClientLen+2];
 			StringBuilder Sb=new StringBuilder("");
 			int l;
-			int i=0;
-			int j=0;
+			int sNyukin=0;
+			int uNyukin=0;
 			try
 			{
 				System.IO.FileStream Client=new System.IO.FileStream(Path+"/client.txt",
@@ -920,32 +919,32 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 				{
 					Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2), System.IO.SeekOrigin.Begin); //請求先ポインタの位置に移動
 					Client.Read(buff1, 0, com.MyLib.ClientLen+2);
-					i=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 250, 8).Trim()); //締後入金
-					j=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 274, 8).Trim()); //今月入金
+					sNyukin=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 250, 8).Trim()); //締後入金
+					uNyukin=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 274, 8).Trim()); //今月入金
 					PointZan=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 226, 8).Trim()); //ポイント残
 					
 					// The stored totals are read again at save time and the slip amount is added
 					// to them, so the values loaded onto the screen are not reused. For example,
 					// 4,000 stored plus a 5,700 slip writes "00009700".
-					i +=int.Parse(Head1.NYUKIN); //締後入金の算出
-					j +=int.Parse(Head1.NYUKIN); //今月入金の算出
+					sNyukin +=int.Parse(Head1.NYUKIN); //締後入金の算出
+					uNyukin +=int.Parse(Head1.NYUKIN); //今月入金の算出
 					// Used points or prepaid balance come off the balance stored in the file, not
 					// off the balance shown on the screen.
 					PointZan -=Point;
 					// Client fields are 8 bytes wide, so this keeps the width at 8 (-5 gives
 					// "-0000005"). A value with more than 8 digits makes a longer string and
 					// writes past the field into the next one.
-					f=i<0 ? "0000000":"00000000";
+					f=sNyukin<0 ? "0000000":"00000000";
 					l=Sb.Length;
 					Sb.Remove(0, l); //クリア
-					Sb.Append(i.ToString(f)); //締後入金
+					Sb.Append(sNyukin.ToString(f)); //締後入金
 					Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2)+250, System.IO.SeekOrigin.Begin); //請求先ポインタの位置が250の位に移動
 					buff2=System.Text.Encoding.UTF8.GetBytes(Sb.ToString());
 					Client.Write(buff2, 0, buff2.Length); //250の位へ8byte書込み
-					f=j<0 ? "0000000":"00000000";
+					f=uNyukin<0 ? "0000000":"00000000";
 					l=Sb.Length;
 					Sb.Remove(0, l); //クリア
-					Sb.Append(j.ToString(f)); //今月入金
+					Sb.Append(uNyukin.ToString(f)); //今月入金
 					Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2)+274, System.IO.SeekOrigin.Begin); //請求先ポインタの位置が274の位に移動
 					buff2=System.Text.Encoding.UTF8.GetBytes(Sb.ToString());
 					Client.Write(buff2, 0, buff2.Length); //274の位へ8byte書込み
@@ -989,8 +988,8 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 			byte[] buff2=new byte[com.MyLib.ClientLen+2];
 			StringBuilder Sb=new StringBuilder("");
 			int l;
-			int i=0;
-			int j=0;
+			int sNyukin=0;
+			int uNyukin=0;
 			try
 			{
 				System.IO.FileStream Client=new System.IO.FileStream(Path+"/client.txt",
@@ -999,25 +998,25 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
                     System.IO.FileShare.Read);
 				Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2), System.IO.SeekOrigin.Begin); //請求先ポインタの位置に移動
 				Client.Read(buff1, 0, com.MyLib.ClientLen+2);
-				i=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 250, 8).Trim()); //締後入金
-				j=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 274, 8).Trim()); //今月入金
+				sNyukin=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 250, 8).Trim()); //締後入金
+				uNyukin=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 274, 8).Trim()); //今月入金
 				PointZan=int.Parse(System.Text.Encoding.UTF8.GetString(buff1, 226, 8).Trim()); //ポイント残
 				
-				i +=int.Parse(Head1.NYUKIN); //締後入金の算出
-				j +=int.Parse(Head1.NYUKIN); //今月入金の算出
+				sNyukin +=int.Parse(Head1.NYUKIN); //締後入金の算出
+				uNyukin +=int.Parse(Head1.NYUKIN); //今月入金の算出
 				PointZan -=Point;
-				f=i<0 ? "0000000":"00000000";
+				f=sNyukin<0 ? "0000000":"00000000";
 				l=Sb.Length;
 				Sb.Remove(0, l); //クリア
-				Sb.Append(i.ToString(f)); //締後入金
+				Sb.Append(sNyukin.ToString(f)); //締後入金
 				Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2)+250, System.IO.SeekOrigin.Begin); //請求先ポインタの位置が250の位に移動
 				buff2=System.Text.Encoding.UTF8.GetBytes(Sb.ToString());
 				Client.Write(buff2, 0, buff2.Length); //250の位へ8byte書込み
 
-				f=j<0 ? "0000000":"00000000";
+				f=uNyukin<0 ? "0000000":"00000000";
 				l=Sb.Length;
 				Sb.Remove(0, l); //クリア
-				Sb.Append(j.ToString(f)); //今月入金
+				Sb.Append(uNyukin.ToString(f)); //今月入金
 				Client.Seek((Cl_P-1)*(com.MyLib.ClientLen+2)+274, System.IO.SeekOrigin.Begin); //請求先ポインタの位置が274の位に移動
 				buff2=System.Text.Encoding.UTF8.GetBytes(Sb.ToString());
 
@@ -1169,8 +1168,8 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 					EscPPrint.EscpKanjiMode(PrintFile);
 					L=sbWork.Length;
 					sbWork.Remove(0, L);//クリア
-					// This right-aligns the amount in 9 characters. For example, 3,700 gives "
-					// 3,700".
+					// This right-aligns the amount in 9 characters. For example, 3,700 gives
+					// "    3,700".
 					Sa2=Sa.ToString("#,###,###").Length;
 					S="          "+Sa.ToString("#,###,###");
 					S=S.Substring(Sa2+1);
@@ -1252,7 +1251,7 @@ if (Syukin < 0)Syukin=0; //IPHONEではﾏｲﾅｽ値引ができない
 				EscPPrint.UTF8ToSJIS(PrintFile, sbWork.ToString());
 				EscPPrint.EscpKanjiOff(PrintFile);
 				PrintFile.Write((byte)0x0A);
-				//CR
+				//改行
 				PrintFile.Write((byte)0x0A);
 				PrintFile.Write((byte)0x0A);
 				PrintFile.Write((byte)0x0A);
