@@ -593,11 +593,11 @@ namespace IdxMake
                 System.Windows.Forms.MessageBox.Show(e.Message, "エラー[KanaKeySet2]");
             }
 		}
+        private int[] Tiku = new int[100];
         /// <summary>
         /// Shared by both indexes. KanaKeyMake2 fills Kensu and KanaKeySet2 reads it, then
         /// TikuKeyMake resets it for districts. So KanaKeySet2 must run before TikuKeyMake.
         /// </summary>
-        private int[] Tiku = new int[100];
         private int[] Kensu = new int[100];
         /// <summary>
         /// Count pass for the district index. It reads a 4-byte code at byte 95, so records must be
