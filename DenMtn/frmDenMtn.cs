@@ -845,7 +845,7 @@ namespace DenMtn
 
 		private void frmDenMtn_Load(object sender, System.EventArgs e)
 		{
-			/* 値引可 */
+			/* 値引不可 */
 			if (NebikiFuka == 1) {
 				buttonOk.Visible = false;
 				menuItem2.Enabled = false;
