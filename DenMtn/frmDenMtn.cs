@@ -672,14 +672,11 @@ namespace DenMtn
 										mx, my+ i * iHeight + iHeight/4);
 						}
 					}
-					string Str;
-					Str = Head1[i].KNAME;
-					vg.DrawString(Str,
+					vg.DrawString(Head1[i].KNAME,
 								f,
 								new SolidBrush(Color.Black),
 								iWidth, my+ i * iHeight);
-					Str = Head1[i].KBAN;
-					vg.DrawString("("+Str+")",
+					vg.DrawString("("+Head1[i].KBAN+")",
 								f,
 								new SolidBrush(Color.Black),
 								iWidth, my+ i * iHeight + iHeight/2);
