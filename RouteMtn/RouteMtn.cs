@@ -564,7 +564,7 @@ namespace RouteMtn
 		/// </summary>
 		private void plFill_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
-			string Text;
+			string str;
 
 			g = e.Graphics;
 
@@ -578,13 +578,13 @@ namespace RouteMtn
 				g.FillRectangle( new SolidBrush( Color.White ) , 0, i * iHeight, iWidth * Yoko, iHeight);
 
 				//顧客名等を表示
-				Text = Client1[i].NAME;
-				g.DrawString(Text, fnt, new SolidBrush( Color.Black ),10,i*iHeight );
+				str = Client1[i].NAME;
+				g.DrawString(str, fnt, new SolidBrush( Color.Black ),10,i*iHeight );
 
-				Text = Client1[i].KBAN;
-				if( !Text.Trim().Equals( "" ) )
+				str = Client1[i].KBAN;
+				if( !str.Trim().Equals( "" ) )
 				{
-					g.DrawString("("+ Text +")" , fnt, new SolidBrush( Color.Black ),10,i*iHeight+ iHeight/2 );
+					g.DrawString("("+ str +")" , fnt, new SolidBrush( Color.Black ),10,i*iHeight+ iHeight/2 );
 				}
 
 				if( Client1[i].LAST.Equals( Today ) )
@@ -612,22 +612,22 @@ namespace RouteMtn
 			g.FillRectangle( new SolidBrush( Color.FromArgb( 128 , 255 , 192 )) , 0, Now_Sel * iHeight, iWidth * Yoko, iHeight * Tate - iHeight * ( List_Max - 1 ) );
 
 			//顧客名等を表示
-			Text = Client1[Now_Sel].NAME;
-			g.DrawString(Text, fnt, new SolidBrush( Color.Black ),10,Now_Sel*iHeight );
+			str = Client1[Now_Sel].NAME;
+			g.DrawString(str, fnt, new SolidBrush( Color.Black ),10,Now_Sel*iHeight );
 
-			Text = Client1[Now_Sel].KBAN;
-			if( !Text.Trim().Equals( "" ) )
+			str = Client1[Now_Sel].KBAN;
+			if( !str.Trim().Equals( "" ) )
 			{
-				g.DrawString("("+ Text +")" , fnt, new SolidBrush( Color.Black ),10,Now_Sel*iHeight+ iHeight/2 );
+				g.DrawString("("+ str +")" , fnt, new SolidBrush( Color.Black ),10,Now_Sel*iHeight+ iHeight/2 );
 			}
 
-			Text = Client1[Now_Sel].JUSYO1;
-			g.DrawString(Text, fnt, new SolidBrush( Color.Black ),10,(Now_Sel+1)*iHeight );
-			Text = Client1[Now_Sel].JUSYO2;
-			g.DrawString(Text, fnt, new SolidBrush( Color.Black ),10,(Now_Sel+1)*iHeight + iHeight/2 );
+			str = Client1[Now_Sel].JUSYO1;
+			g.DrawString(str, fnt, new SolidBrush( Color.Black ),10,(Now_Sel+1)*iHeight );
+			str = Client1[Now_Sel].JUSYO2;
+			g.DrawString(str, fnt, new SolidBrush( Color.Black ),10,(Now_Sel+1)*iHeight + iHeight/2 );
 
-			Text = "TEL:" + Client1[Now_Sel].TEL;
-			g.DrawString(Text, fnt, new SolidBrush( Color.Black ),10,(Now_Sel+2)*iHeight);
+			str = "TEL:" + Client1[Now_Sel].TEL;
+			g.DrawString(str, fnt, new SolidBrush( Color.Black ),10,(Now_Sel+2)*iHeight);
 
 			if( Client1[Now_Sel].LAST.Equals( Today ) )
 			{
@@ -654,13 +654,13 @@ namespace RouteMtn
 				g.FillRectangle( new SolidBrush( Color.White ), 0, iHeight * Tate + ( i - List_Max ) * iHeight, iWidth * Yoko,iHeight);
 
 				//顧客名等を表示
-				Text = Client1[i].NAME;
-				g.DrawString(Text, fnt, new SolidBrush( Color.Black ),10,iHeight * Tate + ( i - List_Max ) * iHeight );
+				str = Client1[i].NAME;
+				g.DrawString(str, fnt, new SolidBrush( Color.Black ),10,iHeight * Tate + ( i - List_Max ) * iHeight );
 
-				Text = Client1[i].KBAN;
-				if( !Text.Trim().Equals( "" ) )
+				str = Client1[i].KBAN;
+				if( !str.Trim().Equals( "" ) )
 				{
-					g.DrawString("("+ Text +")" , fnt, new SolidBrush( Color.Black ),10,iHeight * Tate + ( i - List_Max ) * iHeight + iHeight/2 );
+					g.DrawString("("+ str +")" , fnt, new SolidBrush( Color.Black ),10,iHeight * Tate + ( i - List_Max ) * iHeight + iHeight/2 );
 				}
 
 				if( Client1[i].LAST.Equals( Today ) )
