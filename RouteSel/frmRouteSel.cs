@@ -337,7 +337,7 @@ namespace RouteSel
 
 			vg.Clear(Color.White);
 
-			Font Font = new Font("Tahoma",iFont,FontStyle.Bold);
+			Font fnt = new Font("Tahoma",iFont,FontStyle.Bold);
 
 			for ( int k = 0 ; k<Route_Max ; k++ ) {
 				// Column is k/8 and row is k%8. For example, k = 10 is column 1, row 2.
@@ -353,10 +353,10 @@ namespace RouteSel
 
 				//現在地表示
 				if (k==Now_P) {
-					vg.DrawString("☆",Font,new SolidBrush(Color.Black),i*(iWidth*3)+iWidth/2,j*iHeight);
+					vg.DrawString("☆",fnt,new SolidBrush(Color.Black),i*(iWidth*3)+iWidth/2,j*iHeight);
 				}
 
-				vg.DrawString(Route1[k].NAME,Font,new SolidBrush(Color.Black),i*(iWidth*3)+iWidth,j*iHeight);			//名称
+				vg.DrawString(Route1[k].NAME,fnt,new SolidBrush(Color.Black),i*(iWidth*3)+iWidth,j*iHeight);			//名称
 			
 				vg.DrawRectangle(new Pen(Color.Black),i*(iWidth*3),j*iHeight,iWidth*3,iHeight);				//枠線
 			}
