@@ -341,8 +341,8 @@ namespace RouteSel
 
 			for ( int k = 0 ; k<Route_Max ; k++ ) {
 				// Column is k/8 and row is k%8. For example, k = 10 is column 1, row 2.
-				i=k/8;
-				j=k-(i*8);
+				i=k/Tate;
+				j=k-(i*Tate);
 				if (k==Sel_P) {
 					Co =Color.FromArgb(128,255,192);
 				} else {
@@ -430,7 +430,7 @@ namespace RouteSel
 
 			// Clicks in the leftover strip right of the two columns give k of 16 or more and are
 			// ignored.
-			int k=i*8+j;
+			int k=i*Tate+j;
 			
 			if ( k<Route_Max ) {
 				Sel_P=k;
