@@ -337,12 +337,12 @@ namespace RouteSel
 
 			vg.Clear(Color.White);
 
-			Font Font = new Font("Tahoma",iFont,FontStyle.Bold);
+			Font fnt = new Font("Tahoma",iFont,FontStyle.Bold);
 
 			for ( int k = 0 ; k<Route_Max ; k++ ) {
 				// Column is k/8 and row is k%8. For example, k = 10 is column 1, row 2.
-				i=k/8;
-				j=k-(i*8);
+				i=k/Tate;
+				j=k-(i*Tate);
 				if (k==Sel_P) {
 					Co =Color.FromArgb(128,255,192);
 				} else {
@@ -353,10 +353,10 @@ namespace RouteSel
 
 				//現在地表示
 				if (k==Now_P) {
-					vg.DrawString("☆",Font,new SolidBrush(Color.Black),i*(iWidth*3)+iWidth/2,j*iHeight);
+					vg.DrawString("☆",fnt,new SolidBrush(Color.Black),i*(iWidth*3)+iWidth/2,j*iHeight);
 				}
 
-				vg.DrawString(Route1[k].NAME,Font,new SolidBrush(Color.Black),i*(iWidth*3)+iWidth,j*iHeight);			//名称
+				vg.DrawString(Route1[k].NAME,fnt,new SolidBrush(Color.Black),i*(iWidth*3)+iWidth,j*iHeight);			//名称
 			
 				vg.DrawRectangle(new Pen(Color.Black),i*(iWidth*3),j*iHeight,iWidth*3,iHeight);				//枠線
 			}
@@ -430,7 +430,7 @@ namespace RouteSel
 
 			// Clicks in the leftover strip right of the two columns give k of 16 or more and are
 			// ignored.
-			int k=i*8+j;
+			int k=i*Tate+j;
 			
 			if ( k<Route_Max ) {
 				Sel_P=k;
