@@ -75,7 +75,7 @@ namespace com
             return 0;
         }
 
-        public int SinkiCount(string Path)	    // 見込受注
+        public int SinkiCount(string Path)	    // 新規取引先
         {
             FileInfo fi = new FileInfo(Path + @"/sinki.txt");
 
