@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace com
 {
 	/// <summary>
-	/// Form1 の概要の説明です。
+	/// frmCalend の概要の説明です。
 	/// </summary>
 	public class frmCalend : System.Windows.Forms.Form
 	{
@@ -304,7 +304,7 @@ namespace com
         public void CalendarSet()
         {
             int i;
-            // w:指定月の先頭日の曜日
+            // mDt:指定月の先頭日
             DateTime mDt = new DateTime(y, m, 1);
 
             // n:指定月の日数
