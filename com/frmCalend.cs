@@ -543,16 +543,14 @@ namespace com
         }
 
         /// <summary>
-        /// The local x and y hide the fields, so the year is not touched. Row 0 is the header, so t
-        /// - 7 indexes Hi, e.g. row 2, column 3 gives t = 17 and Hi[10]. Blank cells are ignored.
+        /// Row 0 is the header, so t - 7 indexes Hi, e.g. row 2, column 3 gives t = 17 and Hi[10].
+        /// Blank cells are ignored.
         /// </summary>
         private void plDate_MouseDown(object sender, MouseEventArgs e)
         {
-            int x, y, i1, j1, t;
-            x = e.X;
-            y = e.Y;
-            j1 = y / iHeight;
-            i1 = x / iWidth;
+            int i1, j1, t;
+            j1 = e.Y / iHeight;
+            i1 = e.X / iWidth;
             t = j1 * 7 + i1;
             if ((t >= 7) && (t <= 48) && (Hi[t - 7] > 0))
             {
@@ -566,11 +564,9 @@ namespace com
         /// </summary>
         private void plDate_MouseUp(object sender, MouseEventArgs e)
         {
-            int x, y, i1, j1, t;
-            x = e.X;
-            y = e.Y;
-            j1 = y / iHeight;
-            i1 = x / iWidth;
+            int i1, j1, t;
+            j1 = e.Y / iHeight;
+            i1 = e.X / iWidth;
             t = j1 * 7 + i1;
             if ((t >= 7) && (t <= 48) && (Hi[t - 7] > 0))
             {
@@ -585,20 +581,16 @@ namespace com
         /// </summary>
         private void plTime_MouseUp(object sender, MouseEventArgs e)
         {
-            int x, y, i1, j1, t;
-            string st = "";
+            int i1, j1, t;
 
-            x = e.X;
-            y = e.Y;
-            j1 = y / iHeight;
-            i1 = x / iWidth;
+            j1 = e.Y / iHeight;
+            i1 = e.X / iWidth;
             t = j1 * 7 + i1;
 
             if (t == 0)
             {
-                st = "時間";
                 int nVal;
-                frmCalc frm = new frmCalc(st, h, true);
+                frmCalc frm = new frmCalc("時間", h, true);
                 frm.ShowDialog();
                 nVal = frm.NewVal;
                 frm.Dispose();
