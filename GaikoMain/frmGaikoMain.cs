@@ -6,7 +6,7 @@ using com;
 namespace GaikoMain
 {
 	/// <summary>
-	/// Form1 の概要の説明です。
+	/// frmGaikoMain の概要の説明です。
 	/// </summary>
 	public partial class frmGaikoMain : System.Windows.Forms.Form
 	{
