@@ -294,7 +294,7 @@ namespace Memo
 		}
 
 		/// <summary>
-		/// 指定したメモが存在するか調べるE
+		/// 指定したメモが存在するか調べる
 		/// </summary>
 		public bool MemoExists(int No){
 			System.IO.FileInfo fi = new System.IO.FileInfo( Path + @"/memo" + No.ToString() + ".txt" );
