@@ -1585,7 +1585,7 @@ namespace Meisai
             string work;
             int kin = 0;	// 金額
 
-            int surya = 0; // 数量
+            int ran = 0; // 明細の連
 
             for (i = 0; i < Tate; i++)
             {
@@ -1625,18 +1625,18 @@ namespace Meisai
                     g.DrawString(work, drawFont, new SolidBrush(Color.Black), iWidth, (my + i * iHeight + iHeight / 2));
 
                     //数量
-                    surya = 0;
+                    ran = 0;
                     // Same count rule as the printout, except that a negative SURYO gives no count
                     // here.
                     if (int.Parse(Dtal1[i].SURYO) > 0)
                     {
                         if (Dtal1[i].BUNRUI.Equals("1") && int.Parse(Dtal1[i].SIYO) == 0)
                         {
-                            surya = 1;
+                            ran = 1;
                         }
                         else
                         {
-                            surya = int.Parse(Dtal1[i].SURYO) * int.Parse(Dtal1[i].SIYO);
+                            ran = int.Parse(Dtal1[i].SURYO) * int.Parse(Dtal1[i].SIYO);
                         }
                     }
                     if(int.Parse(Dtal1[i].SURYO)!=0){
@@ -1645,9 +1645,9 @@ namespace Meisai
                         work="   ";
                     }
                     
-                    if (surya != 0)
+                    if (ran != 0)
                     {
-                        work = work + "(" + surya.ToString("###") + ")";
+                        work = work + "(" + ran.ToString("###") + ")";
                     }
                     else
                     {
