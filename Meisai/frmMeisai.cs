@@ -1731,9 +1731,8 @@ namespace Meisai
         private void plFill_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             int i;
-            int py = e.Y;
             // Row index from the tap position, e.g. y = 70 with iHeight 32 gives row 2.
-            int vy = py / iHeight;
+            int vy = e.Y / iHeight;
 
             // Taps below the last row, or on a row with no record on this page, are ignored.
             if (vy < Tate && vy + (Now_Page - 1) * Tate < Temp_Max)
