@@ -1730,7 +1730,7 @@ namespace Meisai
 
         private void plFill_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            int i;
+            int denno;
             // Row index from the tap position, e.g. y = 70 with iHeight 32 gives row 2.
             int vy = e.Y / iHeight;
 
@@ -1738,9 +1738,9 @@ namespace Meisai
             if (vy < Tate && vy + (Now_Page - 1) * Tate < Temp_Max)
             {
                 // Reprints the tapped row's slip by its DENNO, then repaints the list.
-                i = int.Parse(Dtal1[vy].DENNO);
+                denno = int.Parse(Dtal1[vy].DENNO);
                 RePrint.Denpyo denpyo = new RePrint.Denpyo();
-                denpyo.DenpyoPrint(i, true);
+                denpyo.DenpyoPrint(denno, true);
                 denpyo = null;
                 plFill.Refresh();
             }
