@@ -17,12 +17,12 @@ namespace GokeiList
         // 制御コード
         private const byte LF = 10;
         /// <summary>
-        /// LF, HT and FF are the ASCII line feed, horizontal tab and form feed codes. SI4 is
-        /// written after the horizontal position command in PrintJob2.
+        /// LF, HT and FF are the ASCII line feed, horizontal tab and form feed codes. HPOS is the
+        /// position PrintJob2 writes after the horizontal position command (ESC $), 0 its high byte.
         /// </summary>
         private const byte HT = 9;
         private const byte FF = 12;
-        private const byte SI4 = 21;
+        private const byte HPOS = 21;
         private const string CRLF = "\r\n";
 
         // 親のメニューID
@@ -323,8 +323,8 @@ namespace GokeiList
                     // Each slip line starts with the horizontal position setting, so the HT below
                     // lands in the same column on every line.
                     Esc.EscpHoriPos(bw);  // ESCP規格横位置設定
-                    bw.Write(SI4);   // 水平設定命令(21)
-                    bw.Write((byte)0);    // 単位設定値（0）
+                    bw.Write(HPOS);   // 横位置の下位バイト(21)
+                    bw.Write((byte)0);    // 横位置の上位バイト（0）
                     // 顧客名取得
                     i = sb.Length;
                     _ = sb.Remove(0, i);
@@ -354,8 +354,8 @@ namespace GokeiList
                     bw.Write(LF);
 
                     Esc.EscpHoriPos(bw);  // ESCP規格横位置設定
-                    bw.Write(SI4);   // 水平設定命令(21)
-                    bw.Write((byte)0);    // 単位設定値（0）
+                    bw.Write(HPOS);   // 横位置の下位バイト(21)
+                    bw.Write((byte)0);    // 横位置の上位バイト（0）
                     i = sb.Length;
                     _ = sb.Remove(0, i);
                     iDenno = int.Parse(Head1[0].DENNO.Trim());
