@@ -50,7 +50,7 @@ namespace GokeiList
         // 担当者
         string TantoName;
 
-        // 表示行数
+        // 表示列数
         int Yoko = 6;
         /// <summary>
         /// Tate is also the page size: each page reads and shows at most Tate slips. mx and my pad
@@ -60,13 +60,13 @@ namespace GokeiList
         int mx = 2;
         int my = 2;
 
-        // 現在表示しているページ（1from1）
+        // 現在表示しているページ（1始まり）
         int Now_Page = 1;
 
         // 最大伝票数
         int Head_Max;
 
-        // 表示行数
+        // 表示行の伝票
         com.Head[] Head1;
 
         // 今日の日付
@@ -496,7 +496,7 @@ namespace GokeiList
         }
 
         /// <summary>
-        /// 右スクロール
+        /// 前ページ
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -514,7 +514,7 @@ namespace GokeiList
         }
 
         /// <summary>
-        /// 左スクロール
+        /// 次ページ
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -600,7 +600,7 @@ namespace GokeiList
                     g.DrawString("入金", wf, new SolidBrush(Color.Black), iWidth * 4, my + i * iHeight + (iHeight / 2));
                     g.DrawString(nyukin.ToString("#,###,###"), wf, new SolidBrush(Color.Black), iWidth * Yoko, my + i * iHeight + (iHeight / 2), format);
 
-                    // 縦線
+                    // 枠線
                     g.DrawRectangle(new Pen(Color.Black), 0, i * iHeight, iWidth * Yoko, iHeight);
                 }
             }
