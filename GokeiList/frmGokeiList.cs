@@ -340,8 +340,8 @@ namespace GokeiList
                     _ = sb.Remove(0, i);
                     i = iKin.ToString("#,###,###").Length;
                     // Right-aligns in 9 characters. 12345 formats as "12,345" (6 chars), and
-                    // dropping the first 7 characters of the 16-character string leaves "
-                    // \12,345". A zero formats as empty, leaving only the backslash.
+                    // dropping the first 7 characters of the 16-character string leaves
+                    // "  \12,345". A zero formats as empty, leaving only the backslash.
                     sTmp = ("         \\" + iKin.ToString("#,###,###")).Substring(i + 1);
                     _ = sb.Append("売" + sTmp);
                     bw.Write(HT);
