@@ -125,8 +125,8 @@ namespace MiteiList
 				Dtal1[i].BUNRUI = "0";			//分類番号
 				Dtal1[i].BUNSEKI = "00";		//分析コード
 				Dtal1[i].ARAI = "0";			//洗い方コード
-				Dtal1[i].ZKBN = "0";			//素材コード
-				Dtal1[i].IRO = "00";			//色柄コード
+				Dtal1[i].ZKBN = "0";			//税区分
+				Dtal1[i].IRO = "00";			//色コード
 				Dtal1[i].GARA = "00";			//柄
 				Dtal1[i].SURYO = "00000";		//数量
 				Dtal1[i].KINGAKU = "0000000";	//金額
@@ -135,7 +135,7 @@ namespace MiteiList
 				Dtal1[i].KIZU = "0";			//キズ
 				Dtal1[i].SIMI = "0";			//シミ
 				Dtal1[i].BTN = "0";				//釦
-				Dtal1[i].KYU = "0";				//汚れコード
+				Dtal1[i].KYU = "0";				//至急区分
 				Dtal1[i].KNAME = "";			//顧客名
 				Dtal1[i].SNAME = "";			//商品名
 			}
