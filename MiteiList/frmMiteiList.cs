@@ -480,7 +480,7 @@ namespace MiteiList
 					{
 						p.EscpHoriPos(p2);
 						p2.Write((byte)21);
-						p2.Write((byte)0);		//横位置がミリインチ単位
+						p2.Write((byte)0);		//横位置の上位バイト
 						len = sb.Length;
 						sb.Remove(0, len);
 						sb.Append(Dtal1[0].KNAME.Trim());
@@ -508,7 +508,7 @@ namespace MiteiList
 					//
 					p.EscpHoriPos(p2);
 					p2.Write((byte)21);
-					p2.Write((byte)0);		//横位置がミリインチ単位
+					p2.Write((byte)0);		//横位置の上位バイト
 					len = sb.Length;
 					sb.Remove(0, len);
 					if (Dtal1[0].BUNRUI.Equals("1"))
