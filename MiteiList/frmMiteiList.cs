@@ -337,7 +337,7 @@ namespace MiteiList
 			string buf;
 			int ko, dent;
 			// -1 makes the first record always print a customer header line.
-			int Dent_All = -1;
+			int sakiden = -1; // 前レコード伝票番号
 			int su = 0;
 			string IroName, GaraName;
 			com.FileLib f = new com.FileLib();
@@ -476,7 +476,7 @@ namespace MiteiList
 					//
 					// 受付番号が変わるときだけ
 					//
-					if (Dent_All != int.Parse(Dtal1[0].DENNO.Trim()))
+					if (sakiden != int.Parse(Dtal1[0].DENNO.Trim()))
 					{
 						p.EscpHoriPos(p2);
 						p2.Write((byte)21);
@@ -501,7 +501,7 @@ namespace MiteiList
 						p2.Write((byte)9);		//TAB
 						p.UTF8ToSJIS(p2,sb.ToString());
 						p2.Write((byte)10);		//改行
-						Dent_All = dent;
+						sakiden = dent;
 					}
 					//
 					// 位置設定
