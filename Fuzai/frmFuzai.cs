@@ -264,56 +264,56 @@ namespace Fuzai
 			EscP escp = new EscP();
 			escp.Path = Path;
 
-			System.IO.BinaryWriter bwRece = null;
+			System.IO.BinaryWriter bw = null;
 			try
 			{
 				StringBuilder sb = new StringBuilder(72);
 
 				// File.Create truncates any earlier print.txt.
-				bwRece = new BinaryWriter(File.Create(Path + "/print.txt"), System.Text.Encoding.ASCII);
+				bw = new BinaryWriter(File.Create(Path + "/print.txt"), System.Text.Encoding.ASCII);
 
-				escp.EscpMode(bwRece);
-				escp.EscpInitial(bwRece);
-				escp.EscpAnkPitch(bwRece, 0);
-				escp.EscpKanjiPitch(bwRece, 0, 0);
-				escp.EscpKanjiMode(bwRece);
+				escp.EscpMode(bw);
+				escp.EscpInitial(bw);
+				escp.EscpAnkPitch(bw, 0);
+				escp.EscpKanjiPitch(bw, 0, 0);
+				escp.EscpKanjiMode(bw);
 				// Only the title sits between the 1 and 0 settings.
-				escp.Escp4TimesSet(bwRece, 1);
+				escp.Escp4TimesSet(bw, 1);
 
 				length = sb.Length;
 				sb.Remove(0, length);
 				sb.Append("　　不在票");
-				escp.UTF8ToSJIS(bwRece, sb.ToString());
+				escp.UTF8ToSJIS(bw, sb.ToString());
 
-				escp.Escp4TimesSet(bwRece, 0);
-				escp.EscpKanjiOff(bwRece);
+				escp.Escp4TimesSet(bw, 0);
+				escp.EscpKanjiOff(bw);
 
 				// A byte, so BinaryWriter sends the one line feed and no NULs after it.
-				bwRece.Write((byte)0x0A);
+				bw.Write((byte)0x0A);
 
 				// One row per company line. An empty list prints none.
 				for (int i = 0; i < Corp2.Count; i++)
 				{
-					escp.EscpKanjiMode(bwRece);
+					escp.EscpKanjiMode(bw);
 					length = sb.Length;
 					sb.Remove(0, length);
 					sb.Append(Corp2[i]);
-					escp.UTF8ToSJIS(bwRece, sb.ToString());
-					escp.EscpKanjiOff(bwRece);
-					bwRece.Write((byte)0x0A);
+					escp.UTF8ToSJIS(bw, sb.ToString());
+					escp.EscpKanjiOff(bw);
+					bw.Write((byte)0x0A);
 				}
 
-				bwRece.Write((byte)0x0A);
+				bw.Write((byte)0x0A);
 
-				escp.EscpKanjiMode(bwRece);
+				escp.EscpKanjiMode(bw);
 				length = sb.Length;
 				sb.Remove(0, length);
 				sb.Append(KNAME.Trim() + "　様");
-				escp.UTF8ToSJIS(bwRece, sb.ToString());
-				escp.EscpKanjiOff(bwRece);
-				bwRece.Write((byte)0x0A);
+				escp.UTF8ToSJIS(bw, sb.ToString());
+				escp.EscpKanjiOff(bw);
+				bw.Write((byte)0x0A);
 
-				escp.EscpKanjiMode(bwRece);
+				escp.EscpKanjiMode(bw);
 				length = sb.Length;
 				sb.Remove(0, length);
 				sb.Append("訪問日 ");
@@ -321,53 +321,53 @@ namespace Fuzai
 				// and minutes are printed; seconds are dropped.
 				sb.Append(Today.Substring(0,4) + "年" + Today.Substring(4,2) + "月" + Today.Substring(6,2) + "日 ");
 				sb.Append(Jikan.Substring(0,2) + ":" + Jikan.Substring(2,2));
-				escp.UTF8ToSJIS(bwRece, sb.ToString());
-				escp.EscpKanjiOff(bwRece);
-				bwRece.Write((byte)0x0A);
+				escp.UTF8ToSJIS(bw, sb.ToString());
+				escp.EscpKanjiOff(bw);
+				bw.Write((byte)0x0A);
 
 				length = sb.Length;
 				sb.Remove(0, length);
 				// The rules are sent without kanji mode.
 				sb.Append("--------------------------------");
-				escp.UTF8ToSJIS(bwRece, sb.ToString());
-				bwRece.Write((byte)0x0A);
+				escp.UTF8ToSJIS(bw, sb.ToString());
+				bw.Write((byte)0x0A);
 
-				escp.EscpKanjiMode(bwRece);
+				escp.EscpKanjiMode(bw);
 				length = sb.Length;
 				sb.Remove(0, length);
 				sb.Append(textarea1[No - 1].Text);
-				escp.UTF8ToSJIS(bwRece, sb.ToString());
-				escp.EscpKanjiOff(bwRece);
-				bwRece.Write((byte)0x0A);
+				escp.UTF8ToSJIS(bw, sb.ToString());
+				escp.EscpKanjiOff(bw);
+				bw.Write((byte)0x0A);
 
 				length = sb.Length;
 				sb.Remove(0, length);
 				sb.Append("--------------------------------");
-				escp.UTF8ToSJIS(bwRece, sb.ToString());
-				bwRece.Write((byte)0x0A);
+				escp.UTF8ToSJIS(bw, sb.ToString());
+				bw.Write((byte)0x0A);
 
-				escp.EscpKanjiMode(bwRece);
+				escp.EscpKanjiMode(bw);
 				length = sb.Length;
 				sb.Remove(0, length);
 				sb.Append("担当：" + TantoName);
-				escp.UTF8ToSJIS(bwRece, sb.ToString());
-				escp.EscpKanjiOff(bwRece);
-				bwRece.Write((byte)0x0A);
+				escp.UTF8ToSJIS(bw, sb.ToString());
+				escp.EscpKanjiOff(bw);
+				bw.Write((byte)0x0A);
 
-				bwRece.Write((byte)0x0A);
-				bwRece.Write((byte)0x0A);
-				bwRece.Write((byte)0x0A);
-				bwRece.Write((byte)0x0A);
-				bwRece.Write((byte)0x0C);
+				bw.Write((byte)0x0A);
+				bw.Write((byte)0x0A);
+				bw.Write((byte)0x0A);
+				bw.Write((byte)0x0A);
+				bw.Write((byte)0x0C);
 				// print.txt must be closed before it is sent.
-				bwRece.Close();
+				bw.Close();
 			}
 			catch (Exception e)
 			{
 				// Closes the file on failure. The partly written print.txt is left on disk.
 				try
 				{
-					if (bwRece != null) bwRece.Close();
+					if (bw != null) bw.Close();
 				}
 				catch
 				{}
