@@ -308,7 +308,7 @@ namespace Meisai
         {
             com.FileLib fb = new com.FileLib();
 
-            int kban;
+            int rec;
             string work;
             int ri;
             string iro, gara;
@@ -365,12 +365,12 @@ namespace Meisai
                     KCODE[i] = "";
 
                     //顧客
-                    kban = int.Parse(Dtal1[i].KBAN);
+                    rec = int.Parse(Dtal1[i].KBAN);
                     // KBAN is a 1-based record number into client.txt; 0 means no customer. The
                     // name is bytes 4-48 and the code bytes 144-148 of that record.
-                    if (kban > 0)
+                    if (rec > 0)
                     {
-                        fs_client.Seek((kban - 1) * (com.MyLib.ClientLen + 2), System.IO.SeekOrigin.Begin);
+                        fs_client.Seek((rec - 1) * (com.MyLib.ClientLen + 2), System.IO.SeekOrigin.Begin);
                         if (fs_client.Read(buff_client, 0, com.MyLib.ClientLen + 2) != 0)
                         {
                             Dtal1[i].KNAME = System.Text.Encoding.UTF8.GetString(buff_client, 4, 45);
@@ -379,12 +379,12 @@ namespace Meisai
                     }
 
                     //洗品
-                    kban = int.Parse(Dtal1[i].SBAN);
+                    rec = int.Parse(Dtal1[i].SBAN);
                     // SBAN is a 1-based record number into wash.txt; 0 means no item. Bytes 5-28
                     // of that record hold the item name.
-                    if (kban > 0)
+                    if (rec > 0)
                     {
-                        fs_wash.Seek((kban - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
+                        fs_wash.Seek((rec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
                         if (fs_wash.Read(buff_wash, 0, com.MyLib.WashLen + 2) != 0)
                         {
                             work = System.Text.Encoding.UTF8.GetString(buff_wash, 5, 24).Trim();
@@ -519,7 +519,7 @@ namespace Meisai
         {
             int len;
             string intext;
-            int kban, denno;
+            int rec, denno;
             string uketime; // 受付時間
             string sakiTime = "000000"; // 前レコード受付時間
             // -1 marks "no slip seen yet". It cannot clash with a parsed DENNO, so slip number 0
@@ -626,10 +626,10 @@ namespace Meisai
                     KCODE[0] = "";
 
                     //顧客
-                    kban = int.Parse(Dtal1[0].KBAN);
-                    if (kban > 0)
+                    rec = int.Parse(Dtal1[0].KBAN);
+                    if (rec > 0)
                     {
-                        fs_client.Seek((kban - 1) * (com.MyLib.ClientLen + 2), System.IO.SeekOrigin.Begin);
+                        fs_client.Seek((rec - 1) * (com.MyLib.ClientLen + 2), System.IO.SeekOrigin.Begin);
                         if (fs_client.Read(buff_client, 0, com.MyLib.ClientLen + 2) != 0)
                         {
                             Dtal1[0].KNAME = System.Text.Encoding.UTF8.GetString(buff_client, 4, 45);
@@ -638,10 +638,10 @@ namespace Meisai
                     }
 
                     //洗品
-                    kban = int.Parse(Dtal1[0].SBAN);
-                    if (kban > 0)
+                    rec = int.Parse(Dtal1[0].SBAN);
+                    if (rec > 0)
                     {
-                        fs_wash.Seek((kban - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
+                        fs_wash.Seek((rec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
                         if (fs_wash.Read(buff_wash, 0, com.MyLib.WashLen + 2) != 0)
                         {
                             string work;
