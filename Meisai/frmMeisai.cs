@@ -52,7 +52,7 @@ namespace Meisai
         /// by it.
         /// </summary>
         private int Temp_Max = 0;
-        private com.Dtal[] Dtal1;	// 届けデータクラス
+        private com.Dtal[] Dtal1;	// 預り明細データクラス
         private string[] KCODE;
         private string Today;
         
@@ -221,7 +221,7 @@ namespace Meisai
             // This date is only a starting value; TempMake replaces it when dtal.txt has records.
             Today = com.MyLib.TodayGet();
 
-            // 届けデータクラスを生成
+            // 預り明細データクラスを生成
             Dtal1 = new com.Dtal[Tate];
             // Dtal1 and KCODE get one slot per screen row. PrintJob2 reuses slot 0 as its scratch
             // record, so the page is reloaded after printing.
@@ -1580,7 +1580,7 @@ namespace Meisai
             StringFormat drawFormat = new StringFormat();
             drawFormat.Alignment = StringAlignment.Far;
 
-            //---------- 届け文字列作成 -----------//
+            //---------- 預り明細文字列作成 -----------//
             int i;
             string work;
             int kin = 0;	// 金額
