@@ -697,7 +697,7 @@ namespace MiteiList
 		private void plFill_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			//============================================================
-			// 未定品一覧の表示
+			// 一覧（未定品・至急品）の表示
 			//============================================================
 			g = e.Graphics;
 			g.Clear(Color.White);
