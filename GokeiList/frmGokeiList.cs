@@ -17,12 +17,12 @@ namespace GokeiList
         // 制御コード
         private const byte LF = 10;
         /// <summary>
-        /// LF, HT and FF are the ASCII line feed, horizontal tab and form feed codes. SI4 is
-        /// written after the horizontal position command in PrintJob2.
+        /// LF, HT and FF are the ASCII line feed, horizontal tab and form feed codes. HPOS is the
+        /// position PrintJob2 writes after the horizontal position command (ESC $), 0 its high byte.
         /// </summary>
         private const byte HT = 9;
         private const byte FF = 12;
-        private const byte SI4 = 21;
+        private const byte HPOS = 21;
         private const string CRLF = "\r\n";
 
         // 親のメニューID
@@ -50,7 +50,7 @@ namespace GokeiList
         // 担当者
         string TantoName;
 
-        // 表示行数
+        // 表示列数
         int Yoko = 6;
         /// <summary>
         /// Tate is also the page size: each page reads and shows at most Tate slips. mx and my pad
@@ -60,13 +60,13 @@ namespace GokeiList
         int mx = 2;
         int my = 2;
 
-        // 現在表示しているページ（1from1）
+        // 現在表示しているページ（1始まり）
         int Now_Page = 1;
 
         // 最大伝票数
         int Head_Max;
 
-        // 表示行数
+        // 表示行の伝票
         com.Head[] Head1;
 
         // 今日の日付
@@ -323,8 +323,8 @@ namespace GokeiList
                     // Each slip line starts with the horizontal position setting, so the HT below
                     // lands in the same column on every line.
                     Esc.EscpHoriPos(bw);  // ESCP規格横位置設定
-                    bw.Write(SI4);   // 水平設定命令(21)
-                    bw.Write((byte)0);    // 単位設定値（0）
+                    bw.Write(HPOS);   // 横位置の下位バイト(21)
+                    bw.Write((byte)0);    // 横位置の上位バイト（0）
                     // 顧客名取得
                     i = sb.Length;
                     _ = sb.Remove(0, i);
@@ -340,8 +340,8 @@ namespace GokeiList
                     _ = sb.Remove(0, i);
                     i = iKin.ToString("#,###,###").Length;
                     // Right-aligns in 9 characters. 12345 formats as "12,345" (6 chars), and
-                    // dropping the first 7 characters of the 16-character string leaves "
-                    // \12,345". A zero formats as empty, leaving only the backslash.
+                    // dropping the first 7 characters of the 16-character string leaves
+                    // "  \12,345". A zero formats as empty, leaving only the backslash.
                     sTmp = ("         \\" + iKin.ToString("#,###,###")).Substring(i + 1);
                     _ = sb.Append("売" + sTmp);
                     bw.Write(HT);
@@ -354,8 +354,8 @@ namespace GokeiList
                     bw.Write(LF);
 
                     Esc.EscpHoriPos(bw);  // ESCP規格横位置設定
-                    bw.Write(SI4);   // 水平設定命令(21)
-                    bw.Write((byte)0);    // 単位設定値（0）
+                    bw.Write(HPOS);   // 横位置の下位バイト(21)
+                    bw.Write((byte)0);    // 横位置の上位バイト（0）
                     i = sb.Length;
                     _ = sb.Remove(0, i);
                     iDenno = int.Parse(Head1[0].DENNO.Trim());
@@ -496,7 +496,7 @@ namespace GokeiList
         }
 
         /// <summary>
-        /// 右スクロール
+        /// 前ページ
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -514,7 +514,7 @@ namespace GokeiList
         }
 
         /// <summary>
-        /// 左スクロール
+        /// 次ページ
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -600,7 +600,7 @@ namespace GokeiList
                     g.DrawString("入金", wf, new SolidBrush(Color.Black), iWidth * 4, my + i * iHeight + (iHeight / 2));
                     g.DrawString(nyukin.ToString("#,###,###"), wf, new SolidBrush(Color.Black), iWidth * Yoko, my + i * iHeight + (iHeight / 2), format);
 
-                    // 縦線
+                    // 枠線
                     g.DrawRectangle(new Pen(Color.Black), 0, i * iHeight, iWidth * Yoko, iHeight);
                 }
             }

@@ -52,7 +52,7 @@ namespace Meisai
         /// by it.
         /// </summary>
         private int Temp_Max = 0;
-        private com.Dtal[] Dtal1;	// 届けデータクラス
+        private com.Dtal[] Dtal1;	// 預り明細データクラス
         private string[] KCODE;
         private string Today;
         
@@ -221,7 +221,7 @@ namespace Meisai
             // This date is only a starting value; TempMake replaces it when dtal.txt has records.
             Today = com.MyLib.TodayGet();
 
-            // 届けデータクラスを生成
+            // 預り明細データクラスを生成
             Dtal1 = new com.Dtal[Tate];
             // Dtal1 and KCODE get one slot per screen row. PrintJob2 reuses slot 0 as its scratch
             // record, so the page is reloaded after printing.
@@ -308,7 +308,7 @@ namespace Meisai
         {
             com.FileLib fb = new com.FileLib();
 
-            int kban;
+            int rec;
             string work;
             int ri;
             string iro, gara;
@@ -365,12 +365,12 @@ namespace Meisai
                     KCODE[i] = "";
 
                     //顧客
-                    kban = int.Parse(Dtal1[i].KBAN);
+                    rec = int.Parse(Dtal1[i].KBAN);
                     // KBAN is a 1-based record number into client.txt; 0 means no customer. The
                     // name is bytes 4-48 and the code bytes 144-148 of that record.
-                    if (kban > 0)
+                    if (rec > 0)
                     {
-                        fs_client.Seek((kban - 1) * (com.MyLib.ClientLen + 2), System.IO.SeekOrigin.Begin);
+                        fs_client.Seek((rec - 1) * (com.MyLib.ClientLen + 2), System.IO.SeekOrigin.Begin);
                         if (fs_client.Read(buff_client, 0, com.MyLib.ClientLen + 2) != 0)
                         {
                             Dtal1[i].KNAME = System.Text.Encoding.UTF8.GetString(buff_client, 4, 45);
@@ -379,12 +379,12 @@ namespace Meisai
                     }
 
                     //洗品
-                    kban = int.Parse(Dtal1[i].SBAN);
+                    rec = int.Parse(Dtal1[i].SBAN);
                     // SBAN is a 1-based record number into wash.txt; 0 means no item. Bytes 5-28
                     // of that record hold the item name.
-                    if (kban > 0)
+                    if (rec > 0)
                     {
-                        fs_wash.Seek((kban - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
+                        fs_wash.Seek((rec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
                         if (fs_wash.Read(buff_wash, 0, com.MyLib.WashLen + 2) != 0)
                         {
                             work = System.Text.Encoding.UTF8.GetString(buff_wash, 5, 24).Trim();
@@ -519,7 +519,7 @@ namespace Meisai
         {
             int len;
             string intext;
-            int kban, denno;
+            int rec, denno;
             string uketime; // 受付時間
             string sakiTime = "000000"; // 前レコード受付時間
             // -1 marks "no slip seen yet". It cannot clash with a parsed DENNO, so slip number 0
@@ -626,10 +626,10 @@ namespace Meisai
                     KCODE[0] = "";
 
                     //顧客
-                    kban = int.Parse(Dtal1[0].KBAN);
-                    if (kban > 0)
+                    rec = int.Parse(Dtal1[0].KBAN);
+                    if (rec > 0)
                     {
-                        fs_client.Seek((kban - 1) * (com.MyLib.ClientLen + 2), System.IO.SeekOrigin.Begin);
+                        fs_client.Seek((rec - 1) * (com.MyLib.ClientLen + 2), System.IO.SeekOrigin.Begin);
                         if (fs_client.Read(buff_client, 0, com.MyLib.ClientLen + 2) != 0)
                         {
                             Dtal1[0].KNAME = System.Text.Encoding.UTF8.GetString(buff_client, 4, 45);
@@ -638,10 +638,10 @@ namespace Meisai
                     }
 
                     //洗品
-                    kban = int.Parse(Dtal1[0].SBAN);
-                    if (kban > 0)
+                    rec = int.Parse(Dtal1[0].SBAN);
+                    if (rec > 0)
                     {
-                        fs_wash.Seek((kban - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
+                        fs_wash.Seek((rec - 1) * (com.MyLib.WashLen + 2), System.IO.SeekOrigin.Begin);
                         if (fs_wash.Read(buff_wash, 0, com.MyLib.WashLen + 2) != 0)
                         {
                             string work;
@@ -1580,12 +1580,12 @@ namespace Meisai
             StringFormat drawFormat = new StringFormat();
             drawFormat.Alignment = StringAlignment.Far;
 
-            //---------- 届け文字列作成 -----------//
+            //---------- 預り明細文字列作成 -----------//
             int i;
             string work;
             int kin = 0;	// 金額
 
-            int surya = 0; // 数量
+            int ran = 0; // 明細の連
 
             for (i = 0; i < Tate; i++)
             {
@@ -1625,18 +1625,18 @@ namespace Meisai
                     g.DrawString(work, drawFont, new SolidBrush(Color.Black), iWidth, (my + i * iHeight + iHeight / 2));
 
                     //数量
-                    surya = 0;
+                    ran = 0;
                     // Same count rule as the printout, except that a negative SURYO gives no count
                     // here.
                     if (int.Parse(Dtal1[i].SURYO) > 0)
                     {
                         if (Dtal1[i].BUNRUI.Equals("1") && int.Parse(Dtal1[i].SIYO) == 0)
                         {
-                            surya = 1;
+                            ran = 1;
                         }
                         else
                         {
-                            surya = int.Parse(Dtal1[i].SURYO) * int.Parse(Dtal1[i].SIYO);
+                            ran = int.Parse(Dtal1[i].SURYO) * int.Parse(Dtal1[i].SIYO);
                         }
                     }
                     if(int.Parse(Dtal1[i].SURYO)!=0){
@@ -1645,9 +1645,9 @@ namespace Meisai
                         work="   ";
                     }
                     
-                    if (surya != 0)
+                    if (ran != 0)
                     {
-                        work = work + "(" + surya.ToString("###") + ")";
+                        work = work + "(" + ran.ToString("###") + ")";
                     }
                     else
                     {
@@ -1730,18 +1730,17 @@ namespace Meisai
 
         private void plFill_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            int i;
-            int py = e.Y;
+            int denno;
             // Row index from the tap position, e.g. y = 70 with iHeight 32 gives row 2.
-            int vy = py / iHeight;
+            int vy = e.Y / iHeight;
 
             // Taps below the last row, or on a row with no record on this page, are ignored.
             if (vy < Tate && vy + (Now_Page - 1) * Tate < Temp_Max)
             {
                 // Reprints the tapped row's slip by its DENNO, then repaints the list.
-                i = int.Parse(Dtal1[vy].DENNO);
+                denno = int.Parse(Dtal1[vy].DENNO);
                 RePrint.Denpyo denpyo = new RePrint.Denpyo();
-                denpyo.DenpyoPrint(i, true);
+                denpyo.DenpyoPrint(denno, true);
                 denpyo = null;
                 plFill.Refresh();
             }

@@ -125,8 +125,8 @@ namespace MiteiList
 				Dtal1[i].BUNRUI = "0";			//分類番号
 				Dtal1[i].BUNSEKI = "00";		//分析コード
 				Dtal1[i].ARAI = "0";			//洗い方コード
-				Dtal1[i].ZKBN = "0";			//素材コード
-				Dtal1[i].IRO = "00";			//色柄コード
+				Dtal1[i].ZKBN = "0";			//税区分
+				Dtal1[i].IRO = "00";			//色コード
 				Dtal1[i].GARA = "00";			//柄
 				Dtal1[i].SURYO = "00000";		//数量
 				Dtal1[i].KINGAKU = "0000000";	//金額
@@ -135,7 +135,7 @@ namespace MiteiList
 				Dtal1[i].KIZU = "0";			//キズ
 				Dtal1[i].SIMI = "0";			//シミ
 				Dtal1[i].BTN = "0";				//釦
-				Dtal1[i].KYU = "0";				//汚れコード
+				Dtal1[i].KYU = "0";				//至急区分
 				Dtal1[i].KNAME = "";			//顧客名
 				Dtal1[i].SNAME = "";			//商品名
 			}
@@ -337,7 +337,7 @@ namespace MiteiList
 			string buf;
 			int ko, dent;
 			// -1 makes the first record always print a customer header line.
-			int Dent_All = -1;
+			int sakiden = -1; // 前レコード伝票番号
 			int su = 0;
 			string IroName, GaraName;
 			com.FileLib f = new com.FileLib();
@@ -476,11 +476,11 @@ namespace MiteiList
 					//
 					// 受付番号が変わるときだけ
 					//
-					if (Dent_All != int.Parse(Dtal1[0].DENNO.Trim()))
+					if (sakiden != int.Parse(Dtal1[0].DENNO.Trim()))
 					{
 						p.EscpHoriPos(p2);
 						p2.Write((byte)21);
-						p2.Write((byte)0);		//横位置がミリインチ単位
+						p2.Write((byte)0);		//横位置の上位バイト
 						len = sb.Length;
 						sb.Remove(0, len);
 						sb.Append(Dtal1[0].KNAME.Trim());
@@ -501,14 +501,14 @@ namespace MiteiList
 						p2.Write((byte)9);		//TAB
 						p.UTF8ToSJIS(p2,sb.ToString());
 						p2.Write((byte)10);		//改行
-						Dent_All = dent;
+						sakiden = dent;
 					}
 					//
 					// 位置設定
 					//
 					p.EscpHoriPos(p2);
 					p2.Write((byte)21);
-					p2.Write((byte)0);		//横位置がミリインチ単位
+					p2.Write((byte)0);		//横位置の上位バイト
 					len = sb.Length;
 					sb.Remove(0, len);
 					if (Dtal1[0].BUNRUI.Equals("1"))
@@ -697,7 +697,7 @@ namespace MiteiList
 		private void plFill_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
 		{
 			//============================================================
-			// 未定品一覧の表示
+			// 一覧（未定品・至急品）の表示
 			//============================================================
 			g = e.Graphics;
 			g.Clear(Color.White);
