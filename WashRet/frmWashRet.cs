@@ -1176,28 +1176,28 @@ namespace WashRet
 
 			int    kin = 0;
 			string strbuff;
-			int    ipage;
+			int    iRow;
 
 			for(int ii = 0 ; ii < Tate ; ii++)
 			{
 				// Absolute row index, e.g. page 2 with 7 rows per page starts at row 7. Ret_Max is
 				// 0 until disp runs, so an early paint touches no row.
-				ipage    = ii + (Now_Page - 1) * Tate;
-				if(ipage < Ret_Max)
+				iRow    = ii + (Now_Page - 1) * Tate;
+				if(iRow < Ret_Max)
 				{
-					if(RetSlip1[ipage].SW == 1 || RetSlip1[ipage].SW == 11)
+					if(RetSlip1[iRow].SW == 1 || RetSlip1[iRow].SW == 11)
 					{
 						color = Color.FromArgb(0, 128, 255);
 					}	
-					else if(RetSlip1[ipage].SW == 2)
+					else if(RetSlip1[iRow].SW == 2)
 					{
 						color = Color.FromArgb(255, 192, 192);
 					}	
-					else if(RetSlip1[ipage].SW == 22)
+					else if(RetSlip1[iRow].SW == 22)
 					{
 						color = Color.FromArgb(128, 128, 128);
 					}	
-					else if(RetSlip1[ipage].SW == -1)
+					else if(RetSlip1[iRow].SW == -1)
 					{
 						color = Color.FromArgb(192, 255, 192);
 					}	
@@ -1209,7 +1209,7 @@ namespace WashRet
 					// for returned now (22), green for unshipped (-1), and white otherwise. Marked
 					// rows get white text.
 					vg.FillRectangle(new SolidBrush(color) , 0, (ii * iHeight), iWidth * Yoko, iHeight);
-					if(RetSlip1[ipage].SW == 1 || RetSlip1[ipage].SW == 11 || RetSlip1[ipage].SW == 22)
+					if(RetSlip1[iRow].SW == 1 || RetSlip1[iRow].SW == 11 || RetSlip1[iRow].SW == 22)
 					{
 						color = Color.FromArgb(255, 255, 255);
 					}
@@ -1218,16 +1218,16 @@ namespace WashRet
 						color = Color.FromArgb(0, 0, 0);
 					}
 
-					strbuff    = RetSlip1[ipage].TAG;
+					strbuff    = RetSlip1[iRow].TAG;
 					if(int.Parse(strbuff) != 0)
 					{
 						vg.DrawString(strbuff.Substring(0,1) + "-" + strbuff.Substring(1,3), font, new SolidBrush(color) , 0 + mx , (ii * iHeight) + my);
 					}
 
-					strbuff    = RetSlip1[ipage].HINMEI;
+					strbuff    = RetSlip1[iRow].HINMEI;
 					vg.DrawString(strbuff, font, new SolidBrush(color) , iWidth, (ii * iHeight) + my);
 
-					kin    = int.Parse(RetSlip1[ipage].KINGAKU);
+					kin    = int.Parse(RetSlip1[iRow].KINGAKU);
 					if(kin != 0)
 					{
 						// The amount is right-aligned against the right edge of the Yoko columns.
@@ -1235,17 +1235,17 @@ namespace WashRet
 						vg.DrawString(kin.ToString("#,###,###") + "円", font, new SolidBrush(color) , iWidth * Yoko, (ii * iHeight) + my, sf);
 					}
 
-					strbuff    = RetSlip1[ipage].SIABI ;
+					strbuff    = RetSlip1[iRow].SIABI ;
 					if(!strbuff.Trim().Equals(""))
 					{
 						vg.DrawString(strbuff.Substring(0,4) + "/" + strbuff.Substring(4,2) + "/" + strbuff.Substring(6,2), font, new SolidBrush(color) , iWidth, (ii * iHeight) + my + iHeight/2);
 					}
 
-					if(RetSlip1[ipage].SW == 2 || RetSlip1[ipage].SW == 22)
+					if(RetSlip1[iRow].SW == 2 || RetSlip1[iRow].SW == 22)
 					{
 						vg.DrawString("返却済", font, new SolidBrush(color) , iWidth * 5, (ii * iHeight) + my + iHeight/2);
 					}
-					else if(RetSlip1[ipage].SW == -1)
+					else if(RetSlip1[iRow].SW == -1)
 					{
 						vg.DrawString("未出庫", font, new SolidBrush(color) , iWidth * 5, (ii * iHeight) + my + iHeight/2);
 					}
@@ -1443,20 +1443,20 @@ namespace WashRet
 			int hyo = e.Y / iHeight;
 			if((hyo + (Now_Page - 1) * Tate) < Ret_Max)
 			{
-				int ipage    = hyo + (Now_Page - 1) * Tate;
+				int iRow    = hyo + (Now_Page - 1) * Tate;
 				// Taps flip 0<->1 and -1<->11. Rows already returned (2) or returned this session
 				// (22) ignore taps. Every readable row starts at 1, so all items are preselected.
-				if(RetSlip1[ipage].SW == 0 || RetSlip1[ipage].SW == 1)
+				if(RetSlip1[iRow].SW == 0 || RetSlip1[iRow].SW == 1)
 				{
-					RetSlip1[ipage].SW = 1 - RetSlip1[ipage].SW;
+					RetSlip1[iRow].SW = 1 - RetSlip1[iRow].SW;
 				}
-				else if(RetSlip1[ipage].SW == -1)
+				else if(RetSlip1[iRow].SW == -1)
 				{
-					RetSlip1[ipage].SW = 11;
+					RetSlip1[iRow].SW = 11;
 				}
-				else if(RetSlip1[ipage].SW == 11)
+				else if(RetSlip1[iRow].SW == 11)
 				{
-					RetSlip1[ipage].SW = -1;
+					RetSlip1[iRow].SW = -1;
 				}
 				vg_Paint();
 				plFill.Refresh();
