@@ -505,7 +505,7 @@ namespace WashRet
 			int    iLen;
 			string bbuff;
 			int    num;
-			int    kkin = 0;
+			int    tensu = 0;
 			com.EscP escp = new com.EscP();
 			escp.Path = Path;	
 			BinaryWriter bw = null;
@@ -623,7 +623,7 @@ namespace WashRet
 						escp.EscpKanjiOff( bw );
 
 						bw.Write((byte)10);
-						kkin += num;
+						tensu += num;
 					}
 				}
 
@@ -637,10 +637,10 @@ namespace WashRet
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
 				strb.Append("                ");
-				if(kkin != 0)
+				if(tensu != 0)
 				{
-					iLen     = kkin.ToString("######").Length;
-					bbuff    = "      " + kkin.ToString("######");
+					iLen     = tensu.ToString("######").Length;
+					bbuff    = "      " + tensu.ToString("######");
 					strb.Append(bbuff.Substring(iLen + 1) + "点");
 				}
 				escp.UTF8ToSJIS(bw,strb.ToString());
@@ -679,7 +679,7 @@ namespace WashRet
 			int    iLen;
 			string bbuff;
 			int    num;
-			int    kkin = 0;
+			int    tensu = 0;
 			com.EscP escp = new com.EscP();
 			escp.Path = Path;	
 			BinaryWriter bw = null;
@@ -785,7 +785,7 @@ namespace WashRet
 					escp.EscpKanjiOff( bw );
 
 					bw.Write((byte)10);
-					kkin += num;
+					tensu += num;
 				}
 
 				iLen     = strb.Length;
@@ -798,10 +798,10 @@ namespace WashRet
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
 				strb.Append("                ");
-				if(kkin != 0)
+				if(tensu != 0)
 				{
-					iLen     = kkin.ToString("#####").Length;
-					bbuff    = "      " + kkin.ToString("#####");
+					iLen     = tensu.ToString("#####").Length;
+					bbuff    = "      " + tensu.ToString("#####");
 					strb.Append(bbuff.Substring(iLen + 1) + "点");
 				}
 				escp.UTF8ToSJIS(bw,strb.ToString());
@@ -869,7 +869,7 @@ namespace WashRet
 			int    num;
 			int    ikingaku;
 			int    kingaku  = 0;
-			int    kkin     = 0;
+			int    tensu    = 0;
 			double tzei     = 0;
 			int    zumiKingaku = 0;
 			double zumiZei  = 0;
@@ -1003,7 +1003,7 @@ namespace WashRet
 						escp.EscpKanjiOff( bw );
 
 						bw.Write((byte)10);
-						kkin += num;
+						tensu += num;
 						kingaku += ikingaku;
 						if(RetSlip1[i].ZKBN.Equals("2"))
 						{
@@ -1034,10 +1034,10 @@ namespace WashRet
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
 				strb.Append("                ");
-				if(kkin != 0)
+				if(tensu != 0)
 				{
-					iLen     = kkin.ToString("#####").Length;
-					bbuff    = "      " + kkin.ToString("#####");
+					iLen     = tensu.ToString("#####").Length;
+					bbuff    = "      " + tensu.ToString("#####");
 					strb.Append(bbuff.Substring(iLen + 1) + "点");
 				}
 				if(kingaku != 0)
