@@ -836,17 +836,17 @@ namespace WashRet
 		}
 		public void ClientGet()
 		{
-			int iSiban = 0;
+			int iKban = 0;
 			Torihiki = 1;
 			S_Zenkai = 0;
 			// Parsed outside the try, so a non-numeric KBAN throws to the caller. If the record
 			// can't be read, Torihiki stays 1 and S_Zenkai stays 0.
-			iSiban   = int.Parse(KBAN);
+			iKban   = int.Parse(KBAN);
 			try
 			{
 				byte[] rbuff    = new byte[com.MyLib.ClientLen + 2];
 				FileStream ssFile   = new FileStream(Path + @"/client.txt", FileMode.Open,FileAccess.Read, FileShare.Read);
-				ssFile.Seek((iSiban - 1) * (com.MyLib.ClientLen + 2),SeekOrigin.Begin);
+				ssFile.Seek((iKban - 1) * (com.MyLib.ClientLen + 2),SeekOrigin.Begin);
 				if(ssFile.Read(rbuff, 0, com.MyLib.ClientLen + 2) != 0)
 				{
 					// Torihiki is the 1-digit field at byte 216, and S_Zenkai is the 8 digits at
