@@ -405,7 +405,6 @@ namespace WashRet
 			try
 			{
 				byte[] rec    = new byte[113];
-				string bbuff;
 				FileStream ssFile = new FileStream(Path + @"/return.txt", FileMode.Open,FileAccess.ReadWrite, FileShare.Read);
 
 				for(int i = 0 ; i < Ret_Max ; i++)
@@ -420,8 +419,7 @@ namespace WashRet
 						// the customer's block must start at Point itself. Offset 48 is the 8-byte
 						// HENBI field, and Today ("yyyyMMdd") fills it exactly.
 						ssFile.Seek((i + Point - 1) * 113 + 48 ,SeekOrigin.Begin);
-						bbuff   = Today;
-						rec = System.Text.Encoding.UTF8.GetBytes(bbuff);
+						rec = System.Text.Encoding.UTF8.GetBytes(Today);
 						ssFile.Write(rec,0,rec.Length);
 					}
 				}
@@ -438,7 +436,6 @@ namespace WashRet
 			try
 			{
 				byte[] rec    = new byte[113];
-				string bbuff;
 				FileStream ssFile   = new FileStream(Path + @"/return.txt", FileMode.Open,FileAccess.ReadWrite, FileShare.Read);
 
 				for(int i = 0 ; i < Ret_Max ; i++)
@@ -450,8 +447,7 @@ namespace WashRet
 						// return date and no longer shows the row as 2. The row's SW goes back to
 						// 1.
 						ssFile.Seek((i + Point - 1) * 113 + 48 ,SeekOrigin.Begin);
-						bbuff   = "        ";
-						rec = System.Text.Encoding.UTF8.GetBytes(bbuff);
+						rec = System.Text.Encoding.UTF8.GetBytes("        ");
 						ssFile.Write(rec,0,rec.Length);
 					}
 				}
