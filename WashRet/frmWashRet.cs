@@ -1441,7 +1441,7 @@ namespace WashRet
 			{
 				int iRow    = hyo + (Now_Page - 1) * Tate;
 				// Taps flip 0<->1 and -1<->11. Rows already returned (2) or returned this session
-				// (22) ignore taps. Every readable row starts at 1, so all items are preselected.
+				// (22) ignore taps. Shipped rows not yet returned start at 1, so they are preselected.
 				if(RetSlip1[iRow].SW == 0 || RetSlip1[iRow].SW == 1)
 				{
 					RetSlip1[iRow].SW = 1 - RetSlip1[iRow].SW;
