@@ -26,8 +26,8 @@ namespace Receipt
         private System.Windows.Forms.Label label_Genkin;
         private System.Windows.Forms.Label label_Point;
         private System.Windows.Forms.Panel plTop;
-        private System.Windows.Forms.Label label_S_Zenkai;
-        private System.Windows.Forms.Label label_S_Zenkai0;
+        private System.Windows.Forms.Label label_Seikyu;
+        private System.Windows.Forms.Label label_Seikyu0;
         private System.Windows.Forms.Label label_Nebiki;
         private System.Windows.Forms.Button button_Nebiki;
         private System.Windows.Forms.Panel plBottom;
@@ -182,7 +182,7 @@ namespace Receipt
 
             // The "#,###" format prints zero as an empty string, so zero amounts show as blank
             // labels.
-            this.label_S_Zenkai.Text = (Seikyu - NyukinZumi).ToString("#,###");
+            this.label_Seikyu.Text = (Seikyu - NyukinZumi).ToString("#,###");
             this.label_Point.Text = Point.ToString("#,###");                        //ポイント引
             // AZUKARI must hold a valid integer here. It is set by HeadInit, ClientGet or the cash
             // button.
@@ -940,8 +940,8 @@ namespace Receipt
             //ラベルサイズ
             int size = this.plFill.Height / 7;
 
-            this.label_S_Zenkai0.Height = size - 2;
-            this.label_S_Zenkai0.Top = 1;
+            this.label_Seikyu0.Height = size - 2;
+            this.label_Seikyu0.Top = 1;
             this.button_Point.Height = size - 2;
             this.button_Point.Top = 1 + (size * 4);
             this.button_Genkin.Height = size - 2;
@@ -949,8 +949,8 @@ namespace Receipt
             this.button_Nebiki.Height = size - 2;
             this.button_Nebiki.Top = 1 + (size * 6);
 
-            this.label_S_Zenkai.Height = size - 2;
-            this.label_S_Zenkai.Top = 1;
+            this.label_Seikyu.Height = size - 2;
+            this.label_Seikyu.Top = 1;
             this.label_Point.Height = size - 2;
             this.label_Point.Top = 1 + (size * 4);
             this.label_Genkin.Height = size - 2;
@@ -1028,8 +1028,8 @@ namespace Receipt
             this.label_Genkin = new System.Windows.Forms.Label();
             this.label_Point = new System.Windows.Forms.Label();
             this.plTop = new System.Windows.Forms.Panel();
-            this.label_S_Zenkai = new System.Windows.Forms.Label();
-            this.label_S_Zenkai0 = new System.Windows.Forms.Label();
+            this.label_Seikyu = new System.Windows.Forms.Label();
+            this.label_Seikyu0 = new System.Windows.Forms.Label();
             this.label_Nebiki = new System.Windows.Forms.Label();
             this.button_Nebiki = new System.Windows.Forms.Button();
             this.plBottom = new System.Windows.Forms.Panel();
@@ -1077,23 +1077,23 @@ namespace Receipt
             this.plTop.Name = "plTop";
             this.plTop.Size = new System.Drawing.Size(240, 40);
             // 
-            // label_S_Zenkai
+            // label_Seikyu
             // 
-            this.label_S_Zenkai.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
-            this.label_S_Zenkai.Location = new System.Drawing.Point(70, 5);
-            this.label_S_Zenkai.Name = "label_S_Zenkai";
-            this.label_S_Zenkai.Size = new System.Drawing.Size(50, 25);
-            this.label_S_Zenkai.Text = "0";
-            this.label_S_Zenkai.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            this.label_Seikyu.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
+            this.label_Seikyu.Location = new System.Drawing.Point(70, 5);
+            this.label_Seikyu.Name = "label_Seikyu";
+            this.label_Seikyu.Size = new System.Drawing.Size(50, 25);
+            this.label_Seikyu.Text = "0";
+            this.label_Seikyu.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
-            // label_S_Zenkai0
+            // label_Seikyu0
             // 
-            this.label_S_Zenkai0.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
-            this.label_S_Zenkai0.Location = new System.Drawing.Point(3, 5);
-            this.label_S_Zenkai0.Name = "label_S_Zenkai0";
-            this.label_S_Zenkai0.Size = new System.Drawing.Size(60, 25);
-            this.label_S_Zenkai0.Text = "請求金額";
-            this.label_S_Zenkai0.TextAlign = System.Drawing.ContentAlignment.TopRight;
+            this.label_Seikyu0.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Bold);
+            this.label_Seikyu0.Location = new System.Drawing.Point(3, 5);
+            this.label_Seikyu0.Name = "label_Seikyu0";
+            this.label_Seikyu0.Size = new System.Drawing.Size(60, 25);
+            this.label_Seikyu0.Text = "請求金額";
+            this.label_Seikyu0.TextAlign = System.Drawing.ContentAlignment.TopRight;
             // 
             // label_Nebiki
             // 
@@ -1219,8 +1219,8 @@ namespace Receipt
             this.plFill.Controls.Add(this.button_Point);
             this.plFill.Controls.Add(this.label_Genkin);
             this.plFill.Controls.Add(this.label_Point);
-            this.plFill.Controls.Add(this.label_S_Zenkai);
-            this.plFill.Controls.Add(this.label_S_Zenkai0);
+            this.plFill.Controls.Add(this.label_Seikyu);
+            this.plFill.Controls.Add(this.label_Seikyu0);
             this.plFill.Dock = System.Windows.Forms.DockStyle.Fill;
             this.plFill.Location = new System.Drawing.Point(0, 40);
             this.plFill.Name = "plFill";

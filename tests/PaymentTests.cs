@@ -176,7 +176,7 @@ namespace GaikoMain.Tests
             Tap(f, 1);
             var seen = Modal.Answer(() => Modal.Click(f, "返却"), "Yes", "Yes", (Action<Form>)(w =>
             {
-                Assert.Equal("800", Modal.Get<Label>(w, "label_S_Zenkai").Text);
+                Assert.Equal("800", Modal.Get<Label>(w, "label_Seikyu").Text);
                 Modal.Click(w, "登録");
             }), "Yes", "Yes");
             Assert.StartsWith("領収書印刷", seen[2]);

@@ -181,7 +181,7 @@ namespace GaikoMain.Tests
             // 2,000 and 200 tax, of which 1,000 and its 100 tax are prepaid: 1,100 is due.
             Modal.Answer(() => Click(f, "buttonOk_Click"), "Yes", "No", (Action<Form>)(w =>
             {
-                Assert.Equal("1,100", Modal.Get<Label>(w, "label_S_Zenkai").Text);
+                Assert.Equal("1,100", Modal.Get<Label>(w, "label_Seikyu").Text);
                 Modal.Click(w, "中止");
             }));
             f.Dispose();
