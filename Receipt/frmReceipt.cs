@@ -233,18 +233,18 @@ namespace Receipt
             {
                 System.IO.FileStream fs = new System.IO.FileStream(Path+"/client.txt",System.IO.FileMode.Open,System.IO.FileAccess.Read,System.IO.FileShare.Read);
 
-                byte[] str = new byte[com.MyLib.ClientLen+2];
+                byte[] bytes = new byte[com.MyLib.ClientLen+2];
 
                 // Records have a fixed length plus CR LF, and KBAN is 1-based, so customer 3
                 // starts at 2*(ClientLen+2). A non-numeric or null KBAN throws here and is
                 // reported by the catch below, which leaves AZUKARI as it was.
                 fs.Seek((int.Parse(KBAN)-1)*(com.MyLib.ClientLen+2),System.IO.SeekOrigin.Begin);
-                if (fs.Read(str,0,com.MyLib.ClientLen+2) != 0)
+                if (fs.Read(bytes,0,com.MyLib.ClientLen+2) != 0)
                 {
                     // The balance is the 8 characters at offset 226 of the record. When the read
                     // returns nothing, because KBAN is past the end of the file, the balance stays
                     // 0.
-                    PointZan = int.Parse(System.Text.Encoding.UTF8.GetString(str, 226, 8).Trim());
+                    PointZan = int.Parse(System.Text.Encoding.UTF8.GetString(bytes, 226, 8).Trim());
                 }
 
                 // GenkinInit 1 starts the cash tendered at 0. Any other value pre-fills it with
