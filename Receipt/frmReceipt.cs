@@ -305,7 +305,7 @@ namespace Receipt
             Dtal1.KIZU = " ";                                   //キズ
             Dtal1.SIMI = " ";                                   //シミ
             Dtal1.BTN = " ";                                    //ボタン
-            Dtal1.KYU = " ";                                    //吸湿
+            Dtal1.KYU = " ";                                    //至急
             Dtal1.YOTEIBI = "00000000";                         //予定日
             Dtal1.YOTEIJI = "000000";                           //予定時
         }
@@ -406,7 +406,7 @@ namespace Receipt
                 s.Append(Dtal1.KIZU);           //キズ
                 s.Append(Dtal1.SIMI);           //シミ
                 s.Append(Dtal1.BTN);            //ボタン
-                s.Append(Dtal1.KYU);            //吸湿
+                s.Append(Dtal1.KYU);            //至急
                 s.Append(Dtal1.YOTEIBI);        //予定日
                 s.Append(Dtal1.YOTEIJI);        //予定時
                 bytes = System.Text.Encoding.UTF8.GetBytes(s.ToString());
