@@ -473,11 +473,11 @@ namespace RePrint
 		public bool PrintJob2(int Denpyo)
 		{
 			int nebiki = 0;
-			int tks = 0;
+			int tensu = 0;
 			int tkt = 0;
-			int stks = 0;
+			int kingaku = 0;
 			int zei = 0;
-			int kz = 0;
+			int waribiki = 0;
 			int azukari = 0;
 			int kinsen = 0;
 			int total = 0;
@@ -966,11 +966,11 @@ namespace RePrint
 				sb.Remove(0, sl);
 				sb.Append("       ");
 
-				tks = int.Parse(Head1.TENSU);
-				if (tks != 0)
+				tensu = int.Parse(Head1.TENSU);
+				if (tensu != 0)
 				{
-					sl = tks.ToString("##,###").Length;
-					str = ("      " + tks.ToString("##,###")).Substring(sl+1);
+					sl = tensu.ToString("##,###").Length;
+					str = ("      " + tensu.ToString("##,###")).Substring(sl+1);
 					sb.Append(str + "点");
 				}
 				else {
@@ -979,14 +979,14 @@ namespace RePrint
 
 				sb.Append("     ");
 
-				stks = int.Parse(Head1.KINGAKU);
-				if (stks != 0)
+				kingaku = int.Parse(Head1.KINGAKU);
+				if (kingaku != 0)
 				{
 					if(this.TankaDisp==1 && Torihiki == 0){
 						sb.Append(" 小計 *******");
 					}else{
-						sl = stks.ToString("#,###,###").Length;
-						str = ("         " + stks.ToString("#,###,###")).Substring(sl+1);
+						sl = kingaku.ToString("#,###,###").Length;
+						str = ("         " + kingaku.ToString("#,###,###")).Substring(sl+1);
 						sb.Append(" 小計" + str);
 					}
 				}
@@ -1052,11 +1052,11 @@ namespace RePrint
 				sb.Remove(0, sl);
 				sb.Append("      ");
 
-				kz = int.Parse(Head1.WARIBIKI);
-				if (kz != 0)
+				waribiki = int.Parse(Head1.WARIBIKI);
+				if (waribiki != 0)
 				{
-					sl = kz.ToString("#,###,###").Length;
-					str = ("         " + kz.ToString("#,###,###")).Substring(sl+1);
+					sl = waribiki.ToString("#,###,###").Length;
+					str = ("         " + waribiki.ToString("#,###,###")).Substring(sl+1);
 					sb.Append(" 割引" + str);
 				}
 				else
@@ -1074,11 +1074,11 @@ namespace RePrint
 					// prices.
 					if ((zei != 0) && (UtizeiDisp == 0))
 					{
-						total = stks - nebiki - kz + zei;
+						total = kingaku - nebiki - waribiki + zei;
 					}
 					else
 					{
-						total = stks - nebiki - kz;
+						total = kingaku - nebiki - waribiki;
 					}
 
 					sl = total.ToString("#,###,###").Length;
@@ -1096,7 +1096,7 @@ namespace RePrint
 				// settings. Example: cash 5,000, subtotal 3,300, discounts 300, tax 300 gives
 				// 5,000 - 3,300 = 1,700 change. A negative value means underpaid and drives the
 				// unpaid notice below.
-				kinsen = azukari - (stks - nebiki - kz + zei);
+				kinsen = azukari - (kingaku - nebiki - waribiki + zei);
 				if ((azukari != 0) || (kinsen > 0))
 				{
 					vprn.EscpKanjiMode(Out);
@@ -1145,12 +1145,12 @@ namespace RePrint
 					// remainder is the balance after taking this slip off the stored balance.
 					// remain2 is the stored balance itself, so the two amounts may look swapped
 					// against their labels.
-					remainder = Zenkai+Uriage-Nyukin-(stks-nebiki-kz+zei);
+					remainder = Zenkai+Uriage-Nyukin-(kingaku-nebiki-waribiki+zei);
 					remain2 = Zenkai+Uriage-Nyukin;
 				}
 				else
 				{
-					remainder = Zenkai+Uriage-Nyukin-(stks-nebiki-kz);
+					remainder = Zenkai+Uriage-Nyukin-(kingaku-nebiki-waribiki);
 					remain2 = Zenkai+Uriage-Nyukin;
 				}
 
