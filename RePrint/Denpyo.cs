@@ -474,7 +474,7 @@ namespace RePrint
 		{
 			int nebiki = 0;
 			int tensu = 0;
-			int tkt = 0;
+			int tanka = 0;
 			int kingaku = 0;
 			int zei = 0;
 			int waribiki = 0;
@@ -876,23 +876,23 @@ namespace RePrint
 					//単価
 					if (suryo == 0)
 					{
-						tkt = 0;
+						tanka = 0;
 					}
 					else
 					{
 						// Unit price uses integer division, so a remainder is dropped. Example:
 						// 1,000 for 3 shows 333.
-						tkt = kinsen / suryo;
+						tanka = kinsen / suryo;
 					}
-					if ((tkt != 0))
+					if ((tanka != 0))
 					{
 						// When the price-hiding setting is on and the trade class is 0, prices are
 						// masked with asterisks so the columns keep their width.
 						if(this.TankaDisp==1&&Torihiki==0){
 							sb.Append(" *****");
 						}else{
-							sl = tkt.ToString("###,###").Length;
-							str = ("       " + tkt.ToString("###,###")).Substring(sl+1);
+							sl = tanka.ToString("###,###").Length;
+							str = ("       " + tanka.ToString("###,###")).Substring(sl+1);
 							sb.Append(str);
 						}
 					}
