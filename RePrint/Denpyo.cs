@@ -485,7 +485,7 @@ namespace RePrint
 			int sl;
 
 			int i,suryo;
-			int mlen,len;
+			int mlen,lastTag;
 			string tagch,tmpstr,str;
 			string tankamei;
 
@@ -643,7 +643,7 @@ namespace RePrint
 					sb.Remove(0, sl);
 
 					//タグ番号の作成
-					len = 0;
+					lastTag = 0;
 					mlen=0;
 					if (Dtal1[l].BUNRUI.Equals("1") || Dtal1[l].BUNRUI.Equals("2"))
 					{
@@ -664,13 +664,13 @@ namespace RePrint
 							//2チケットの場合のみ
 							if (mlen > 1)
 							{
-								// len is the last tag number of a multi-tag item, wrapping past
+								// lastTag is the last tag number of a multi-tag item, wrapping past
 								// 9999 back to 1. Example: tag 9998 with 3 tags gives 10000 - 9999
 								// = 1.
-								len = int.Parse(Dtal1[l].TAG) + mlen - 1;
-								if(len > 9999)
+								lastTag = int.Parse(Dtal1[l].TAG) + mlen - 1;
+								if(lastTag > 9999)
 								{
-									len -= 9999;
+									lastTag -= 9999;
 								}
 							}
 						}
@@ -748,7 +748,7 @@ namespace RePrint
 						// With three or more tags every tag after the first prints, five per line.
 						// Exactly two tags print the second tag further down on the price line
 						// instead.
-						if ((len != 0) && (mlen > 2))
+						if ((lastTag != 0) && (mlen > 2))
 						{
 							bool flg = false;
 
@@ -764,7 +764,7 @@ namespace RePrint
 								
 								}
 							
-								// Each extra tag wraps the same way as len. Example: tag 9999 + 2
+								// Each extra tag wraps the same way as lastTag. Example: tag 9999 + 2
 								// = 10001 prints as 0-002.
 								tagch = int.Parse(Dtal1[l].TAG) + i + "";
 								if(int.Parse(tagch)>9999)
@@ -798,9 +798,9 @@ namespace RePrint
 						sl =sb.Length;
 						sb.Remove(0, sl);
 
-						if ((len != 0) && (mlen == 2))
+						if ((lastTag != 0) && (mlen == 2))
 						{
-							str = len + "";
+							str = lastTag + "";
 							tmpstr = "0000" + str;
 							tmpstr = tmpstr.Substring(tmpstr.Length-4, 4);
 							sb.Append(tmpstr.Substring(0, 1) + "-" + tmpstr.Substring(1, 3) + " ");
@@ -818,9 +818,9 @@ namespace RePrint
 						sl =sb.Length;
 						sb.Remove(0, sl);
 
-						if (len != 0)
+						if (lastTag != 0)
 						{
-							tmpstr = len + "";
+							tmpstr = lastTag + "";
 							tmpstr = "0000" + tmpstr;
 							tmpstr = tmpstr.Substring(tmpstr.Length-4, 4);
 
