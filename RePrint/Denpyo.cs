@@ -473,11 +473,11 @@ namespace RePrint
 		public bool PrintJob2(int Denpyo)
 		{
 			int nebiki = 0;
-			int tks = 0;
-			int tkt = 0;
-			int stks = 0;
+			int tensu = 0;
+			int tanka = 0;
+			int kingaku = 0;
 			int zei = 0;
-			int kz = 0;
+			int waribiki = 0;
 			int azukari = 0;
 			int kinsen = 0;
 			int total = 0;
@@ -485,7 +485,7 @@ namespace RePrint
 			int sl;
 
 			int i,suryo;
-			int mlen,len;
+			int mlen,lastTag;
 			string tagch,tmpstr,str;
 			string tankamei;
 
@@ -643,7 +643,7 @@ namespace RePrint
 					sb.Remove(0, sl);
 
 					//タグ番号の作成
-					len = 0;
+					lastTag = 0;
 					mlen=0;
 					if (Dtal1[l].BUNRUI.Equals("1") || Dtal1[l].BUNRUI.Equals("2"))
 					{
@@ -664,13 +664,13 @@ namespace RePrint
 							//2チケットの場合のみ
 							if (mlen > 1)
 							{
-								// len is the last tag number of a multi-tag item, wrapping past
+								// lastTag is the last tag number of a multi-tag item, wrapping past
 								// 9999 back to 1. Example: tag 9998 with 3 tags gives 10000 - 9999
 								// = 1.
-								len = int.Parse(Dtal1[l].TAG) + mlen - 1;
-								if(len > 9999)
+								lastTag = int.Parse(Dtal1[l].TAG) + mlen - 1;
+								if(lastTag > 9999)
 								{
-									len -= 9999;
+									lastTag -= 9999;
 								}
 							}
 						}
@@ -748,7 +748,7 @@ namespace RePrint
 						// With three or more tags every tag after the first prints, five per line.
 						// Exactly two tags print the second tag further down on the price line
 						// instead.
-						if ((len != 0) && (mlen > 2))
+						if ((lastTag != 0) && (mlen > 2))
 						{
 							bool flg = false;
 
@@ -764,7 +764,7 @@ namespace RePrint
 								
 								}
 							
-								// Each extra tag wraps the same way as len. Example: tag 9999 + 2
+								// Each extra tag wraps the same way as lastTag. Example: tag 9999 + 2
 								// = 10001 prints as 0-002.
 								tagch = int.Parse(Dtal1[l].TAG) + i + "";
 								if(int.Parse(tagch)>9999)
@@ -798,9 +798,9 @@ namespace RePrint
 						sl =sb.Length;
 						sb.Remove(0, sl);
 
-						if ((len != 0) && (mlen == 2))
+						if ((lastTag != 0) && (mlen == 2))
 						{
-							str = len + "";
+							str = lastTag + "";
 							tmpstr = "0000" + str;
 							tmpstr = tmpstr.Substring(tmpstr.Length-4, 4);
 							sb.Append(tmpstr.Substring(0, 1) + "-" + tmpstr.Substring(1, 3) + " ");
@@ -818,9 +818,9 @@ namespace RePrint
 						sl =sb.Length;
 						sb.Remove(0, sl);
 
-						if (len != 0)
+						if (lastTag != 0)
 						{
-							tmpstr = len + "";
+							tmpstr = lastTag + "";
 							tmpstr = "0000" + tmpstr;
 							tmpstr = tmpstr.Substring(tmpstr.Length-4, 4);
 
@@ -876,23 +876,23 @@ namespace RePrint
 					//単価
 					if (suryo == 0)
 					{
-						tkt = 0;
+						tanka = 0;
 					}
 					else
 					{
 						// Unit price uses integer division, so a remainder is dropped. Example:
 						// 1,000 for 3 shows 333.
-						tkt = kinsen / suryo;
+						tanka = kinsen / suryo;
 					}
-					if ((tkt != 0))
+					if ((tanka != 0))
 					{
 						// When the price-hiding setting is on and the trade class is 0, prices are
 						// masked with asterisks so the columns keep their width.
 						if(this.TankaDisp==1&&Torihiki==0){
 							sb.Append(" *****");
 						}else{
-							sl = tkt.ToString("###,###").Length;
-							str = ("       " + tkt.ToString("###,###")).Substring(sl+1);
+							sl = tanka.ToString("###,###").Length;
+							str = ("       " + tanka.ToString("###,###")).Substring(sl+1);
 							sb.Append(str);
 						}
 					}
@@ -966,11 +966,11 @@ namespace RePrint
 				sb.Remove(0, sl);
 				sb.Append("       ");
 
-				tks = int.Parse(Head1.TENSU);
-				if (tks != 0)
+				tensu = int.Parse(Head1.TENSU);
+				if (tensu != 0)
 				{
-					sl = tks.ToString("##,###").Length;
-					str = ("      " + tks.ToString("##,###")).Substring(sl+1);
+					sl = tensu.ToString("##,###").Length;
+					str = ("      " + tensu.ToString("##,###")).Substring(sl+1);
 					sb.Append(str + "点");
 				}
 				else {
@@ -979,14 +979,14 @@ namespace RePrint
 
 				sb.Append("     ");
 
-				stks = int.Parse(Head1.KINGAKU);
-				if (stks != 0)
+				kingaku = int.Parse(Head1.KINGAKU);
+				if (kingaku != 0)
 				{
 					if(this.TankaDisp==1 && Torihiki == 0){
 						sb.Append(" 小計 *******");
 					}else{
-						sl = stks.ToString("#,###,###").Length;
-						str = ("         " + stks.ToString("#,###,###")).Substring(sl+1);
+						sl = kingaku.ToString("#,###,###").Length;
+						str = ("         " + kingaku.ToString("#,###,###")).Substring(sl+1);
 						sb.Append(" 小計" + str);
 					}
 				}
@@ -1052,11 +1052,11 @@ namespace RePrint
 				sb.Remove(0, sl);
 				sb.Append("      ");
 
-				kz = int.Parse(Head1.WARIBIKI);
-				if (kz != 0)
+				waribiki = int.Parse(Head1.WARIBIKI);
+				if (waribiki != 0)
 				{
-					sl = kz.ToString("#,###,###").Length;
-					str = ("         " + kz.ToString("#,###,###")).Substring(sl+1);
+					sl = waribiki.ToString("#,###,###").Length;
+					str = ("         " + waribiki.ToString("#,###,###")).Substring(sl+1);
 					sb.Append(" 割引" + str);
 				}
 				else
@@ -1074,11 +1074,11 @@ namespace RePrint
 					// prices.
 					if ((zei != 0) && (UtizeiDisp == 0))
 					{
-						total = stks - nebiki - kz + zei;
+						total = kingaku - nebiki - waribiki + zei;
 					}
 					else
 					{
-						total = stks - nebiki - kz;
+						total = kingaku - nebiki - waribiki;
 					}
 
 					sl = total.ToString("#,###,###").Length;
@@ -1096,7 +1096,7 @@ namespace RePrint
 				// settings. Example: cash 5,000, subtotal 3,300, discounts 300, tax 300 gives
 				// 5,000 - 3,300 = 1,700 change. A negative value means underpaid and drives the
 				// unpaid notice below.
-				kinsen = azukari - (stks - nebiki - kz + zei);
+				kinsen = azukari - (kingaku - nebiki - waribiki + zei);
 				if ((azukari != 0) || (kinsen > 0))
 				{
 					vprn.EscpKanjiMode(Out);
@@ -1145,12 +1145,12 @@ namespace RePrint
 					// remainder is the balance after taking this slip off the stored balance.
 					// remain2 is the stored balance itself, so the two amounts may look swapped
 					// against their labels.
-					remainder = Zenkai+Uriage-Nyukin-(stks-nebiki-kz+zei);
+					remainder = Zenkai+Uriage-Nyukin-(kingaku-nebiki-waribiki+zei);
 					remain2 = Zenkai+Uriage-Nyukin;
 				}
 				else
 				{
-					remainder = Zenkai+Uriage-Nyukin-(stks-nebiki-kz);
+					remainder = Zenkai+Uriage-Nyukin-(kingaku-nebiki-waribiki);
 					remain2 = Zenkai+Uriage-Nyukin;
 				}
 

@@ -405,7 +405,6 @@ namespace WashRet
 			try
 			{
 				byte[] rec    = new byte[113];
-				string bbuff;
 				FileStream ssFile = new FileStream(Path + @"/return.txt", FileMode.Open,FileAccess.ReadWrite, FileShare.Read);
 
 				for(int i = 0 ; i < Ret_Max ; i++)
@@ -420,8 +419,7 @@ namespace WashRet
 						// the customer's block must start at Point itself. Offset 48 is the 8-byte
 						// HENBI field, and Today ("yyyyMMdd") fills it exactly.
 						ssFile.Seek((i + Point - 1) * 113 + 48 ,SeekOrigin.Begin);
-						bbuff   = Today;
-						rec = System.Text.Encoding.UTF8.GetBytes(bbuff);
+						rec = System.Text.Encoding.UTF8.GetBytes(Today);
 						ssFile.Write(rec,0,rec.Length);
 					}
 				}
@@ -438,7 +436,6 @@ namespace WashRet
 			try
 			{
 				byte[] rec    = new byte[113];
-				string bbuff;
 				FileStream ssFile   = new FileStream(Path + @"/return.txt", FileMode.Open,FileAccess.ReadWrite, FileShare.Read);
 
 				for(int i = 0 ; i < Ret_Max ; i++)
@@ -450,8 +447,7 @@ namespace WashRet
 						// return date and no longer shows the row as 2. The row's SW goes back to
 						// 1.
 						ssFile.Seek((i + Point - 1) * 113 + 48 ,SeekOrigin.Begin);
-						bbuff   = "        ";
-						rec = System.Text.Encoding.UTF8.GetBytes(bbuff);
+						rec = System.Text.Encoding.UTF8.GetBytes("        ");
 						ssFile.Write(rec,0,rec.Length);
 					}
 				}
@@ -505,7 +501,7 @@ namespace WashRet
 			int    iLen;
 			string bbuff;
 			int    num;
-			int    kkin = 0;
+			int    tensu = 0;
 			com.EscP escp = new com.EscP();
 			escp.Path = Path;	
 			BinaryWriter bw = null;
@@ -623,7 +619,7 @@ namespace WashRet
 						escp.EscpKanjiOff( bw );
 
 						bw.Write((byte)10);
-						kkin += num;
+						tensu += num;
 					}
 				}
 
@@ -637,10 +633,10 @@ namespace WashRet
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
 				strb.Append("                ");
-				if(kkin != 0)
+				if(tensu != 0)
 				{
-					iLen     = kkin.ToString("######").Length;
-					bbuff    = "      " + kkin.ToString("######");
+					iLen     = tensu.ToString("######").Length;
+					bbuff    = "      " + tensu.ToString("######");
 					strb.Append(bbuff.Substring(iLen + 1) + "点");
 				}
 				escp.UTF8ToSJIS(bw,strb.ToString());
@@ -679,7 +675,7 @@ namespace WashRet
 			int    iLen;
 			string bbuff;
 			int    num;
-			int    kkin = 0;
+			int    tensu = 0;
 			com.EscP escp = new com.EscP();
 			escp.Path = Path;	
 			BinaryWriter bw = null;
@@ -785,7 +781,7 @@ namespace WashRet
 					escp.EscpKanjiOff( bw );
 
 					bw.Write((byte)10);
-					kkin += num;
+					tensu += num;
 				}
 
 				iLen     = strb.Length;
@@ -798,10 +794,10 @@ namespace WashRet
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
 				strb.Append("                ");
-				if(kkin != 0)
+				if(tensu != 0)
 				{
-					iLen     = kkin.ToString("#####").Length;
-					bbuff    = "      " + kkin.ToString("#####");
+					iLen     = tensu.ToString("#####").Length;
+					bbuff    = "      " + tensu.ToString("#####");
 					strb.Append(bbuff.Substring(iLen + 1) + "点");
 				}
 				escp.UTF8ToSJIS(bw,strb.ToString());
@@ -836,17 +832,17 @@ namespace WashRet
 		}
 		public void ClientGet()
 		{
-			int iSiban = 0;
+			int iKban = 0;
 			Torihiki = 1;
 			S_Zenkai = 0;
 			// Parsed outside the try, so a non-numeric KBAN throws to the caller. If the record
 			// can't be read, Torihiki stays 1 and S_Zenkai stays 0.
-			iSiban   = int.Parse(KBAN);
+			iKban   = int.Parse(KBAN);
 			try
 			{
 				byte[] rbuff    = new byte[com.MyLib.ClientLen + 2];
 				FileStream ssFile   = new FileStream(Path + @"/client.txt", FileMode.Open,FileAccess.Read, FileShare.Read);
-				ssFile.Seek((iSiban - 1) * (com.MyLib.ClientLen + 2),SeekOrigin.Begin);
+				ssFile.Seek((iKban - 1) * (com.MyLib.ClientLen + 2),SeekOrigin.Begin);
 				if(ssFile.Read(rbuff, 0, com.MyLib.ClientLen + 2) != 0)
 				{
 					// Torihiki is the 1-digit field at byte 216, and S_Zenkai is the 8 digits at
@@ -869,7 +865,7 @@ namespace WashRet
 			int    num;
 			int    ikingaku;
 			int    kingaku  = 0;
-			int    kkin     = 0;
+			int    tensu    = 0;
 			double tzei     = 0;
 			int    zumiKingaku = 0;
 			double zumiZei  = 0;
@@ -1003,7 +999,7 @@ namespace WashRet
 						escp.EscpKanjiOff( bw );
 
 						bw.Write((byte)10);
-						kkin += num;
+						tensu += num;
 						kingaku += ikingaku;
 						if(RetSlip1[i].ZKBN.Equals("2"))
 						{
@@ -1034,10 +1030,10 @@ namespace WashRet
 				iLen     = strb.Length;
 				strb.Remove(0,iLen);
 				strb.Append("                ");
-				if(kkin != 0)
+				if(tensu != 0)
 				{
-					iLen     = kkin.ToString("#####").Length;
-					bbuff    = "      " + kkin.ToString("#####");
+					iLen     = tensu.ToString("#####").Length;
+					bbuff    = "      " + tensu.ToString("#####");
 					strb.Append(bbuff.Substring(iLen + 1) + "点");
 				}
 				if(kingaku != 0)
@@ -1176,28 +1172,28 @@ namespace WashRet
 
 			int    kin = 0;
 			string strbuff;
-			int    ipage;
+			int    iRow;
 
 			for(int ii = 0 ; ii < Tate ; ii++)
 			{
 				// Absolute row index, e.g. page 2 with 7 rows per page starts at row 7. Ret_Max is
 				// 0 until disp runs, so an early paint touches no row.
-				ipage    = ii + (Now_Page - 1) * Tate;
-				if(ipage < Ret_Max)
+				iRow    = ii + (Now_Page - 1) * Tate;
+				if(iRow < Ret_Max)
 				{
-					if(RetSlip1[ipage].SW == 1 || RetSlip1[ipage].SW == 11)
+					if(RetSlip1[iRow].SW == 1 || RetSlip1[iRow].SW == 11)
 					{
 						color = Color.FromArgb(0, 128, 255);
 					}	
-					else if(RetSlip1[ipage].SW == 2)
+					else if(RetSlip1[iRow].SW == 2)
 					{
 						color = Color.FromArgb(255, 192, 192);
 					}	
-					else if(RetSlip1[ipage].SW == 22)
+					else if(RetSlip1[iRow].SW == 22)
 					{
 						color = Color.FromArgb(128, 128, 128);
 					}	
-					else if(RetSlip1[ipage].SW == -1)
+					else if(RetSlip1[iRow].SW == -1)
 					{
 						color = Color.FromArgb(192, 255, 192);
 					}	
@@ -1209,7 +1205,7 @@ namespace WashRet
 					// for returned now (22), green for unshipped (-1), and white otherwise. Marked
 					// rows get white text.
 					vg.FillRectangle(new SolidBrush(color) , 0, (ii * iHeight), iWidth * Yoko, iHeight);
-					if(RetSlip1[ipage].SW == 1 || RetSlip1[ipage].SW == 11 || RetSlip1[ipage].SW == 22)
+					if(RetSlip1[iRow].SW == 1 || RetSlip1[iRow].SW == 11 || RetSlip1[iRow].SW == 22)
 					{
 						color = Color.FromArgb(255, 255, 255);
 					}
@@ -1218,16 +1214,16 @@ namespace WashRet
 						color = Color.FromArgb(0, 0, 0);
 					}
 
-					strbuff    = RetSlip1[ipage].TAG;
+					strbuff    = RetSlip1[iRow].TAG;
 					if(int.Parse(strbuff) != 0)
 					{
 						vg.DrawString(strbuff.Substring(0,1) + "-" + strbuff.Substring(1,3), font, new SolidBrush(color) , 0 + mx , (ii * iHeight) + my);
 					}
 
-					strbuff    = RetSlip1[ipage].HINMEI;
+					strbuff    = RetSlip1[iRow].HINMEI;
 					vg.DrawString(strbuff, font, new SolidBrush(color) , iWidth, (ii * iHeight) + my);
 
-					kin    = int.Parse(RetSlip1[ipage].KINGAKU);
+					kin    = int.Parse(RetSlip1[iRow].KINGAKU);
 					if(kin != 0)
 					{
 						// The amount is right-aligned against the right edge of the Yoko columns.
@@ -1235,17 +1231,17 @@ namespace WashRet
 						vg.DrawString(kin.ToString("#,###,###") + "円", font, new SolidBrush(color) , iWidth * Yoko, (ii * iHeight) + my, sf);
 					}
 
-					strbuff    = RetSlip1[ipage].SIABI ;
+					strbuff    = RetSlip1[iRow].SIABI ;
 					if(!strbuff.Trim().Equals(""))
 					{
 						vg.DrawString(strbuff.Substring(0,4) + "/" + strbuff.Substring(4,2) + "/" + strbuff.Substring(6,2), font, new SolidBrush(color) , iWidth, (ii * iHeight) + my + iHeight/2);
 					}
 
-					if(RetSlip1[ipage].SW == 2 || RetSlip1[ipage].SW == 22)
+					if(RetSlip1[iRow].SW == 2 || RetSlip1[iRow].SW == 22)
 					{
 						vg.DrawString("返却済", font, new SolidBrush(color) , iWidth * 5, (ii * iHeight) + my + iHeight/2);
 					}
-					else if(RetSlip1[ipage].SW == -1)
+					else if(RetSlip1[iRow].SW == -1)
 					{
 						vg.DrawString("未出庫", font, new SolidBrush(color) , iWidth * 5, (ii * iHeight) + my + iHeight/2);
 					}
@@ -1443,20 +1439,20 @@ namespace WashRet
 			int hyo = e.Y / iHeight;
 			if((hyo + (Now_Page - 1) * Tate) < Ret_Max)
 			{
-				int ipage    = hyo + (Now_Page - 1) * Tate;
+				int iRow    = hyo + (Now_Page - 1) * Tate;
 				// Taps flip 0<->1 and -1<->11. Rows already returned (2) or returned this session
-				// (22) ignore taps. Every readable row starts at 1, so all items are preselected.
-				if(RetSlip1[ipage].SW == 0 || RetSlip1[ipage].SW == 1)
+				// (22) ignore taps. Shipped rows not yet returned start at 1, so they are preselected.
+				if(RetSlip1[iRow].SW == 0 || RetSlip1[iRow].SW == 1)
 				{
-					RetSlip1[ipage].SW = 1 - RetSlip1[ipage].SW;
+					RetSlip1[iRow].SW = 1 - RetSlip1[iRow].SW;
 				}
-				else if(RetSlip1[ipage].SW == -1)
+				else if(RetSlip1[iRow].SW == -1)
 				{
-					RetSlip1[ipage].SW = 11;
+					RetSlip1[iRow].SW = 11;
 				}
-				else if(RetSlip1[ipage].SW == 11)
+				else if(RetSlip1[iRow].SW == 11)
 				{
-					RetSlip1[ipage].SW = -1;
+					RetSlip1[iRow].SW = -1;
 				}
 				vg_Paint();
 				plFill.Refresh();
