@@ -176,7 +176,7 @@ namespace ClientSel
 				byte[] Buff = new byte[MyLib.ClientLen + 2];
 				String Buff4;	//バッファ
 				int Buff1;		//バッファ
-				String K3, N, T, J1, J2, B3, L, R, Z, S, A, H;
+				String K, N, T, J1, J2, Kaiin, L, R, Z, S, Nyukin, H;
 	
 				// Numeric fields default to zero strings because the paint handler parses S_ZENKAI
 				// and S_NYUKIN of every slot, blank ones included.
@@ -237,17 +237,17 @@ namespace ClientSel
 				while(fl1.Read(Buff, 0, 6) != 0){
 					Buff4 = System.Text.Encoding.UTF8.GetString(Buff, 0, 4);
 					Buff1 = int.Parse(Buff4.Substring(0, 4));
-					K3 = "";
+					K = "";
 					N  = "";
 					T  = "";
 					J1 = "";
 					J2 = "";
-					B3 = "0";
+					Kaiin = "0";
 					L  = "00000000";
 					R  = "00000000";
 					Z  = "00000000";
 					S  = "00000000";
-					A  = "00000000";
+					Nyukin = "00000000";
 					H  = "0";
 					// A client number of 0 gives a blank slot with Pos 0, which taps and keys
 					// ignore.
@@ -256,32 +256,32 @@ namespace ClientSel
 						// - 1) * (ClientLen + 2).
 						fl2.Seek((Buff1 - 1) * (MyLib.ClientLen + 2), SeekOrigin.Begin) ;
 						if (fl2.Read(Buff, 0, MyLib.ClientLen + 2) != 0){
-							K3 = System.Text.Encoding.UTF8.GetString(Buff, 0, 4);
+							K = System.Text.Encoding.UTF8.GetString(Buff, 0, 4);
 							N  = System.Text.Encoding.UTF8.GetString(Buff, 4, 45);
 							T  = System.Text.Encoding.UTF8.GetString(Buff, 72, 20);
 							J1 = System.Text.Encoding.UTF8.GetString(Buff, 99, 45);
 							J2 = System.Text.Encoding.UTF8.GetString(Buff, 144, 45);
-							B3 = System.Text.Encoding.UTF8.GetString(Buff, 189, 1);
+							Kaiin = System.Text.Encoding.UTF8.GetString(Buff, 189, 1);
 							L  = System.Text.Encoding.UTF8.GetString(Buff, 206, 8);
 							R  = System.Text.Encoding.UTF8.GetString(Buff, 218, 8);
 							Z  = System.Text.Encoding.UTF8.GetString(Buff, 234, 8);
 							S  = System.Text.Encoding.UTF8.GetString(Buff, 242, 8);
-							A  = System.Text.Encoding.UTF8.GetString(Buff, 250, 8);
+							Nyukin = System.Text.Encoding.UTF8.GetString(Buff, 250, 8);
 							H  = System.Text.Encoding.UTF8.GetString(Buff, 282, 1);
 						}
 					}
 					Pos[i] = Buff1;
-					Client1[i].KBAN = K3;
+					Client1[i].KBAN = K;
 					Client1[i].NAME  = N;
 					Client1[i].TEL = T;
 					Client1[i].JUSYO1 = J1;
 					Client1[i].JUSYO2 = J2;
-					Client1[i].KAIIN = B3;
+					Client1[i].KAIIN = Kaiin;
 					Client1[i].LAST = L;
 					Client1[i].R_POINT = R;
 					Client1[i].S_ZENKAI = Z;
 					Client1[i].S_URIAGE = S;
-					Client1[i].S_NYUKIN = A;
+					Client1[i].S_NYUKIN = Nyukin;
 					Client1[i].HFLG = H;
 					i++;
 					Buff1++;
