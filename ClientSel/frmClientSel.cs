@@ -113,8 +113,7 @@ namespace ClientSel
 
 			notification1.Visible = false;
 
-			System.DateTime Today2 = System.DateTime.Now;		//現在日付・時刻
-			Today = Today2.ToString("yyyyMMdd");			
+			Today = System.DateTime.Now.ToString("yyyyMMdd");		//現在日付・時刻
 
 		}
 
