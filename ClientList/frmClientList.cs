@@ -213,10 +213,9 @@ namespace ClientList
 						HFLG=new string[Disp_Max];
 					// Data Read
 						// Today
-						DateTime dt1=DateTime.Now;
 						// Same eight-digit form as the LAST field, so plFill_Paint can compare
 						// them directly.
-						Today=dt1.ToString("yyyyMMdd"); // 当日
+						Today=DateTime.Now.ToString("yyyyMMdd"); // 当日
 				}
 
 				/// <summary>
