@@ -302,7 +302,7 @@ namespace ClientList
 				public int RouteRead(int wPage)
 				{
 						int i;
-						int Max_No=0;
+						int Now_P=0;
 
 						// Array Clear
 						for(i=0;i<Disp_Max;i++)
@@ -339,7 +339,7 @@ namespace ClientList
 							{
 								//	ルート先頭４バイトから件数Get
 									strRoute=Encoding.UTF8.GetString(byteData,0,4);
-									Max_No=int.Parse(strRoute.Substring(0,4)); // 件数
+									Now_P=int.Parse(strRoute.Substring(0,4)); // 件数
 									i=0;
 								// Seek
 									fs2.Seek((1+(wPage-1)*Disp_Max)*6,SeekOrigin.Begin);
@@ -396,9 +396,9 @@ namespace ClientList
 								if(fs2!=null) fs2.Close();
 								MessageBox.Show(ex.Message,"エラー[RouteRead]");
 						}
-						// Returns 0 when the route file is empty or reading failed before the
-						// header was parsed.
-						return(Max_No);
+						// Returns the saved route position from the header, or 0 when the route file
+						// is empty or reading failed before the header was parsed.
+						return(Now_P);
 				}
 
 		// 描画イベント
