@@ -45,10 +45,10 @@ namespace Kensaku
         private Button buttonKban;
         private Button buttonDenno;
 
-        private String Key1 = "0000000";
-        private String Key2 = "0000";
-        private String Key3 = "0000";
-        private String Key4 = "0000";
+        private String KeyDenno = "0000000";
+        private String KeyKban = "0000";
+        private String KeySban = "0000";
+        private String KeyTag = "0000";
         private Panel plFill;
         private MenuItem menuItem1;
         private MenuItem menuItem2;
@@ -281,25 +281,25 @@ namespace Kensaku
                         d = System.Text.Encoding.UTF8.GetString( rd, 0, 7 );
                         // The comparison is on zero-padded text, so the key must have the same
                         // width as the field: 7 digits for the slip number, 4 for the others.
-                        if ( d.Equals( Key1 ) == true ) fd.Write( rd, 0, rd.Length );
+                        if ( d.Equals( KeyDenno ) == true ) fd.Write( rd, 0, rd.Length );
                     }
                     else if ( kbn == 2 )
                     {
                         //顧客
                         d = System.Text.Encoding.UTF8.GetString( rd, 23, 4 );
-                        if ( d.Equals( Key2 ) == true ) fd.Write( rd, 0, rd.Length );
+                        if ( d.Equals( KeyKban ) == true ) fd.Write( rd, 0, rd.Length );
                     }
                     else if ( kbn == 3 )
                     {
                         //預品番号
                         d = System.Text.Encoding.UTF8.GetString( rd, 31, 4 );
-                        if ( d.Equals( Key3 ) == true ) fd.Write( rd, 0, rd.Length );
+                        if ( d.Equals( KeySban ) == true ) fd.Write( rd, 0, rd.Length );
                     }
                     else if ( kbn == 4 )
                     {
                         //タグ
                         d = System.Text.Encoding.UTF8.GetString( rd, 27, 4 );
-                        if ( d.Equals( Key4 ) == true ) fd.Write( rd, 0, rd.Length );
+                        if ( d.Equals( KeyTag ) == true ) fd.Write( rd, 0, rd.Length );
                     }
                 }
                 fd.Close();
@@ -354,12 +354,12 @@ namespace Kensaku
             int i = 0;
             string s;
             s="伝票番号？";
-            i = int.Parse(Key1);
+            i = int.Parse(KeyDenno);
             com.frmCalc frmCalc1 = new com.frmCalc(s,i,true);
             frmCalc1.ShowDialog();
             i = frmCalc1.NewVal;
             // Padding to 7 digits matches the slip-number field; 42 becomes "0000042".
-            Key1 = i.ToString("0000000");
+            KeyDenno = i.ToString("0000000");
             frmCalc1.Dispose();
 
             TempMake(1);
@@ -375,10 +375,10 @@ namespace Kensaku
         {
             plTop.Enabled = false;
             CSearch.frmCSearch CSearch1 = new CSearch.frmCSearch();
-            CSearch1.KBan = Key2;
+            CSearch1.KBan = KeyKban;
             CSearch1.ShowDialog();
             // The customer key is compared as returned by the search dialog, without reformatting.
-            Key2 = CSearch1.KBan;
+            KeyKban = CSearch1.KBan;
             CSearch1.Dispose();
 
             TempMake(2);
@@ -396,12 +396,12 @@ namespace Kensaku
             int i = 0;
             string s;
             s="預品番号？";
-            i = int.Parse(Key3);
+            i = int.Parse(KeySban);
             com.frmCalc frmCalc1 = new com.frmCalc(s,i,true);
             frmCalc1.ShowDialog();
             i = frmCalc1.NewVal;
             // Padded to the 4-byte item-number field; 7 becomes "0007".
-            Key3 = i.ToString("0000");
+            KeySban = i.ToString("0000");
             frmCalc1.Dispose();
 
             TempMake(3);
@@ -419,11 +419,11 @@ namespace Kensaku
             int i = 0;
             string s;
             s="タグ番号？";
-            i = int.Parse(Key4);
+            i = int.Parse(KeyTag);
             com.frmCalc frmCalc1 = new com.frmCalc(s,i,true);
             frmCalc1.ShowDialog();
             i = frmCalc1.NewVal;
-            Key4 = i.ToString("0000");
+            KeyTag = i.ToString("0000");
             frmCalc1.Dispose();
 
             TempMake(4);
