@@ -337,9 +337,9 @@ namespace ClientList
 							// entry 1. Page 2 therefore seeks to (1+28)*6 = 174.
 							if(fs2.Read(byteData,0,6)!=0)
 							{
-								//	ルート先頭４バイトから件数Get
+								//	ルート先頭４バイトから現在位置Get
 									strRoute=Encoding.UTF8.GetString(byteData,0,4);
-									Now_P=int.Parse(strRoute.Substring(0,4)); // 件数
+									Now_P=int.Parse(strRoute.Substring(0,4)); // 現在位置
 									i=0;
 								// Seek
 									fs2.Seek((1+(wPage-1)*Disp_Max)*6,SeekOrigin.Begin);
