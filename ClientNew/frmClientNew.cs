@@ -36,7 +36,7 @@ namespace ClientNew
 		public string ProgID;
 		private Client Client1 = new Client();
 		private string Path;
-		private int TokNo;	//最後の番号
+		private int TokNo;	//次の番号
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuItem1;
 		private System.Windows.Forms.MenuItem menuItem2;
