@@ -29,7 +29,7 @@ namespace IroGara {
 		private int Tate2 = 7;		//柄の表示可能縦文字数
 		private int mx = 2;			//表示位置補正値
 		private int my = 2;			//表示位置補正値
-		private int Disp_Max =  24;	//一画面分の行数
+		private int Disp_Max =  24;	//一画面分の件数
 		//主処理用
 		public int IroNo = 0;		//色No
 		public int GaraNo = 0;		//柄No
