@@ -576,10 +576,9 @@ namespace StandSel
 
 		private void plFill_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			int y = e.Y;
 			// With iHeight 28 the rows end at y 224, so taps below that give p = 8 and are
 			// ignored.
-			int p = y / iHeight;
+			int p = e.Y / iHeight;
 
 			if(p < Stand_Max)
 			{
