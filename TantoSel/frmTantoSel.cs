@@ -570,10 +570,9 @@ namespace TantoSel
 
 		private void plFill_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			int iy = e.Y;
 			// Taps below the last row give 8 or more and are ignored; with 28-pixel rows, y = 230
 			// gives 8.
-			int dy = iy / iHeight;
+			int dy = e.Y / iHeight;
 			if(dy < Tanto_Max)
 			{
 				Sel_P = dy;
