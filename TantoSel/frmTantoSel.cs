@@ -572,10 +572,10 @@ namespace TantoSel
 		{
 			// Taps below the last row give 8 or more and are ignored; with 28-pixel rows, y = 230
 			// gives 8.
-			int dy = e.Y / iHeight;
-			if(dy < Tanto_Max)
+			int p = e.Y / iHeight;
+			if(p < Tanto_Max)
 			{
-				Sel_P = dy;
+				Sel_P = p;
 				vg_Paint();
 				plFill.Refresh();
 			}
