@@ -274,7 +274,7 @@ namespace StandSel
 		public void StandWrite()
 		{
 			try{
-				Byte[]	InByte	= new Byte[19];
+				Byte[]	OutByte	= new Byte[19];
 				string str;
 				FileStream fs;
 				fs	= new FileStream(Path+ "/stand.txt",FileMode.Open, FileAccess.ReadWrite,FileShare.None);
@@ -287,8 +287,8 @@ namespace StandSel
 					// PadRight counts characters, not bytes, and only the first 15 UTF-8 bytes are
 					// written, so "定番" (6 bytes) plus 13 spaces is cut to 15 bytes; trimmed, the
 					// name fits 15 bytes (frmStandMei checks that), so the cut never splits it.
-					InByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
-					fs.Write(InByte,0,15);
+					OutByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
+					fs.Write(OutByte,0,15);
 				}
 				fs.Close();
 			}
@@ -303,7 +303,7 @@ namespace StandSel
 		public void StandDelete()
 		{
 			try{
-				Byte[]	InByte	= new Byte[19];
+				Byte[]	OutByte	= new Byte[19];
 				string str;
 				FileStream fs;
 				fs	= new FileStream(Path+ "/stand.txt",FileMode.Open, FileAccess.ReadWrite,FileShare.None);
@@ -311,8 +311,8 @@ namespace StandSel
 				{
 					fs.Seek((long)2+(Sel_P+1)*19,SeekOrigin.Begin);
 					str	= "空き";
-					InByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
-					fs.Write(InByte,0,15);
+					OutByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
+					fs.Write(OutByte,0,15);
 				}
 				fs.Close();
 			}
@@ -327,7 +327,7 @@ namespace StandSel
 		public void StandMake()
 		{
 			try{
-			Byte[]	InByte	= new Byte[19];
+			Byte[]	OutByte	= new Byte[19];
 			string str;
 			int i;
 			FileStream fs;
@@ -335,21 +335,21 @@ namespace StandSel
 			// 171 bytes in all.
 			fs	= new FileStream(Path+ "/stand.txt",FileMode.Create, FileAccess.Write,FileShare.None);
 			str = "01";
-			InByte	= System.Text.Encoding.UTF8.GetBytes(str);
-			fs.Write(InByte,0,2);
+			OutByte	= System.Text.Encoding.UTF8.GetBytes(str);
+			fs.Write(OutByte,0,2);
 			str	= "定番";
-			InByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
-			fs.Write(InByte,0,15);
+			OutByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
+			fs.Write(OutByte,0,15);
 			fs.WriteByte((byte)13);
 			fs.WriteByte((byte)10);
 			for(i = 0; i < Stand_Max; i++)
 			{
 				str = (i+1).ToString("00");
-				InByte	= System.Text.Encoding.UTF8.GetBytes(str);
-				fs.Write(InByte,0,2);
+				OutByte	= System.Text.Encoding.UTF8.GetBytes(str);
+				fs.Write(OutByte,0,2);
 				str	= "定番";
-				InByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
-				fs.Write(InByte,0,15);
+				OutByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
+				fs.Write(OutByte,0,15);
 				fs.WriteByte((byte)13);
 				fs.WriteByte((byte)10);
 			}
@@ -367,7 +367,7 @@ namespace StandSel
 		public void NowStandSet()
 		{
 			try{
-				Byte[]	InByte	= new Byte[19];
+				Byte[]	OutByte	= new Byte[19];
 				string str;
 				FileStream fs;
 				fs	= new FileStream(Path+ "/stand.txt",FileMode.Open, FileAccess.ReadWrite,FileShare.None);
@@ -377,11 +377,11 @@ namespace StandSel
 					// them stays as StandMake wrote it.
 					fs.Seek((long)0,SeekOrigin.Begin);
 					str = (Sel_P+1).ToString("00");
-					InByte	= System.Text.Encoding.UTF8.GetBytes(str);
-					fs.Write(InByte,0,2);
+					OutByte	= System.Text.Encoding.UTF8.GetBytes(str);
+					fs.Write(OutByte,0,2);
 					str	= Stand1[Sel_P].NAME.Trim();
-					InByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
-					fs.Write(InByte,0,15);
+					OutByte	= System.Text.Encoding.UTF8.GetBytes(str.PadRight(15,' '));
+					fs.Write(OutByte,0,15);
 				}
 				fs.Close();
 			}
