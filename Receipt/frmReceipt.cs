@@ -226,7 +226,7 @@ namespace Receipt
         /// <summary>
         /// Loads the customer's point or prepaid balance and the initial cash tendered.
         /// </summary>
-        public void ClientGet()                                 //Client.date読み込み（ポイント残）
+        public void ClientGet()                                 //client.txt読み込み（ポイント残）
         {
             PointZan = 0;
             try
